@@ -1,0 +1,6 @@
+namespace Garvedex.Data
+{
+    public partial class ShortPatientInfo
+    {
+    }
+}
