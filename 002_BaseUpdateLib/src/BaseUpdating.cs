@@ -150,7 +150,7 @@ namespace BaseUpdateLib
                                                                      if (_Finish != value)
                                                                      {
                                                                         _Finish             = value;
-                                                                        OnPropertyChanged("MessageText");
+                                                                        OnPropertyChanged("Finish");
                                                                      }
                                                                 }
                                                             }
@@ -308,7 +308,7 @@ namespace BaseUpdateLib
                                                     + ((RunningCount < table.Column.Count()) ? "," : @" ) ON [PRIMARY];" + Environment.NewLine);
                                                 }
 
-                                                _InsertColumnAsText         += Environment.NewLine + @" ON [PRIMARY];" + Environment.NewLine;
+                                                _InsertColumnAsText         += Environment.NewLine;
                                                 MessageText                 = "Table-Constraint: " + table.TableName + " --> wird neu angelegt." + Environment.NewLine;
                                                 _SQLWRiter.SQLWrite(_InsertColumnAsText);
                                                 _InsertColumnAsText         = string.Empty;
@@ -378,10 +378,9 @@ namespace BaseUpdateLib
                                                         && dr["COLUMN_NAME"].ToString().Equals(clm.ColumnName, StringComparison.OrdinalIgnoreCase))
                                                         {
                                                             _DataRow    = dr;
-                                                            if( !((clm.cType.TypeName.Equals(_DataRow["TypeName"].ToString(), StringComparison.OrdinalIgnoreCase))
-                                                                && (clm.cType.TypeLength.ToString() == (string.IsNullOrEmpty(_DataRow["PARAMETER_NAME"].ToString()) ? @"-1" : (_DataRow["PARAMETER_NAME"].ToString())))
-                                                                    && (clm.cType.IsNullable.ToString().ToLower() == _DataRow["IsNullable"].ToString().ToLower())
-                                                                        && (clm.kAttributes.IsIdentity.ToString().ToLower() == _DataRow["IsIdentity"].ToString().ToLower())))
+                                                            if( !((clm.cType.TypeName.Equals(_DataRow["DATA_TYPE"].ToString(), StringComparison.OrdinalIgnoreCase))
+                                                                && (clm.cType.TypeLength.ToString() == (string.IsNullOrEmpty(_DataRow["character_maximum_length"].ToString()) ? @"-1" : (_DataRow["character_maximum_length"].ToString())))
+                                                                    && (clm.cType.IsNullable == _DataRow["IS_NULLABLE"].ToString().Equals("YES", StringComparison.OrdinalIgnoreCase))))
                                                             { 
                                                                 DataFormatDifferent     = true;
                                                                 break;
@@ -479,7 +478,7 @@ namespace BaseUpdateLib
                 }
                 
                 MessageText                     = "+++++++++++++++++++++++++++++++++++++++++++++++++ Finish ++++++++++++++++++++++++++++++++++++++++++++++++++" + Environment.NewLine + Environment.NewLine;
-                Finish                          = "The Database are up-dated and ready to use.";
+                Finish                          = "1";
 
                 _DataBaseData                   = null;
                 _RuntimeMonitor.Stop();

@@ -1,4 +1,3 @@
-using HelpersLib;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -110,7 +109,7 @@ namespace BaseUpdateLib
 
             foreach (string server in _rootServer)
             {
-                allDirTables.AddRange(GetAllFiles(server, CommonData.HcdFileTemplate));
+                allDirTables.AddRange(GetAllFiles(server, CommonData.HcdFileTemplate.TrimStart('*')));
             }
 
             if (allDirTables.Count > 0)

@@ -152,6 +152,26 @@ namespace BaseUpdateLib
         /// </summary>
         public static int ForeignKeyHex { get; set; } = 0;
         /// <summary>
+        /// Log file on the desktop
+        /// </summary>
+        public static string TxtHcdLogFile = "HcdLog.txt";
+        /// <summary>
+        /// Time stamp format of the log
+        /// </summary>
+        public static string DataTimeStringFormat = "yyyy-MM-dd HH:mm:ss";
+        /// <summary>
+        /// Extension of the update package
+        /// </summary>
+        public static string TextFileExtension = ".hcd";
+        /// <summary>
+        /// Common login created on every new database
+        /// </summary>
+        public static string cUnclasifiedNoUserCommon = "<common-user>";
+        /// <summary>
+        /// Password of the common login
+        /// </summary>
+        public static string cUnclasifiedNoPwdCommon = "<common-password>";
+        /// <summary>
         /// Lookup Tabs
         /// </summary>
         public static string LookupTabs = "LookupTabs";

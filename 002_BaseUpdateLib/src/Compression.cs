@@ -89,6 +89,8 @@ namespace BaseUpdateLib
                             // Data files are kept as one StringBuilder with line endings
                             // normalised by AppendLine, not as a list of lines.
                             case "bcp":
+                            // The structure description DB_AutoStruct.xml
+                            case "xml":
                                 zs.AsList = false;
                                 zs.FileType = "Data";
                                 zs.DataBaseName = string.Empty;
@@ -182,14 +184,13 @@ namespace BaseUpdateLib
         }
         private HcdFileListStruct SelectedFileStruct()
         {
-            HcdFileListStruct r = new HcdFileListStruct();
-            // Returns an empty HcdFileListStruct, not null, when DataFile.Start() fails. The null
-            // check in the caller only catches a null FLSelection.
-            if (DataFile.Start())
+            // Returns null when DataFile.Start() finds no package and no file was chosen by hand
+            // (DataFile.FLSelection keeps a null path).
+            if (DataFile.Start() || DataFile.FLSelection.fPath != null)
             {
-                r = DataFile.FLSelection;
+                return DataFile.FLSelection;
             }
-            return r;
+            return null;
         }
 
     }

@@ -506,7 +506,7 @@ public DataTable GetTableColumnInfo(string databaseName)
                     rm = null;
                 }
             }
-            SetVersionNumber(dbs.DataBaseName);
+            SetVersionNumber(CommonData.CurrentTargetBaseInWork);
             MessageText = "Get VersionNumber for " +
                           CommonData.DataBaseList.Where(x => x.DatabaseName.Equals(CommonData.CurrentSourceBaseInWork,
                               StringComparison.OrdinalIgnoreCase)).Select(x => x.DatabaseVersion).FirstOrDefault();

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using HelpersLib;
 using System.Xml.XPath;
 namespace BaseUpdateLib
 {
@@ -231,7 +230,7 @@ GO
             }
             // Condition tables come from the LOINC archive and every other table comes from the
             // lookup archive.
-            if (dTab.TableName.ToLower().Contains(tablesName.Condition.ToString()))
+            if (dTab.TableName.ToLower().Contains(tablesName.Condition.ToString().ToLower()))
                 sTablePath = CommonData.LoincTabs + DataBaseName + @".zip";
             else
                 sTablePath = CommonData.LookupTabs + DataBaseName + @".zip";

@@ -115,9 +115,9 @@ namespace BaseUpdateLib
 
         private void PropertyChangedBaseLine(object sender, PropertyChangedEventArgs e)
         {
-            // Any property other than LineString, whatever its name, is treated as a message and
+            // Any property other than LineAsText, whatever its name, is treated as a message and
             // replaces MessageText.
-            if(e.PropertyName.Equals(nameof(baseUpdating.LineString), System.StringComparison.OrdinalIgnoreCase))
+            if(e.PropertyName.Equals(nameof(baseUpdating.LineAsText), System.StringComparison.OrdinalIgnoreCase))
             {
                 this.LineAsText = baseUpdating.LineAsText;
             }
@@ -315,6 +315,8 @@ namespace BaseUpdateLib
         {
             // Comparison only runs against an open connection; otherwise the thread ends without a
             // message and the progress bar is never set.
+            if (CommonData.Connexion != null && CommonData.Connexion.State != ConnectionState.Open)
+                CommonData.Connexion.Open();
             if (CommonData.Connexion != null && CommonData.Connexion.State == ConnectionState.Open)
             {
                 // The progress flag is set on this worker thread, so bound controls get the change

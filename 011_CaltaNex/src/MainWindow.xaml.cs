@@ -93,7 +93,7 @@ namespace CaltaNex
                 case "messagetext":
                     wwwModel.MessageText = link.MessageText;
                     break;
-                case "linenumber":
+                case "lineastext":
                     wwwModel.LineAsText = link.LineAsText;
                     break;
                 case "progbarrunning":
@@ -121,7 +121,7 @@ namespace CaltaNex
             wwwModel.UserName = WindowsIdentity.GetCurrent().Name;
             UserBox.IsReadOnly = true;
 
-            if (link == null) link = new LinkBaseUpdate();
+            if (link == null) link = wwwModel.LinkBase;
 
             //Attache les événements aux méthodes
             link.PropertyChanged += Link_PropertyChanged1;
@@ -270,6 +270,8 @@ namespace CaltaNex
                 ofd = new OpenFileDialog();
                 ofd.ShowDialog();
                 wwwModel.TxtCurrentFilePath = ofd.FileName;
+                DataFile.FLSelection = new HcdFileListStruct { fPath = ofd.FileName, fLastDate = DateTime.Now };
+                if (link.Init()) Helpers.ExtractLists();
             }
 
             link.Start();
@@ -371,6 +373,7 @@ namespace CaltaNex
                 // The exit checkbox only enables or disables the launch choice. Unticking it does
                 // not clear SelectedLaunch.
                 bool entree = ((CheckBox)sender).IsChecked.Value;
+                wwwModel.DoRegEntries = entree;
                 if (entree)
                     Launch.IsEnabled = true;
                 else Launch.IsEnabled = false;

@@ -39,6 +39,11 @@ namespace CaltaNex
             baseUpdating = new BaseUpdating();
         }
 
+        /// <summary>
+        /// The link that the window drives and connects; ServerConnected reads its state.
+        /// </summary>
+        public LinkBaseUpdate LinkBase => linkBase;
+
         private void OnPropertyChanged(string info)
         {
             // With no bound listeners the handler is null, and this check skips raising the event.

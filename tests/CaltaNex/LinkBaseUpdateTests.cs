@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using BaseUpdateLib;
+using ICSharpCode.SharpZipLib.Zip;
+using Xunit;
+
+namespace Garvedex.Tests.CaltaNex
+{
+    public class LinkBaseUpdateTests
+    {
+        private const string Structure =
+            "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<basedata>\n" +
+            "<DataBase><DataBaseName>Biobank</DataBaseName><DataBaseVersion>3.2</DataBaseVersion><Compatibility>130</Compatibility><RecoveryMode>SIMPLE</RecoveryMode>" +
+            "<DatabaseAttribute><InitialFileSizeKB>1024</InitialFileSizeKB><InitialLogSizeKB>512</InitialLogSizeKB></DatabaseAttribute>" +
+            "<Table><TableDomain>dbo</TableDomain><TableName>Patients</TableName><Valid>1</Valid><Contents>[]</Contents>" +
+            "<Column><ColumnName>ID</ColumnName><ColumnType><TypeName>int</TypeName><TypeLength>4</TypeLength><IsNullable>false</IsNullable></ColumnType>" +
+            "<ColumnAttributes><IsPrimary>true</IsPrimary><IsIdentity>true</IsIdentity><IdentityRange>1</IdentityRange></ColumnAttributes></Column>" +
+            "<Column><ColumnName>Name</ColumnName><ColumnType><TypeName>nvarchar</TypeName><TypeLength>-1</TypeLength><IsNullable>true</IsNullable></ColumnType>" +
+            "<ColumnAttributes><IsPrimary>false</IsPrimary><IsIdentity>false</IsIdentity><IdentityRange>0</IdentityRange></ColumnAttributes></Column>" +
+            "</Table></DataBase>\n" +
+            "<DataBase><DataBaseName>Archive</DataBaseName><DataBaseVersion>1.0</DataBaseVersion></DataBase>\n</basedata>\n";
+
+        private static void WritePackage(string path)
+        {
+            using (var zip = new ZipOutputStream(File.Create(path)))
+            {
+                zip.Password = CommonData.CompressionPWD;
+                zip.PutNextEntry(new ZipEntry(CommonData.DBstructFileName));
+                byte[] data = Encoding.UTF8.GetBytes(Structure);
+                zip.Write(data, 0, data.Length);
+                zip.CloseEntry();
+            }
+        }
+
+        [Fact]
+        public void Init_UnpacksPackageBesideTheProgramAndListsItsDatabases()
+        {
+            string dir = Path.GetDirectoryName(typeof(LinkBaseUpdate).Assembly.Location);
+            string package = Path.Combine(dir, "update.hcd");
+            WritePackage(package);
+            try
+            {
+                var link = new LinkBaseUpdate();
+                Assert.True(link.Init());
+                Helpers.ExtractLists();
+
+                Assert.Equal(package, CommonData.CompressedFileName);
+                var names = link.SourceDataBases.Select(x => x.DatabaseNameFromXML + ">" + x.DatabaseNameNew + ":" + x.DatabaseIsValid).ToArray();
+                Assert.Equal(new[] { "Biobank>Biobank01:True", "Archive>Archive01:False" }, names);
+            }
+            finally
+            {
+                File.Delete(package);
+            }
+        }
+
+        [Fact]
+        public void UpdateRules_ReadStructureAndRewriteScriptsForTheTarget()
+        {
+            CommonData.BaseStructure = Serializing.FromXml<DataBaseStructure>(Structure);
+            CommonData.SourceDataBases = Helpers.GetStructDataBases();
+            CommonData.CurrentSourceBaseInWork = "biobank";
+
+            Assert.True(CommonData.IsColumnPrimaryKey("patients", "id"));
+            Assert.False(CommonData.IsColumnPrimaryKey("Patients", "Name"));
+            Assert.False(CommonData.IsColumnPrimaryKey("Unknown", "ID"));
+
+            // Source database names in scripts become the target names; CREATE turns into ALTER.
+            Assert.Equal("select * from [Biobank01].dbo.Patients\r\nGO",
+                Helpers.ConvertScriptsForExecution("select * from [Biobank].dbo.Patients\nGO"));
+            Assert.Equal("alter proc dbo.p as select 1", Helpers.ConvertCreateToAlter("CREATE PROC dbo.p as select 1"));
+
+            // Logins are written with their quotes doubled, so a name cannot end the literal.
+            string sql = new DataBaseData().CreateUserScript("Biobank01", "o'hara", "pw");
+            Assert.Contains("exec sp_addlogin N'o''hara', 'pw'", sql);
+            Assert.Contains("use [Biobank01]", sql);
+        }
+    }
+}
