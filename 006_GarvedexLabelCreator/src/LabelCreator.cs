@@ -46,7 +46,7 @@ namespace Garvedex.LabelCreator
                     // For "12345" and j = 3 this encodes "1234|5|3".
                     string content = personalCharArray + "|" + sexCode.ToString() + "|" + j.ToString();
                     QRCodeGenerator qrCreator = new QRCodeGenerator();
-                    QRCodeGenerator.QRCode qrCode = qrCreator.CreateQrCode(content, QRCodeGenerator.ECCLevel.M);
+                    QRCode qrCode = new QRCode(qrCreator.CreateQrCode(content, QRCodeGenerator.ECCLevel.M));
                     Image QRImage = qrCode.GetGraphic(20);
 
                     MemoryStream memoryStream = new MemoryStream();

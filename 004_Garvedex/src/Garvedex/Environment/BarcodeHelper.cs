@@ -3,7 +3,6 @@ using Garvedex.Data;
 using Garvedex.Environment.Helper;
 using Garvedex.Environment.GarvedexObjects;
 using Garvedex.Global;
-using Garvedex.Global.Helper;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -99,7 +98,7 @@ namespace Garvedex.Environment
             RegistryHelper.GetPrinterParameterFromReg();
             // Printer parameters are reloaded from the registry first and then the printer name is
             // overridden. In the opposite order, the reload could replace the name.
-            RegistryHelper.CurrentStaticPrinterSettings.p_CurrentPrinterName = printerName;
+            CurrentStaticPrinterSettings.p_CurrentPrinterName = printerName;
             try
             {
                 var KVlist = new ObservableCollection<string>();
@@ -426,7 +425,7 @@ namespace Garvedex.Environment
             // An explicit size above 2 wins. Otherwise the registry font size is used. Sizes
             // without a matching case fall back to font "D".
             if (Fontsize > 2) fsz = Fontsize;
-            else if (RegistryHelper.CurrentStaticPrinterSettings.Fontsize != 0) fsz = RegistryHelper.CurrentStaticPrinterSettings.Fontsize;
+            else if (CurrentStaticPrinterSettings.Fontsize != 0) fsz = CurrentStaticPrinterSettings.Fontsize;
 
             switch (fsz)
             {
@@ -741,10 +740,10 @@ namespace Garvedex.Environment
                 // registry settings that were last loaded.
                 return "^Q38,3\n"
                     + "^W90\n"
-                    + RegistryHelper.CurrentStaticPrinterSettings.AddDarkness()
+                    + CurrentStaticPrinterSettings.AddDarkness()
                     + "^P1\n"
-                    + "^S" + RegistryHelper.CurrentStaticPrinterSettings.PrintSpeed + "\n"
-                    + "^A" + RegistryHelper.CurrentStaticPrinterSettings.Printingmode + "\n"
+                    + "^S" + CurrentStaticPrinterSettings.PrintSpeed + "\n"
+                    + "^A" + CurrentStaticPrinterSettings.Printingmode + "\n"
                     + "^C1\n"
                     + "^R0\n"
                     + "~Q+0\n"
@@ -752,8 +751,8 @@ namespace Garvedex.Environment
                     + "^D0\n"
                     + "^E16\n"
                     + "~R200\n"
-                    + "^XSET,CODEPAGE," + RegistryHelper.CurrentStaticPrinterSettings.Codepage + "\n"
-                    + "^XSET,ROTATION," + RegistryHelper.CurrentStaticPrinterSettings.GetRotationIndex(RegistryHelper.CurrentStaticPrinterSettings.p_LabelRotation).ToString() + "\n"
+                    + "^XSET,CODEPAGE," + CurrentStaticPrinterSettings.Codepage + "\n"
+                    + "^XSET,ROTATION," + CurrentStaticPrinterSettings.GetRotationIndex(CurrentStaticPrinterSettings.p_LabelRotation).ToString() + "\n"
                     + "^L\n"
                     + "Dy2-me-dd\n"
                     + "Th:m:s\n"
@@ -770,10 +769,10 @@ namespace Garvedex.Environment
                 // printer default.
                 return "^Q10,3\n"
                     + "^W33\n"
-                    + RegistryHelper.CurrentStaticPrinterSettings.AddDarkness()
+                    + CurrentStaticPrinterSettings.AddDarkness()
                     + "^P1\n"
-                    + "^S" + RegistryHelper.CurrentStaticPrinterSettings.PrintSpeed + "\n"
-                    + "^A" + RegistryHelper.CurrentStaticPrinterSettings.Printingmode + "\n"
+                    + "^S" + CurrentStaticPrinterSettings.PrintSpeed + "\n"
+                    + "^A" + CurrentStaticPrinterSettings.Printingmode + "\n"
                     + "^C1\n"
                     + "^R0\n"
                     + "~Q+0\n"
@@ -781,7 +780,7 @@ namespace Garvedex.Environment
                     + "^D0\n"
                     + "^E16\n"
                     + "~R200\n"
-                    + "^XSET,ROTATION," + RegistryHelper.CurrentStaticPrinterSettings.GetRotationIndex(RegistryHelper.CurrentStaticPrinterSettings.p_LabelRotation).ToString() + "\n"
+                    + "^XSET,ROTATION," + CurrentStaticPrinterSettings.GetRotationIndex(CurrentStaticPrinterSettings.p_LabelRotation).ToString() + "\n"
                     + "^L\n"
                     + "Dy2-me-dd\n"
                     + "Th:m:s\n";
@@ -821,19 +820,19 @@ namespace Garvedex.Environment
                     else
                         if (TextRotateItem.Contains("3") || TextRotateItem.Contains("1"))
                         {
-                            if (RegistryHelper.CurrentStaticPrinterSettings.UseDelta)
+                            if (CurrentStaticPrinterSettings.UseDelta)
                             {
                                 str = str + "AT,"
-                                          + (RegistryHelper.CurrentStaticPrinterSettings.XOffsetText + ((y_StartText + qrOffset) + (count++ * (RowOffset + RegistryHelper.CurrentStaticPrinterSettings.Linespacing)))) + ","
-                                          + (RegistryHelper.CurrentStaticPrinterSettings.YOffsetText + RegistryHelper.CurrentStaticPrinterSettings.YOffsetLabel + x_StartText) + ","
-                                          + RegistryHelper.CurrentStaticPrinterSettings.p_LabelTTFSize() + ",0," + TextRotateItem + ",E,0," + Coding(Index) + "\n";
+                                          + (CurrentStaticPrinterSettings.XOffsetText + ((y_StartText + qrOffset) + (count++ * (RowOffset + CurrentStaticPrinterSettings.Linespacing)))) + ","
+                                          + (CurrentStaticPrinterSettings.YOffsetText + CurrentStaticPrinterSettings.YOffsetLabel + x_StartText) + ","
+                                          + CurrentStaticPrinterSettings.p_LabelTTFSize() + ",0," + TextRotateItem + ",E,0," + Coding(Index) + "\n";
 
                             }
                             else
                             {
-                                str = str + "A" + RegistryHelper.CurrentStaticPrinterSettings.p_LabelFontSize() + ","
-                                          + (RegistryHelper.CurrentStaticPrinterSettings.XOffsetText + ((y_StartText + qrOffset) + (count++ * (RowOffset + RegistryHelper.CurrentStaticPrinterSettings.Linespacing)))) + ","
-                                          + (RegistryHelper.CurrentStaticPrinterSettings.YOffsetText + RegistryHelper.CurrentStaticPrinterSettings.YOffsetLabel + x_StartText) + ",1,1,0,"
+                                str = str + "A" + CurrentStaticPrinterSettings.p_LabelFontSize() + ","
+                                          + (CurrentStaticPrinterSettings.XOffsetText + ((y_StartText + qrOffset) + (count++ * (RowOffset + CurrentStaticPrinterSettings.Linespacing)))) + ","
+                                          + (CurrentStaticPrinterSettings.YOffsetText + CurrentStaticPrinterSettings.YOffsetLabel + x_StartText) + ",1,1,0,"
                                           + RotateItem + "," + Coding(Index) + "\n";
                             }
                         }
@@ -847,18 +846,18 @@ namespace Garvedex.Environment
                                 resIdx = StringSplitByLength(isNull(Index, string.Empty), columnSize);
                                 foreach (var res in resIdx)
                                 {
-                                    if (RegistryHelper.CurrentStaticPrinterSettings.UseDelta)
+                                    if (CurrentStaticPrinterSettings.UseDelta)
                                     {
                                         str = str + "AT,"
-                                        + (RegistryHelper.CurrentStaticPrinterSettings.XOffsetText + yOffset) + ","
-                                        + (RegistryHelper.CurrentStaticPrinterSettings.YOffsetText + RegistryHelper.CurrentStaticPrinterSettings.YOffsetLabel + (x_StartText - RegistryHelper.CurrentStaticPrinterSettings.Linespacing + (count++ * (RowOffset + RegistryHelper.CurrentStaticPrinterSettings.Linespacing)))) + ","
-                                        + RegistryHelper.CurrentStaticPrinterSettings.p_LabelTTFSize() + ",0," + TextRotateItem + ",E,0," + Coding(res) + "\n";
+                                        + (CurrentStaticPrinterSettings.XOffsetText + yOffset) + ","
+                                        + (CurrentStaticPrinterSettings.YOffsetText + CurrentStaticPrinterSettings.YOffsetLabel + (x_StartText - CurrentStaticPrinterSettings.Linespacing + (count++ * (RowOffset + CurrentStaticPrinterSettings.Linespacing)))) + ","
+                                        + CurrentStaticPrinterSettings.p_LabelTTFSize() + ",0," + TextRotateItem + ",E,0," + Coding(res) + "\n";
                                     }
                                     else
                                     {
-                                        str = str + "A" + RegistryHelper.CurrentStaticPrinterSettings.p_LabelFontSize() + ","
-                                        + (RegistryHelper.CurrentStaticPrinterSettings.XOffsetText + yOffset) + ","
-                                        + (RegistryHelper.CurrentStaticPrinterSettings.YOffsetText + RegistryHelper.CurrentStaticPrinterSettings.YOffsetLabel + (x_StartText - RegistryHelper.CurrentStaticPrinterSettings.Linespacing + (count++ * (RowOffset + RegistryHelper.CurrentStaticPrinterSettings.Linespacing)))) + ",1,1,0,"
+                                        str = str + "A" + CurrentStaticPrinterSettings.p_LabelFontSize() + ","
+                                        + (CurrentStaticPrinterSettings.XOffsetText + yOffset) + ","
+                                        + (CurrentStaticPrinterSettings.YOffsetText + CurrentStaticPrinterSettings.YOffsetLabel + (x_StartText - CurrentStaticPrinterSettings.Linespacing + (count++ * (RowOffset + CurrentStaticPrinterSettings.Linespacing)))) + ",1,1,0,"
                                         + RotateItem + "," + Coding(res) + "\n";
                                     }
                                 }
@@ -867,18 +866,18 @@ namespace Garvedex.Environment
                             }
                             else
                             {
-                                if (RegistryHelper.CurrentStaticPrinterSettings.UseDelta)
+                                if (CurrentStaticPrinterSettings.UseDelta)
                                 {
                                     str = str + "AT,"
-                                    + (RegistryHelper.CurrentStaticPrinterSettings.XOffsetText + yOffset) + ","
-                                    + (RegistryHelper.CurrentStaticPrinterSettings.YOffsetText + RegistryHelper.CurrentStaticPrinterSettings.YOffsetLabel + (x_StartText + (count++ * (RowOffset + RegistryHelper.CurrentStaticPrinterSettings.Linespacing)))) + ","
-                                    + RegistryHelper.CurrentStaticPrinterSettings.p_LabelTTFSize() + ",0," + TextRotateItem + ",E,0," + Coding(Index) + "\n";
+                                    + (CurrentStaticPrinterSettings.XOffsetText + yOffset) + ","
+                                    + (CurrentStaticPrinterSettings.YOffsetText + CurrentStaticPrinterSettings.YOffsetLabel + (x_StartText + (count++ * (RowOffset + CurrentStaticPrinterSettings.Linespacing)))) + ","
+                                    + CurrentStaticPrinterSettings.p_LabelTTFSize() + ",0," + TextRotateItem + ",E,0," + Coding(Index) + "\n";
                                 }
                                 else
                                 {
-                                    str = str + "A" + RegistryHelper.CurrentStaticPrinterSettings.p_LabelFontSize() + ","
-                                    + (RegistryHelper.CurrentStaticPrinterSettings.XOffsetText + yOffset) + ","
-                                    + (RegistryHelper.CurrentStaticPrinterSettings.YOffsetText + RegistryHelper.CurrentStaticPrinterSettings.YOffsetLabel + (x_StartText + (count++ * (RowOffset + RegistryHelper.CurrentStaticPrinterSettings.Linespacing)))) + ",1,1,0,"
+                                    str = str + "A" + CurrentStaticPrinterSettings.p_LabelFontSize() + ","
+                                    + (CurrentStaticPrinterSettings.XOffsetText + yOffset) + ","
+                                    + (CurrentStaticPrinterSettings.YOffsetText + CurrentStaticPrinterSettings.YOffsetLabel + (x_StartText + (count++ * (RowOffset + CurrentStaticPrinterSettings.Linespacing)))) + ",1,1,0,"
                                     + RotateItem + "," + Coding(Index) + "\n";
                                 }
                             }
@@ -911,8 +910,8 @@ namespace Garvedex.Environment
                 if (oList != null && oList.Count > 0)
                 {
                     str = "W"
-                        + (RegistryHelper.CurrentStaticPrinterSettings.XOffsetQR + RegistryHelper.CurrentStaticPrinterSettings.XOffsetLabel + x_StartBar + 100) + ","
-                        + (RegistryHelper.CurrentStaticPrinterSettings.YOffsetQR + RegistryHelper.CurrentStaticPrinterSettings.YOffsetLabel + y_StartBar - 130) + ",3,2,M,8,5,"
+                        + (CurrentStaticPrinterSettings.XOffsetQR + CurrentStaticPrinterSettings.XOffsetLabel + x_StartBar + 100) + ","
+                        + (CurrentStaticPrinterSettings.YOffsetQR + CurrentStaticPrinterSettings.YOffsetLabel + y_StartBar - 130) + ",3,2,M,8,5,"
                         + Coding(oList[0]).Length.ToString() + ",0" + "\n"
                         + Coding(oList[0]) + "\n";
                 }
@@ -935,7 +934,7 @@ namespace Garvedex.Environment
                 var qrCodeData = centerId + scanChar + patentId + scanChar + sampleId + scanChar + aliquotId;
 
                 QRCodeGenerator qrGenerator = new QRCodeGenerator();
-                QRCodeGenerator.QRCode qrCode = qrGenerator.CreateQrCode(qrCodeData, QRCodeGenerator.ECCLevel.M, false);
+                QRCode qrCode = new QRCode(qrGenerator.CreateQrCode(qrCodeData, QRCodeGenerator.ECCLevel.M, false));
                 Image imgQRCode = qrCode.GetGraphic(20);
                 MemoryStream ms = new MemoryStream();
                 imgQRCode.Save(ms, ImageFormat.Bmp);
@@ -1007,20 +1006,20 @@ namespace Garvedex.Environment
                     else
                         if (TextRotateItem.Contains("3") || TextRotateItem.Contains("1"))
                         {
-                            if (RegistryHelper.CurrentStaticPrinterSettings.UseDelta)
+                            if (CurrentStaticPrinterSettings.UseDelta)
                             {
                                 str = str + "AT,"
-                                          + (RegistryHelper.CurrentStaticPrinterSettings.XOffsetText + (yOffset + (count++ * (RowOffset + RegistryHelper.CurrentStaticPrinterSettings.Linespacing)))) + ","
-                                          + (RegistryHelper.CurrentStaticPrinterSettings.YOffsetText + RegistryHelper.CurrentStaticPrinterSettings.YOffsetLabel + x_StartText) + ","
-                                          + RegistryHelper.CurrentStaticPrinterSettings.p_LabelTTFSize()
+                                          + (CurrentStaticPrinterSettings.XOffsetText + (yOffset + (count++ * (RowOffset + CurrentStaticPrinterSettings.Linespacing)))) + ","
+                                          + (CurrentStaticPrinterSettings.YOffsetText + CurrentStaticPrinterSettings.YOffsetLabel + x_StartText) + ","
+                                          + CurrentStaticPrinterSettings.p_LabelTTFSize()
                                           + ",0," + TextRotateItem + ",E,0," + Coding(Index) + "\n";
 
                             }
                             else
                             {
-                                str = str + "A" + RegistryHelper.CurrentStaticPrinterSettings.p_LabelFontSize() + ","
-                                          + (RegistryHelper.CurrentStaticPrinterSettings.XOffsetText + (yOffset + (count++ * (RowOffset + RegistryHelper.CurrentStaticPrinterSettings.Linespacing)))) + ","
-                                          + (RegistryHelper.CurrentStaticPrinterSettings.YOffsetText + RegistryHelper.CurrentStaticPrinterSettings.YOffsetLabel + x_StartText) + ","
+                                str = str + "A" + CurrentStaticPrinterSettings.p_LabelFontSize() + ","
+                                          + (CurrentStaticPrinterSettings.XOffsetText + (yOffset + (count++ * (RowOffset + CurrentStaticPrinterSettings.Linespacing)))) + ","
+                                          + (CurrentStaticPrinterSettings.YOffsetText + CurrentStaticPrinterSettings.YOffsetLabel + x_StartText) + ","
                                           + "1,1,0," + RotateItem + "," + Coding(Index) + "\n";
                             }
                         }
@@ -1035,19 +1034,19 @@ namespace Garvedex.Environment
                                 resIdx = StringSplitByLength(isNull(Index, string.Empty), columnSize);
                                 foreach (var res in resIdx)
                                 {
-                                    if (RegistryHelper.CurrentStaticPrinterSettings.UseDelta)
+                                    if (CurrentStaticPrinterSettings.UseDelta)
                                     {
                                         str = str + "AT,"
-                                        + (RegistryHelper.CurrentStaticPrinterSettings.XOffsetText + yOffset) + ","
-                                        + (RegistryHelper.CurrentStaticPrinterSettings.YOffsetText + RegistryHelper.CurrentStaticPrinterSettings.YOffsetLabel + (x_StartText - RegistryHelper.CurrentStaticPrinterSettings.Linespacing + (count++ * (RowOffset + RegistryHelper.CurrentStaticPrinterSettings.Linespacing)))) + ","
-                                        + RegistryHelper.CurrentStaticPrinterSettings.p_LabelTTFSize() + ",0," + TextRotateItem + ",E,0," + Coding(res) + "\n";
+                                        + (CurrentStaticPrinterSettings.XOffsetText + yOffset) + ","
+                                        + (CurrentStaticPrinterSettings.YOffsetText + CurrentStaticPrinterSettings.YOffsetLabel + (x_StartText - CurrentStaticPrinterSettings.Linespacing + (count++ * (RowOffset + CurrentStaticPrinterSettings.Linespacing)))) + ","
+                                        + CurrentStaticPrinterSettings.p_LabelTTFSize() + ",0," + TextRotateItem + ",E,0," + Coding(res) + "\n";
 
                                     }
                                     else
                                     {
-                                        str = str + "A" + RegistryHelper.CurrentStaticPrinterSettings.p_LabelFontSize() + ","
-                                        + (RegistryHelper.CurrentStaticPrinterSettings.XOffsetText + yOffset) + ","
-                                        + (RegistryHelper.CurrentStaticPrinterSettings.YOffsetText + RegistryHelper.CurrentStaticPrinterSettings.YOffsetLabel + (x_StartText - RegistryHelper.CurrentStaticPrinterSettings.Linespacing + (count++ * (RowOffset + RegistryHelper.CurrentStaticPrinterSettings.Linespacing)))) + ",1,1,0,"
+                                        str = str + "A" + CurrentStaticPrinterSettings.p_LabelFontSize() + ","
+                                        + (CurrentStaticPrinterSettings.XOffsetText + yOffset) + ","
+                                        + (CurrentStaticPrinterSettings.YOffsetText + CurrentStaticPrinterSettings.YOffsetLabel + (x_StartText - CurrentStaticPrinterSettings.Linespacing + (count++ * (RowOffset + CurrentStaticPrinterSettings.Linespacing)))) + ",1,1,0,"
                                         + RotateItem + "," + Coding(res) + "\n";
                                     }
                                 }
@@ -1056,19 +1055,19 @@ namespace Garvedex.Environment
                             }
                             else
                             {
-                                if (RegistryHelper.CurrentStaticPrinterSettings.UseDelta)
+                                if (CurrentStaticPrinterSettings.UseDelta)
                                 {
                                     str = str + "AT,"
-                                    + (RegistryHelper.CurrentStaticPrinterSettings.XOffsetText + yOffset) + ","
-                                    + (RegistryHelper.CurrentStaticPrinterSettings.YOffsetText + RegistryHelper.CurrentStaticPrinterSettings.YOffsetLabel + (x_StartText + (count++ * (RowOffset + RegistryHelper.CurrentStaticPrinterSettings.Linespacing)))) + ","
-                                    + RegistryHelper.CurrentStaticPrinterSettings.p_LabelTTFSize()
+                                    + (CurrentStaticPrinterSettings.XOffsetText + yOffset) + ","
+                                    + (CurrentStaticPrinterSettings.YOffsetText + CurrentStaticPrinterSettings.YOffsetLabel + (x_StartText + (count++ * (RowOffset + CurrentStaticPrinterSettings.Linespacing)))) + ","
+                                    + CurrentStaticPrinterSettings.p_LabelTTFSize()
                                     + ",0," + TextRotateItem + ",E,0," + Coding(Index) + "\n";
                                 }
                                 else
                                 {
-                                    str = str + "A" + RegistryHelper.CurrentStaticPrinterSettings.p_LabelFontSize() + ","
-                                    + (RegistryHelper.CurrentStaticPrinterSettings.XOffsetText + yOffset) + ","
-                                    + (RegistryHelper.CurrentStaticPrinterSettings.YOffsetText + RegistryHelper.CurrentStaticPrinterSettings.YOffsetLabel + (x_StartText + (count++ * (RowOffset + RegistryHelper.CurrentStaticPrinterSettings.Linespacing)))) + ",1,1,0,"
+                                    str = str + "A" + CurrentStaticPrinterSettings.p_LabelFontSize() + ","
+                                    + (CurrentStaticPrinterSettings.XOffsetText + yOffset) + ","
+                                    + (CurrentStaticPrinterSettings.YOffsetText + CurrentStaticPrinterSettings.YOffsetLabel + (x_StartText + (count++ * (RowOffset + CurrentStaticPrinterSettings.Linespacing)))) + ",1,1,0,"
                                     + RotateItem + "," + Coding(Index) + "\n";
                                 }
                             }
@@ -1096,8 +1095,8 @@ namespace Garvedex.Environment
                 if (oList != null && oList.Count > 0)
                 {
                     str = "W"
-                        + (RegistryHelper.CurrentStaticPrinterSettings.XOffsetQR + RegistryHelper.CurrentStaticPrinterSettings.XOffsetLabel + x_StartBar) + ","
-                        + (RegistryHelper.CurrentStaticPrinterSettings.YOffsetQR + RegistryHelper.CurrentStaticPrinterSettings.YOffsetLabel + y_StartBar) + ",3,2,M,8,5,"
+                        + (CurrentStaticPrinterSettings.XOffsetQR + CurrentStaticPrinterSettings.XOffsetLabel + x_StartBar) + ","
+                        + (CurrentStaticPrinterSettings.YOffsetQR + CurrentStaticPrinterSettings.YOffsetLabel + y_StartBar) + ",3,2,M,8,5,"
                         + Coding(oList[0]).Length.ToString() + ",0" + "\n" + Coding(oList[0]) + "\n";
                 }
             }

@@ -56,23 +56,30 @@ namespace Garvedex.Environment
         /// </summary>
         /// <typeparam name="T">The result type of the function.</typeparam>
         /// <param name="func">The function to call.</param>
+        /// <summary>
+        /// Returns the function's result, or false after logging when it throws.
+        /// </summary>
+        public static bool HandleException(Func<bool> func) => HandleException(func, false);
+
         public static void HandleException<T>(Func<T> func) => HandleException(() => { var result = func.Invoke(); });
         /// <summary>
         /// If an exception occurs inside the specified the action, the exception is handled and logged.
         /// </summary>
         /// <param name="action">The action to call.</param>
-        public static void HandleException(Action action)
+        public static bool HandleException(Action action)
         {
             try
             {
                 action();
+                return true;
             }
             catch (Exception ex)
             {
-                // The exception is logged and swallowed. Execution continues after the call as if
-                // the action had completed.
+                // The exception is logged and swallowed; false tells the caller that the action
+                // did not complete.
                 Logger.Log(ex);
             }
+            return false;
         }
     }
 }

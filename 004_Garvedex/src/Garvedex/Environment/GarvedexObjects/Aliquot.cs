@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Text;
 using Garvedex.Data;
-using Garvedex.Environment.Environment_General;
-using Garvedex.Environment.Environment_General.Localization;
 
 namespace Garvedex.Environment.GarvedexObjects
 {

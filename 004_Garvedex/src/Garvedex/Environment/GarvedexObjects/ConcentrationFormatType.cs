@@ -6,6 +6,8 @@ namespace Garvedex.Environment.GarvedexObjects
     public enum ConcentrationFormatType
     {
         Decimal,
-        FullNumbers
+        FullNumbers,
+        us,
+        de
     }
 }

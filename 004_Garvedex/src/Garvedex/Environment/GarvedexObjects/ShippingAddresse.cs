@@ -1,5 +1,4 @@
 using Garvedex.Data;
-using Garvedex.Environment.Modules;
 using System;
 using System.Windows;
 

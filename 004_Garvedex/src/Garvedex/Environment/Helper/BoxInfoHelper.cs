@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Garvedex.Data;
 using Garvedex.Environment.GarvedexObjects;
-using Garvedex.Global.Enumerators;
 using Garvedex.Global;
 
 namespace Garvedex.Environment.Helper

@@ -9,27 +9,6 @@ using System.Reflection;
 namespace Garvedex.Environment.Helper
 {
     /// <summary>
-    /// The logical operator
-    /// </summary>
-    public enum LogicalOperator
-    {
-        And,
-        Or
-    }
-
-    /// <summary>
-    /// The relational operator
-    /// </summary>
-    public enum RelationalOperator
-    {
-        StartsWith,
-        EndsWith,
-        Equals,
-        Contains,
-        None
-    }
-
-    /// <summary>
     /// Filters in-memory lists by a text expression such as "name=%abc%", resolving the property by
     /// reflection after optional alias translation.
     /// </summary>
@@ -98,7 +77,7 @@ namespace Garvedex.Environment.Helper
             {"column","Column"},
             {"comment","Comment"},
             {"container","ContainerDescription"},
-            {"einheit","Unit"},
+            {"einheit","AliquotUnit_DE"},
             {"id","AliquotID"},
             {"kommentar","Comment"},
             {"location","Storage"},
@@ -126,7 +105,7 @@ namespace Garvedex.Environment.Helper
             {"tower","Tower"},
             {"typ","AliquotType_DE"},
             {"type","AliquotType"},
-            {"unit","Unit"},
+            {"unit","AliquotUnit_EN"},
             {"visit", "VisitExpression"},
             {"visite","VisitExpression_DE"},
             {"visitexpression","VisitExpression_DE"}
@@ -163,8 +142,9 @@ namespace Garvedex.Environment.Helper
             if (type != null)
                 propertyName = TranslatePropertyName(propertyName,type);
 
-            // The negation flag is parsed but not passed on.
-            return ApplyFilterRules(dataContainer.ToList(), propertyName, filterValue, relOp, out feedbackID);
+            // A negated filter ("property!=value") keeps the items that the plain filter drops.
+            var filtered = ApplyFilterRules(dataContainer.ToList(), propertyName, filterValue, relOp, out feedbackID);
+            return isNegation && feedbackID == 0 ? dataContainer.Except(filtered).ToList() : filtered;
         }
 
         /// <summary>

@@ -11,7 +11,6 @@ using Garvedex.Data;
 using Garvedex.Environment.GarvedexObjects;
 using Garvedex.Environment.Helper.EncryptionHelper;
 using Garvedex.Global;
-using SqlExecuter;
 
 namespace Garvedex.Environment.Helper
 {
@@ -371,7 +370,7 @@ namespace Garvedex.Environment.Helper
 
         public static List<FullPatientInfo> GetFullPatients(string practice)
         {
-            var patients = SqlExec.ExecuteQuery(GetPatientsNoHiobsQuery(practice), true);
+            var patients = SqlExecuter.SqlExec.ExecuteQuery(GetPatientsNoHiobsQuery(practice), true);
             var result = TransformFullPatientTableToList(patients);
             TransformHiobsPatient(result);
             return result;
@@ -470,7 +469,7 @@ namespace Garvedex.Environment.Helper
         {
             if (string.IsNullOrEmpty(patientId))
                 return null;
-            var patients = SqlExec.ExecuteQuery(GetPatientsNoHiobsQuery("", patientId), true);
+            var patients = SqlExecuter.SqlExec.ExecuteQuery(GetPatientsNoHiobsQuery("", patientId), true);
             var result = TransformFullPatientTableToList(patients);
             TransformHiobsPatient(result);
             return result.FirstOrDefault();
@@ -599,7 +598,7 @@ namespace Garvedex.Environment.Helper
             {
                 var hiobsids = withHiobsAssigned.Select(s => s.IDFromHiobs).ToArray();
                 var query = GetHiobsPatientsQuery(hiobsids);
-                var data = SqlExec.ExecuteQuery(query, false);
+                var data = SqlExecuter.SqlExec.ExecuteQuery(query, false);
 
                 foreach (DataRow row in data.Rows)
                 {
@@ -644,7 +643,7 @@ namespace Garvedex.Environment.Helper
 
             var hiobsids = withHiobsAssigned.Select(s => s.IDFromHiobs).ToArray();
             var query = GetHiobsPatientsQuery(hiobsids);
-            var data = SqlExec.ExecuteQuery(query, false);
+            var data = SqlExecuter.SqlExec.ExecuteQuery(query, false);
 
             foreach (DataRow row in data.Rows)
             {
@@ -664,7 +663,7 @@ namespace Garvedex.Environment.Helper
 
         public static List<PatientShortInfo> GetShortPatients(string query)
         {
-            var patients = SqlExec.ExecuteQuery(query, true);
+            var patients = SqlExecuter.SqlExec.ExecuteQuery(query, true);
             return TransformShortPatientTableToList(patients);
         }
 

@@ -6,7 +6,6 @@ using System.Security.Cryptography;
 using Garvedex.Data;
 using Garvedex.Environment.Helper.EncryptionHelper;
 using Garvedex.Global;
-using Garvedex.Global.Helper;
 
 namespace Garvedex.Environment.Helper
 {
@@ -36,7 +35,7 @@ namespace Garvedex.Environment.Helper
             }
             catch (Exception ex)
             {
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
             }
         }
 
@@ -58,7 +57,7 @@ namespace Garvedex.Environment.Helper
             }
             catch (Exception ex)
             {
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
                 return string.Empty;
             }
         }
@@ -80,7 +79,7 @@ namespace Garvedex.Environment.Helper
             }
             catch (Exception ex)
             {
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
                 return null;
             }
         }
@@ -128,7 +127,7 @@ namespace Garvedex.Environment.Helper
             }
             catch (Exception e )
             {
-                Helper.Logger.Log(e);
+                Logger.Log(e);
                 errorMessage = e.Message.ToString();
                 return false;
             }
@@ -150,7 +149,7 @@ namespace Garvedex.Environment.Helper
             }
             catch (Exception e)
             {
-                Helper.Logger.Log(e);
+                Logger.Log(e);
 
             }
 
@@ -194,7 +193,7 @@ namespace Garvedex.Environment.Helper
             }
             catch (Exception ex)
             {
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
                 return 1;
             }
         }
@@ -230,7 +229,7 @@ namespace Garvedex.Environment.Helper
             catch (Exception ex)
             {
 
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
                 return 1;
             }
         }
@@ -252,7 +251,7 @@ namespace Garvedex.Environment.Helper
             catch (Exception ex)
             {
 
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
                 return new List<DataUsers>();
             }
         }
@@ -340,7 +339,7 @@ namespace Garvedex.Environment.Helper
             catch (Exception ex)
             {
 
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
                 return 1;
             }
         }
@@ -399,7 +398,7 @@ namespace Garvedex.Environment.Helper
             }
             catch (Exception ex)
             {
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
             }
         }
 
@@ -424,7 +423,7 @@ namespace Garvedex.Environment.Helper
             }
             catch (Exception ex)
             {
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
                 return false;
             }
         }
@@ -449,7 +448,7 @@ namespace Garvedex.Environment.Helper
             }
             catch (Exception ex)
             {
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
                 return false;
             }
         }
@@ -475,7 +474,7 @@ namespace Garvedex.Environment.Helper
             }
             catch (Exception ex)
             {
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
                 return false;
             }
         }
@@ -500,7 +499,7 @@ namespace Garvedex.Environment.Helper
             }
             catch (Exception ex)
             {
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
                 return false;
             }
         }
@@ -518,7 +517,7 @@ namespace Garvedex.Environment.Helper
             }
             catch (Exception ex)
             {
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
                 return false;
             }
         }
@@ -536,14 +535,14 @@ namespace Garvedex.Environment.Helper
             }
             catch (Exception ex)
             {
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
                 return false;
             }
         }
 
         public string GetDBVersion()
         {
-            Helper.Logger.Log("UserManagementHelper dbn version");
+            Logger.Log("UserManagementHelper dbn version");
 
             try
             {
@@ -556,7 +555,7 @@ namespace Garvedex.Environment.Helper
             }
             catch (Exception ex)
             {
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
                 return null;
             }
         }
@@ -573,14 +572,14 @@ namespace Garvedex.Environment.Helper
             }
             catch (Exception ex)
             {
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
                 return null;
             }
         }
 
         public bool ExistsUser(string username, string password)
         {
-            Helper.Logger.Log("UserManagementHelper ExistsUser");
+            Logger.Log("UserManagementHelper ExistsUser");
 
             try
             {
@@ -589,16 +588,16 @@ namespace Garvedex.Environment.Helper
                     Definintions.Instance.CurrentUserName = username;
                     Definintions.Instance.CurrentUserPassword = password;
 
-                    Helper.Logger.Log("UserManagementHelper ExistsUser using passed");
+                    Logger.Log("UserManagementHelper ExistsUser using passed");
                     // Checks whether password field is not empty
                     string passwordMD5 = string.Empty;
 
-                    Helper.Logger.Log("UserManagementHelper ExistsUser check password");
+                    Logger.Log("UserManagementHelper ExistsUser check password");
 
                     if (!string.IsNullOrEmpty(password))
                     {
                         passwordMD5 = EncryptPassword(password);
-                        Helper.Logger.Log("UserManagementHelper ExistsUser password");
+                        Logger.Log("UserManagementHelper ExistsUser password");
                     }
 
                     DataUsers du = garvedexEntities.DataUsers.Where(u => u.Username.ToLower() == username.ToLower() && u.Password.Equals(passwordMD5, StringComparison.OrdinalIgnoreCase) && u.IsActive != 0).FirstOrDefault();
@@ -608,55 +607,55 @@ namespace Garvedex.Environment.Helper
                         if (du.AdminRight.ToString().Contains('1') && !Definintions.Instance.IsCommandLineCall)
                         {
                             Definintions.Instance.IsAdmin = true;
-                            Helper.Logger.Log("UserManagementHelper ExistsUser is admin");
+                            Logger.Log("UserManagementHelper ExistsUser is admin");
                         }
 
                         if (du.UpdateRight.ToString().Contains('1'))
                         {
                             Definintions.Instance.IsUpdate = true;
-                            Helper.Logger.Log("UserManagementHelper ExistsUser is update");
+                            Logger.Log("UserManagementHelper ExistsUser is update");
                         }
 
                         if ((du.IsPractitioner).ToString().Contains('1'))
                         {
                             Definintions.Instance.IsPractitioner = true;
-                            Helper.Logger.Log("UserManagementHelper ExistsUser is practitioner");
+                            Logger.Log("UserManagementHelper ExistsUser is practitioner");
                         }
 
                         if (du.IsGarvedexTeamMember.ToString().Contains('1'))
                         {
                             Definintions.Instance.IsGarvedexTeamMember = true;
-                            Helper.Logger.Log("UserManagementHelper IsGarvedexTeamMember");
+                            Logger.Log("UserManagementHelper IsGarvedexTeamMember");
                         }
 
                         if (du.IsResponsible.ToString().Contains('1'))
                         {
                             Definintions.Instance.IsLabTeam = true;
-                            Helper.Logger.Log("UserManagementHelper IsLabTeamMember");
+                            Logger.Log("UserManagementHelper IsLabTeamMember");
                         }
 
                         if (du.IsStudyAdmin.ToString().Contains('1'))
                         {
                             Definintions.Instance.IsStudyAdmin = true;
-                            Helper.Logger.Log("UserManagementHelper IsStudyAdmin");
+                            Logger.Log("UserManagementHelper IsStudyAdmin");
                         }
 
                         if (du.AddRight.ToString().Contains('1'))
                         {
                             Definintions.Instance.AddRight = true;
-                            Helper.Logger.Log("UserManagementHelper AddRight");
+                            Logger.Log("UserManagementHelper AddRight");
                         }
 
                         if (du.EditRight.ToString().Contains('1'))
                         {
                             Definintions.Instance.EditRight = true;
-                            Helper.Logger.Log("UserManagementHelper EditRight");
+                            Logger.Log("UserManagementHelper EditRight");
                         }
 
                         if (du.IsTopHiv.ToString().Contains('1'))
                         {
                             Definintions.Instance.IsTopHiv = true;
-                            Helper.Logger.Log("UserManagementHelper IsTopHiv");
+                            Logger.Log("UserManagementHelper IsTopHiv");
                         }
 
 
@@ -687,10 +686,10 @@ namespace Garvedex.Environment.Helper
                         if (du.MilkIssue == 1)
                         {
                             Definintions.Instance.IsMilkIssue = true;
-                            Helper.Logger.Log("UserManagementHelper IsMilkIssue");
+                            Logger.Log("UserManagementHelper IsMilkIssue");
                         }
 
-                        Helper.Logger.Log("UserManagementHelper ExistsUser CurrentUserId" + Definintions.Instance.CurrentUserId);
+                        Logger.Log("UserManagementHelper ExistsUser CurrentUserId" + Definintions.Instance.CurrentUserId);
 
                         return true;
                     }
@@ -700,7 +699,7 @@ namespace Garvedex.Environment.Helper
             }
             catch (Exception ex)
             {
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
                 return false;
             }
         }
@@ -709,19 +708,19 @@ namespace Garvedex.Environment.Helper
         {
             bool result = false;
 
-            Helper.Logger.Log("UserManagementHelper ExistsUser");
+            Logger.Log("UserManagementHelper ExistsUser");
 
             try
             {
                 Definintions.Instance.CurrentUserName = username;
                 Definintions.Instance.CurrentUserPassword = password;
 
-                Helper.Logger.Log("UserManagementHelper ExistsUser using passed");
+                Logger.Log("UserManagementHelper ExistsUser using passed");
 
                 string passwordMD5 = string.Empty;
                 passwordMD5 = EncryptPassword(password);
 
-                Helper.Logger.Log("UserManagementHelper ExistsUser check password");
+                Logger.Log("UserManagementHelper ExistsUser check password");
 
                 string sql = @"use [" + (Definintions.Instance.CurrentDatabase ?? string.Empty).Replace("]", "]]") + @"]; SELECT 
                                                case when count(*)>0 then 1 else 0 end as [IsExisting] 
@@ -742,7 +741,7 @@ namespace Garvedex.Environment.Helper
             }
             catch (Exception ex)
             {
-                Helper.Logger.Log(ex);
+                Logger.Log(ex);
 
             }
 

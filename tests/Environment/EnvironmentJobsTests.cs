@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using Garvedex.Data;
+using Garvedex.Environment;
+using Garvedex.Environment.Helper;
+using Garvedex.Environment.Helper.EncryptionHelper;
+using Garvedex.Global;
+using Xunit;
+
+namespace Garvedex.Tests.Environment
+{
+    public class EnvironmentJobsTests
+    {
+        private static DataTable Table()
+        {
+            var dt = new DataTable();
+            dt.Columns.Add("PatientID");
+            dt.Columns.Add("Study");
+            dt.Rows.Add("P-1", "Cohort A");
+            dt.Rows.Add("P-2", "Cohort B");
+            return dt;
+        }
+
+        [Fact]
+        public void CsvExport_WritesQuotedSemicolonSeparatedLines()
+        {
+            string path = Path.GetTempFileName();
+            new MyCsvWriter(Table(), path).Write();
+            Assert.Equal(new[] { "\"PatientID\";\"Study\"", "\"P-1\";\"Cohort A\"", "\"P-2\";\"Cohort B\"" }, File.ReadAllLines(path));
+
+            new Garvedex.Models.ExportGarvedexPatients.CsvWriter(Table(), path).Write();
+            Assert.Equal("\"P-2\";\"Cohort B\"", File.ReadAllLines(path)[2]);
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void StringCipher_RoundTripsOnlyWithTheSamePassphrase()
+        {
+            string cipher = StringCipher.Encrypt("sample 4711", "lab-key");
+            Assert.NotEqual("sample 4711", cipher);
+            Assert.Equal("sample 4711", StringCipher.Decrypt(cipher, "lab-key"));
+            Assert.ThrowsAny<Exception>(() => StringCipher.Decrypt(cipher, "other-key"));
+
+            using (var md5 = MD5.Create())
+            {
+                string hash = StringCipher.GetMd5Hash(md5, "secret");
+                Assert.True(StringCipher.VerifyMd5Hash(md5, "secret", hash.ToUpper()));
+                Assert.False(StringCipher.VerifyMd5Hash(md5, "Secret", hash));
+            }
+        }
+
+        [Fact]
+        public void LinqFilter_AppliesTextFiltersWithAliasesAndNegation()
+        {
+            var aliquots = new List<AliquotData>
+            {
+                new AliquotData { AliquotID = 1, StudyName = "Cohort A", AliquotUnit_EN = "ml" },
+                new AliquotData { AliquotID = 2, StudyName = "Cohort B", AliquotUnit_EN = "µl" },
+                new AliquotData { AliquotID = 3, StudyName = "Pilot", AliquotUnit_EN = "ml" },
+            };
+            int feedback;
+            Func<string, int[]> ids = f => LinqFilterHelper.ApplyFilterRules(aliquots, f, typeof(AliquotData), out feedback).Select(a => a.AliquotID).ToArray();
+
+            Assert.Equal(new[] { 1, 2 }, ids("study=%cohort%"));
+            Assert.Equal(new[] { 1, 2 }, ids("study=co%"));
+            Assert.Equal(new[] { 3 }, ids("study=%lot"));
+            Assert.Equal(new[] { 1, 3 }, ids("unit=ml"));
+            Assert.Equal(new[] { 2 }, ids("unit!=ml"));
+
+            LinqFilterHelper.ApplyFilterRules(aliquots, "study==x", typeof(AliquotData), out feedback);
+            Assert.Equal(2, feedback);
+            Assert.Equal(3, LinqFilterHelper.ApplyFilterRules(aliquots, "nosuchfield=x", typeof(AliquotData), out feedback).Count());
+            Assert.Equal(12, feedback);
+        }
+
+        [Fact]
+        public void BoxPlaceNames_TranslateForTheFourLayouts()
+        {
+            var box = new DataBioBoxes { AmountBoxColumns = 10, AmountBoxRows = 10 };
+            int row, column;
+
+            box.BoxType = 1;
+            Assert.Equal(0, BoxHelper.TranslatePlaceName("C4", box, out row, out column));
+            Assert.Equal((2, 3), (row, column));
+            box.BoxType = 2;
+            BoxHelper.TranslatePlaceName("21", box, out row, out column);
+            Assert.Equal((2, 0), (row, column));
+            box.BoxType = 3;
+            BoxHelper.TranslatePlaceName("5;2", box, out row, out column);
+            Assert.Equal((1, 4), (row, column));
+            Assert.Equal(2, BoxHelper.TranslatePlaceName("5", box, out row, out column));
+            box.BoxType = 4;
+            BoxHelper.TranslatePlaceName("c", box, out row, out column);
+            Assert.Equal((0, 2), (row, column));
+            box.BoxType = 9;
+            Assert.Equal(1, BoxHelper.TranslatePlaceName("A1", box, out row, out column));
+
+            Assert.Equal("C4", BoxHelper.TranslateIntoPlacename(2, 3));
+        }
+
+        [Fact]
+        public void QrCodeImage_IsWrittenToTheQrFolder()
+        {
+            Directory.CreateDirectory(Definintions.Instance.QRCodeFolderPath);
+            Assert.Equal(string.Empty, BarcodeHelper.CreateQRCode("C1", "P-1", "S-1", "A-1", 7));
+            string file = Path.Combine(Definintions.Instance.QRCodeFolderPath, "qr_7.bmp");
+            Assert.True(File.Exists(file));
+            Assert.Equal((byte)'B', File.ReadAllBytes(file)[0]);
+        }
+
+        [Fact]
+        public void XmlExport_WritesTheObjectAndRejectsAMissingPath()
+        {
+            string path = Path.GetTempFileName();
+            Assert.True(ExportImportHelper.ExportObjectToXml(new List<string> { "Cohort A" }, path));
+            Assert.Contains("<string>Cohort A</string>", File.ReadAllText(path));
+            Assert.Throws<ArgumentNullException>(() => ExportImportHelper.ExportObjectToXml(null, path));
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void Translate_ReadsTheResourceText()
+        {
+            Assert.Equal("Success", LanguageHelper.Translate("Success"));
+            Assert.Equal("Box B1 is full. Create a new one?", LanguageHelper.Translate("BoxFullCreateNewOne", "B1"));
+            Assert.Equal(string.Empty, LanguageHelper.Translate("NoSuchKey"));
+        }
+    }
+}
