@@ -113,7 +113,7 @@ namespace Garvedex.ViewModels
         /// </summary>
         public void InsertExcelColumn(int rowIndex, int index)
         {
-            if (rowIndex < 0 || index < 0 || rowIndex >= m_excelColumnsAliquot.Count || index >= m_excelColumnsAliquot.Count)
+            if (rowIndex < 0 || index < 0 || rowIndex >= ExcelColumnsAliquot.Count || index >= ExcelColumnsAliquot.Count)
                 return;
 
             if (rowIndex == index)

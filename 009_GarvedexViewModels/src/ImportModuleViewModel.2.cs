@@ -7,10 +7,8 @@ using System.Windows.Controls;
 using MoreLinq;
 
 using Garvedex.Data;
-using Garvedex.Modules;
 using Microsoft.Office.Interop.Excel;
 using System.IO;
-using Garvedex.EventHandling;
 
 namespace Garvedex.ViewModels
 {

@@ -335,7 +335,7 @@ namespace Garvedex.ViewModels
                 if (_patientSheetFound != value)
                 {
                     _patientSheetFound = value;
-                    OnPropertyChanged("PatientSheetNotFound");
+                    OnPropertyChanged("PatientSheetFound");
                 }
             }
         }
@@ -348,7 +348,7 @@ namespace Garvedex.ViewModels
                 if (_sampleSheetFound != value)
                 {
                     _sampleSheetFound = value;
-                    OnPropertyChanged("SampleSheetNotFound");
+                    OnPropertyChanged("SampleSheetFound");
                 }
             }
         }
@@ -361,7 +361,7 @@ namespace Garvedex.ViewModels
                 if (_studiesSheetFound != value)
                 {
                     _studiesSheetFound = value;
-                    OnPropertyChanged("StudiesSheetNotFound");
+                    OnPropertyChanged("StudiesSheetFound");
                 }
             }
         }
@@ -374,7 +374,7 @@ namespace Garvedex.ViewModels
                 if (_aliquotsSheetFound != value)
                 {
                     _aliquotsSheetFound = value;
-                    OnPropertyChanged("AliquotsSheetNotFound");
+                    OnPropertyChanged("AliquotsSheetFound");
                 }
             }
         }
@@ -387,7 +387,7 @@ namespace Garvedex.ViewModels
                 if (_locationSheetFound != value)
                 {
                     _locationSheetFound = value;
-                    OnPropertyChanged("LocationSheetNotFound");
+                    OnPropertyChanged("LocationSheetFound");
                 }
             }
         }
@@ -400,7 +400,7 @@ namespace Garvedex.ViewModels
                 if (_boxesSheetFound != value)
                 {
                     _boxesSheetFound = value;
-                    OnPropertyChanged("BoxesSheetNotFound");
+                    OnPropertyChanged("BoxesSheetFound");
                 }
             }
         }

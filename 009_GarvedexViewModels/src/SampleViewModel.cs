@@ -275,9 +275,9 @@ namespace Garvedex.ViewModels
             if (!boxInfo.IsPlaceNameFree(placeName, aliquot.AliquotID))
                 return 12;
 
-            // TranslatePlaceName fills row and col through ref. They start at -1 so an untouched
+            // TranslatePlaceName fills row and col through out. They start at -1 so an untouched
             // value never looks like a valid cell.
-            int success = BoxHelper.TranslatePlaceName(placeName, box, ref row, ref col);
+            int success = BoxHelper.TranslatePlaceName(placeName, box, out row, out col);
             // The aliquot is changed only when translation returns 0 and the cell lies inside the
             // box. Otherwise it keeps its old Row, Column and PlaceName.
             if (success == 0)

@@ -7,7 +7,6 @@ using System.Windows.Data;
 using System.Linq;
 using System.Windows;
 using Garvedex.Data;
-using HenRIC_Global;
 using Garvedex.Environment.Helper;
 using System.Windows.Input;
 
@@ -421,13 +420,16 @@ namespace Garvedex.ViewModels
         public void FillSamplesNeoMilk(DateTime datefrom, DateTime dateto, bool isDonorMilk)
         {
             var feedback = (int)Feedback.Error;
-            // The filter text is read but not passed on; only the date range and the donor-milk
-            // flag reach the search.
+            // The date range and the donor-milk flag select the samples; the filter text then
+            // narrows them like the other searches.
             var filterText = NeoMilkFilterText;
 
             DoLongWork(() =>
             {
-                AliquotByFiltersNeoMilk = m_helper.FillSampesFilterNeoMilk(datefrom, dateto, isDonorMilk, out feedback);
+                var samples = m_helper.FillSampesFilterNeoMilk(datefrom, dateto, isDonorMilk, out feedback);
+                if (!string.IsNullOrEmpty(filterText) && feedback == 0)
+                    samples = LinqFilterHelper.ApplyFilterRules(samples, filterText, null, out feedback).ToList();
+                AliquotByFiltersNeoMilk = samples;
 
                 DisplaySearchFeedback(feedback);
             });

@@ -8,6 +8,7 @@ namespace Microsoft.Office.Interop.Excel
     {
         bool Visible { get; set; }
         bool DisplayAlerts { get; set; }
+        string Path { get; }
         Workbooks Workbooks { get; }
         Workbook ActiveWorkbook { get; }
         object ActiveSheet { get; }
