@@ -146,7 +146,8 @@ namespace Garvedex.PathoLibrary
                         LineNr++;
                         if (LineNr == 1)
                             Separator = GetSeparator(line);
-                        Cols = line.Where(a => a == Separator).Count() + 1;
+                        if (LineNr == 1)
+                            Cols = line.Where(a => a == Separator).Count() + 1;
                         if (line.Where(a => a == Separator).Any())
                         {
                             if (LineNr == 1)

@@ -31,6 +31,7 @@ namespace Garvedex.PathoLibrary
                 string extension = Path.GetExtension(FileName);
                 switch (extension)
                 {
+                    case ".xls":
                     case ".xlsx":
                         rstruct = _ext.ReadExcel(FileName);
                         if (rstruct.Errors > 0)
