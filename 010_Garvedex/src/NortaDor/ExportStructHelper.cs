@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Xml.Serialization;
-using Garvedex.NortaDor.AccessHandler;
 using System.Windows;
 
 namespace Garvedex.NortaDor

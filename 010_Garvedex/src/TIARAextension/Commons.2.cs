@@ -1,4 +1,3 @@
-using System.Windows.Resources;
 using System.Windows;
 
 namespace Garvedex.TIARAextension

@@ -1,3 +1,4 @@
+using Garvedex.TPHIVextension;
 using System;
 using System.Linq;
 using System.Xml.Serialization;

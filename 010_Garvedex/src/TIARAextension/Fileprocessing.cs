@@ -1,3 +1,4 @@
+using Garvedex.TPHIVextension;
 using RestSharp;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Xml.XPath;
 using System.ComponentModel;
 
 
-using Garvedex.Converter;
 
 namespace Garvedex.TIARAextension
 {

@@ -1,3 +1,4 @@
+using Garvedex.TPHIVextension;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using Garvedex.TIARAextension;
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -1,4 +1,4 @@
-using Garvedex.TPDatagridView;
+using Garvedex.TIARAextension;
 using System;
 using System.Collections.Generic;
 using System.Data;

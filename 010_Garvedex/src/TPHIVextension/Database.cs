@@ -1,10 +1,10 @@
+using Garvedex.TIARAextension;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using Garvedex.MBREPCextension;
 using Microsoft.Win32;
 
 namespace Garvedex.TPHIVextension

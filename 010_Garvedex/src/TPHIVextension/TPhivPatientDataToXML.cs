@@ -1,3 +1,4 @@
+using Garvedex.TIARAextension;
 namespace Garvedex.TPHIVextension
 {
     using System;
