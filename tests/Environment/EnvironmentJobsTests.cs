@@ -103,6 +103,21 @@ namespace Garvedex.Tests.Environment
         }
 
         [Fact]
+        public void BoxInfo_ChecksSizeAndLocation()
+        {
+            var info = new BoxInfoHelper(new BoxData { BoxType = 4, AmountBoxRows = 5, AmountBoxColumns = 6, LocationID = 1 });
+            Assert.Equal(2, info.CheckBox());
+            info.Box.RackID = 3;
+            Assert.Equal(12, info.CheckBox());
+            info.Box.BoxType = 1;
+            Assert.Equal(0, info.CheckBox());
+            Assert.Equal(30, info.MaxAliquotAmount);
+            Assert.True(info.IsWithinBox(4, 5));
+            Assert.False(info.IsWithinBox(5, 0));
+
+        }
+
+        [Fact]
         public void QrCodeImage_IsWrittenToTheQrFolder()
         {
             Directory.CreateDirectory(Definintions.Instance.QRCodeFolderPath);

@@ -209,11 +209,9 @@ namespace Garvedex.Environment
         /// Sends tom the printer
         /// </summary>
         /// <param name="zCommand"></param>
-        public async void tcpPrint(string zCommand)
+        public async System.Threading.Tasks.Task tcpPrint(string zCommand)
         {
             string CommandString = zCommand;
-            // IsPrintSuccessful ends up true even when the catch runs, so it only marks that the
-            // attempt finished.
             IsPrintSuccessful = false;
             try
             {
@@ -227,18 +225,18 @@ namespace Garvedex.Environment
                 StreamWriter objStreamWriter = new StreamWriter(objTCP.GetStream(), Encoding.Default);
                 // Encoding.Default is the system ANSI code page, so characters outside it are
                 // replaced in the bytes that are sent.
-                await objStreamWriter.WriteAsync(CommandString);
+                await objStreamWriter.WriteAsync(CommandString).ConfigureAwait(false);
              
                 //Transmit the data to server
                 objStreamWriter.Flush();
                
                 objTCP.Close();
+                IsPrintSuccessful = true;
             }
             catch (Exception err)
             {
                 Logger.Log(err);
             }
-            IsPrintSuccessful = true;
         }
 
         /// <summary>
@@ -252,15 +250,12 @@ namespace Garvedex.Environment
             // IP and a port. Every other case goes through the spooler.
             if (CurrentStaticPrinterSettings.p_IsNetPrinter && m_valid)
             {
-                // The result is always true, because tcpPrint runs without being awaited and the
-                // spooler result is not checked.
-                tcpPrint(zpl);
-                return true;
+                tcpPrint(zpl).Wait();
+                return IsPrintSuccessful;
             }
             else
             {
-                SendStringToPrinter(CurrentStaticPrinterSettings.p_CurrentPrinterName, zpl);
-                return true;
+                return SendStringToPrinter(CurrentStaticPrinterSettings.p_CurrentPrinterName, zpl);
             }
         }
 
@@ -556,12 +551,12 @@ namespace Garvedex.Environment
             // The count is in characters, which equals the ANSI byte count only for single-byte
             // code pages.
             Int32 dwCount = InputString.Length;
-            SendBytesToPrinter(printername, pBytes, dwCount);
+            bool sent = SendBytesToPrinter(printername, pBytes, dwCount);
             // Freed only after the synchronous send, because SendBytesToPrinter reads from this
             // pointer.
             Marshal.FreeCoTaskMem(pBytes);
-            IsPrintSuccessful = true;
-            return true;
+            IsPrintSuccessful = sent;
+            return sent;
         }
 
         /// <summary>
