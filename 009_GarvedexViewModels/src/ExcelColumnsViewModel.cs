@@ -151,7 +151,6 @@ namespace Garvedex.ViewModels
                 tmp[i].Sort = ExcelColumnsAliquot.IndexOf(tmp[i]);
             }
 
-            ExcelColumnsAliquot = tmp;
             PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs("ExcelColumnsAliquot"));
         }
     }

@@ -171,12 +171,12 @@ namespace Garvedex.ViewModels
                 Definintions.Instance.CurrentServer = SelectedServer;
 
                 // Writes the connection without password, the server and the database into the registry
-                Registry.SetValue("HKEY_CURRENT_USER\\Software\\Acme\\GarveDex\\SqlConnection", "SqlConnection", GetSecureCurrentConnectionString(CurrentConnection));
-                Registry.SetValue("HKEY_CURRENT_USER\\Software\\Acme\\GarveDex\\SqlConnection", "Server", SelectedServer);
+                Registry.SetValue("HKEY_CURRENT_USER\\Software\\GalvaRix\\GarveDex\\SqlConnection", "SqlConnection", GetSecureCurrentConnectionString(CurrentConnection));
+                Registry.SetValue("HKEY_CURRENT_USER\\Software\\GalvaRix\\GarveDex\\SqlConnection", "Server", SelectedServer);
                 // When no database is selected, the registry value is left as it was, so a
                 // database name saved earlier stays there.
                 if (!string.IsNullOrEmpty(SelectedDatabase))
-                    Registry.SetValue("HKEY_CURRENT_USER\\Software\\Acme\\GarveDex\\SqlConnection", "Database", SelectedDatabase);
+                    Registry.SetValue("HKEY_CURRENT_USER\\Software\\GalvaRix\\GarveDex\\SqlConnection", "Database", SelectedDatabase);
             }
             else
             {

@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
+using Garvedex.Data;
+using Garvedex.Global;
+using Garvedex.ViewModels;
+using Xunit;
+
+namespace Garvedex.Tests.ViewModels
+{
+    public class ViewModelJobsTests
+    {
+        public ViewModelJobsTests()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Definintions.Instance.LogFileFolderPathOwnLogger));
+        }
+
+        [Fact]
+        public void SqlConnection_BuildsTheStringAndReportsWhyItWasNotSaved()
+        {
+            var vm = new SqlConnectionViewModel();
+            vm.SaveSqlConnection("lab", "pw", false);
+            Assert.Equal("Error\nNo database and no server selected", vm.Message);
+
+            vm.SelectedServer = "localhost,1";
+            vm.SelectedDatabase = "Garvedex";
+            vm.SaveSqlConnection("lab", "s3cret", false);
+            Assert.Equal("Error\nCould not open sql connection", vm.Message);
+            Assert.Contains("Password=s3cret;", vm.CurrentConnection);
+            string saved = vm.GetSecureCurrentConnectionString(vm.CurrentConnection);
+            Assert.DoesNotContain("s3cret", saved);
+            Assert.Contains("Initial Catalog=Garvedex", saved);
+        }
+
+        [Fact]
+        public void UserManagement_TranslatesTheResultCodes()
+        {
+            var vm = new UserManagementViewModel { CurrentUser = null };
+            Assert.Equal(11, vm.SaveNewUser());
+            Assert.Equal("No user selected", vm.ErrorText);
+            Assert.False(vm.IsEdit);
+        }
+
+        [Fact]
+        public void ExcelColumns_ReorderKeepsTheHiddenColumns()
+        {
+            // The constructor loads the columns from SQL Server; the reordering works on the loaded list.
+            var vm = (ExcelColumnsViewModel)FormatterServices.GetUninitializedObject(typeof(ExcelColumnsViewModel));
+            typeof(ExcelColumnsViewModel).GetField("PropertyChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(vm, (System.ComponentModel.PropertyChangedEventHandler)delegate { });
+            Definintions.Instance.IsMilk = false;
+            vm.ExcelColumnsAliquot = Enumerable.Range(0, 5)
+                .Select(i => new LookUpExcelColumnsAliquot { ExcelColumnID = 10 + i, Sort = i, MilkView_Int = i == 2 ? 1 : 0 }).ToList();
+
+            vm.InsertExcelColumn(3, 0);
+            Assert.Equal(new[] { 14, 10, 11, 13 }, vm.ExcelColumnsAliquot.Select(c => c.ExcelColumnID));
+            vm.InsertExcelColumn(0, 2);
+            Assert.Equal(new[] { 10, 11, 14, 13 }, vm.ExcelColumnsAliquot.Select(c => c.ExcelColumnID));
+
+            Definintions.Instance.IsMilk = true;
+            Assert.Equal(12, vm.ExcelColumnsAliquot.Single().ExcelColumnID);
+            Definintions.Instance.IsMilk = false;
+        }
+    }
+}
