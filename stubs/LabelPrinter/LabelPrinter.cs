@@ -37,7 +37,8 @@ namespace LabelPrinter
                     using (TcpClient client = m_listener.AcceptTcpClient())
                     using (var job = new MemoryStream())
                     {
-                        client.GetStream().CopyTo(job);
+                        try { client.GetStream().CopyTo(job); }
+                        catch (IOException) { } // the sender reset the connection: keep what came
                         string file = Path.Combine(m_folder, "label-" + Interlocked.Increment(ref m_count) + ".txt");
                         File.WriteAllBytes(file, job.ToArray());
                         Console.WriteLine("received " + job.Length + " bytes -> " + file);

@@ -1,3 +1,4 @@
+using Garvedex.PathoLibrary;
 using System;
 using System.Collections.Generic;
 using System.Data;

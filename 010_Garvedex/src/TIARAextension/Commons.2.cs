@@ -10,6 +10,10 @@ namespace Garvedex.TIARAextension
             // types always return v1.
             return (object)v1 == null? defaultValue: v1;
         }
+        public static int IntParse(string instr)
+        {
+            return IntParse(instr, "0");
+        }
         public static int IntParse(string instr, string sdefault)
         {
             int ret = 0;

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 using Microsoft.Win32;
+using Garvedex.TPHIVextension;
 
 namespace Garvedex.TIARAextension
 {
@@ -129,7 +130,7 @@ namespace Garvedex.TIARAextension
             /// Returns an empty table, never null, when the connection cannot be opened or the
             /// query fails.
             /// </summary>
-            public DataTable GetDataTable(string strSQL = "")
+            public DataTable GetDataTable(string strSQL = "", params SqlParameter[] parameters)
             {
                 DataTable res = new DataTable();
                 try
@@ -143,6 +144,7 @@ namespace Garvedex.TIARAextension
                         //Default CommandTimeout = 30 Sec
                         //230 ist ziemlich verträglich auch bei langsamer Datenleitung 
                         da.SelectCommand.CommandTimeout = 230;
+                        da.SelectCommand.Parameters.AddRange(parameters);
                         da.Fill(res);
                         return res;
                     }

@@ -141,6 +141,7 @@ namespace Garvedex.TIARAextension
                 }
                 // Stores the database name in shared state before the registry is queried.
                 Commons.GarvedexTiaraName = inp.DatabaseName;
+                CommonScripts.SetConnection(inp.ServerName, inp.DatabaseName, inp.DbUser, inp.DbUserPwd);
             }
             List<VariableStruct> xmlVariables = prc.GetXMLVariables(xmlvars);
             Message = "GarveDex-Daten werden ergänzt ...";
@@ -203,7 +204,7 @@ namespace Garvedex.TIARAextension
         {
             Database garvedexDb = new Database();
             DataTable garvedexTiaraData = new DataTable();
-            garvedexTiaraData = garvedexDb.GetDataTable(CommonScripts.GetTiaraDataForXMLExport(PIDcsv));
+            garvedexTiaraData = garvedexDb.GetDataTable(CommonScripts.GetTiaraDataForXMLExport(PIDcsv), CommonScripts.PIDParameter(PIDcsv));
             // An empty PID means no filtering, so every returned row is kept.
             BioDataRows bioTable = GetBioDataRows(garvedexTiaraData, "");
             return bioTable;

@@ -1,3 +1,4 @@
+using Garvedex.TPHIVextension;
 using System.Collections.Generic;
 
 namespace Garvedex.TIARAextension

@@ -16,11 +16,6 @@ namespace Garvedex.TIARAextension
 	#region NEW Tiara Pat Data to XML
 	public partial class TiaraPatientDataToXML : INotifyPropertyChanged
 	{
-		/// <summary>
-		/// Holds the last caught exception text. A later error overwrites an earlier one.
-		/// </summary>
-		public string Message { set; get; }
-
 		private string GetMainDiagnoseDate(PatDataStruct SurveyStruct)
 		{
 			string MainDiagnoseDate=string.Empty;

@@ -30,6 +30,9 @@ namespace Garvedex.TIARAextension
 
         #region Properties
         private string _message { get; set; }  
+        private string _FilePathToSaveTo { get; set; } = "";
+        public string _OrgaAG { get; set; } = "";
+        public string FileName { get; set; } = "PatientData.xml";
 
         public string Message
         {

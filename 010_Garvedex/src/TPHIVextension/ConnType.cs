@@ -7,6 +7,8 @@ namespace Garvedex.TPHIVextension
     {
         w_match,
         express,
-        develop
+        develop,
+        MsSqlLocal = express,
+        MsSqlRemote = w_match
     }
 }

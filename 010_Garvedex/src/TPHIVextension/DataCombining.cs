@@ -215,6 +215,32 @@ namespace Garvedex.TPHIVextension
         }
 
         /// <summary>
+        /// Combine the TIARA survey data with the biobank rows of the same PIDs, one row per survey PID.
+        /// </summary>
+        /// <param name="pl">A list of patient IDs that asked to be analyzed</param>
+        /// <param name="patdat">The survey data</param>
+        /// <param name="br">The biobank rows</param>
+        /// <returns>A combined OutputStructs with "null" when there is no data from either side of the data.</returns>
+        public TIARAextension.OutputStructs CombineTiaraTheme(TIARAextension.PatientList pl, TIARAextension.Data patdat, BioDataRows br)
+        {
+            DataStructCollection SensorDataM = TPhivToMatrix(br);
+            DataStructCollection SurveyDataM = XMLTiaraDatatoMatrix(new Data() { Row = patdat?.Row });
+            TIARAextension.OutputStructs ostr = new TIARAextension.OutputStructs();
+            ostr.Pstr = new List<TIARAextension.RowStruct>();
+
+            foreach (string ID in SurveyDataM.patdata.Select(x => x.PID))
+            {
+                ostr.Pstr.Add(new TIARAextension.RowStruct()
+                {
+                    PID = ID,
+                    GarvedexData = SensorDataM.patdata.FirstOrDefault(pat => pat.PID == ID),
+                    SurveyData = SurveyDataM.patdata.FirstOrDefault(pat => pat.PID == ID),
+                });
+            }
+            return ostr;
+        }
+
+        /// <summary>
         /// Convert the xml data file to a PID-based data cells
         /// </summary>
         /// <param name="patdat">Input data</param>
@@ -356,7 +382,7 @@ namespace Garvedex.TPHIVextension
         private int IndexOF(Data patdat)
         {
             int c = 0;
-            var row1 = patdat.Row[0];
+            var row1 = patdat.Row.AsEnumerable().First();
 
             foreach (var row in row1)
             {
@@ -376,7 +402,7 @@ namespace Garvedex.TPHIVextension
         private int IndexOF(Data patdat, string pidname)
         {
             int c = 0;
-            var row1 = patdat.Row[0];
+            var row1 = patdat.Row.AsEnumerable().First();
 
             foreach (var row in row1)
             {

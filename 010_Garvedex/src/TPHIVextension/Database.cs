@@ -105,7 +105,7 @@ namespace Garvedex.TPHIVextension
         /// Never returns null: on a closed connection or a SqlException the table comes back empty,
         /// so callers cannot tell "no rows" from "failed" except through Message.
         /// </summary>
-        public DataTable GetDataTable(string strSQL = "")
+        public DataTable GetDataTable(string strSQL = "", params SqlParameter[] parameters)
         {
             DataTable o = new DataTable();
 
@@ -118,6 +118,7 @@ namespace Garvedex.TPHIVextension
                     // Long-running queries are allowed 230 seconds instead of the 30-second
                     // default.
                     use.SelectCommand.CommandTimeout = 230;
+                    use.SelectCommand.Parameters.AddRange(parameters);
                     use.Fill(o);
                     return o;
                 }

@@ -91,6 +91,7 @@ namespace Garvedex.TPHIVextension
                     variables = fp.Load_XMLVariables(_xmlfilename);
                 }
                 Commons.GarvedexTPHivName = inp.DatabaseName;
+                CommonScripts.SetConnection(inp.ServerName, inp.DatabaseName, inp.DbUser, inp.DbUserPwd);
             }
 
             // Called even when variables is null, which happens when the input or path is missing.
@@ -151,7 +152,7 @@ namespace Garvedex.TPHIVextension
         {
             Database db = new Database();
             DataTable dt = new DataTable();
-            dt = db.GetDataTable(CommonScripts.GetTPHivDataForXMLExport(PIDcsv));
+            dt = db.GetDataTable(CommonScripts.GetTPHivDataForXMLExport(PIDcsv), CommonScripts.PIDParameter(PIDcsv));
             BioDataRows rows = GetBioDataRows(dt, "");
             return rows;
         }

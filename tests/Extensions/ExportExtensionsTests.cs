@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Garvedex.NortaDor;
+using Garvedex.TIARAextension;
+using Garvedex.TPHIVextension;
+using Xunit;
+
+namespace Garvedex.Tests.Extensions
+{
+    public class ExportExtensionsTests
+    {
+        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "exports-" + Guid.NewGuid().ToString("N"));
+
+        /// <summary>
+        /// A survey export: 33 variables per row; v_1 (index 5) and v_34e9f (index 32) hold the PID,
+        /// v_39420 a medication code (5 Amoxicillin), u_gender a coded value.
+        /// </summary>
+        private string WriteSurvey(params string[] pids)
+        {
+            Directory.CreateDirectory(m_dir);
+            var names = Enumerable.Range(0, 33).Select(i => "v_9" + i).ToArray();
+            names[0] = "lfdn"; names[1] = "u_gender"; names[2] = "v_2"; names[3] = "v_13"; names[5] = "v_1";
+            names[6] = "v_39420"; names[32] = "v_34e9f";
+            var xml = new StringBuilder("<export date=\"2026-12-01\"><missings numeric=\"-99\" text=\"-99\" text_empty=\"\" /><variables>");
+            foreach (var n in names)
+                xml.Append("<variable name=\"" + n + "\" type=\"" + (n == "u_gender" ? "int" : "string") + "\"><label>Label " + n + "</label>"
+                    + (n == "u_gender" ? "<codes><code key=\"1\">male</code><code key=\"2\">female</code></codes>" : "") + "</variable>");
+            xml.Append("</variables><data>");
+            int lfdn = 1;
+            foreach (var pid in pids)
+            {
+                xml.Append("<row>");
+                foreach (var n in names)
+                {
+                    string value = n == "v_1" || n == "v_34e9f" ? pid : n == "lfdn" ? (lfdn++).ToString() : n == "u_gender" ? "2"
+                        : n == "v_2" ? "2020-06-15" : n == "v_13" ? "45" : n == "v_39420" ? "5" : "";
+                    xml.Append("<" + n + ">" + value + "</" + n + ">");
+                }
+                xml.Append("</row>");
+            }
+            xml.Append("</data></export>");
+            string path = Path.Combine(m_dir, "survey.xml");
+            File.WriteAllText(path, xml.ToString());
+            return path;
+        }
+
+        [Fact]
+        public void SurveyVariables_AreListedAndWrittenAsHeaderList()
+        {
+            var fp = new Garvedex.TIARAextension.Fileprocessing();
+            var vars = fp.Load_XMLVariables(WriteSurvey("T01-0001"));
+            var list = fp.GetXMLVariables(vars);
+
+            Assert.Equal(33, list.Count);
+            Assert.Equal((1, "u_gender", "Label u_gender", "int"), (list[1].Index, list[1].Name, list[1].Label, list[1].DataType));
+            Assert.Equal(new[] { "1=male", "2=female" }, list[1].Codes.Select(c => c.Key + "=" + c.Value));
+            Assert.Empty(list[0].Codes);
+
+            fp.WriteColumnHeaderToFile(vars, m_dir + "/");
+            Assert.Equal("5|v_1|Label v_1", File.ReadAllLines(Path.Combine(m_dir, "header_xml.txt"))[5]);
+        }
+
+        [Fact]
+        public void TiaraExport_WritesTheXmlWhenNoBiobankAnswers()
+        {
+            string output = Path.Combine(m_dir, "tiara.xml");
+            var export = new ExtendedTiaraExport
+            {
+                XML_exportfilepath_ = WriteSurvey("T01-0001", "-12", "TestPat"),
+                ServerName_ = "localhost,1", DatabaseName_ = "Garvedex", DbUser_ = "lab", DbUserPwd_ = "pw",
+                OutputFilePath_ = output
+            };
+            export.StartTiaraExportProcess();
+
+            Assert.Equal("XML done and saved", export.Message);
+            string xml = File.ReadAllText(output);
+            Assert.Contains("XMLIMPORT", xml);
+            Assert.DoesNotContain("PatientDataSet>", xml);
+        }
+
+        [Fact]
+        public void TiaraCombination_JoinsSurveyAndBiobankRowsIntoPatientSets()
+        {
+            var fp = new Garvedex.TIARAextension.Fileprocessing();
+            var survey = fp.Load_XMLfile(WriteSurvey("T01-0001", "T02-0002"));
+            var columns = new[] { "PID", "SampleID", "ExaminationStartDate", "SampleTypeID", "DecreaseDate", "SampleContainerID", "InitialAmount", "InitialAmountUnitID" };
+            var bio = new BioDataRows
+            {
+                ColumnData = columns.Select(c => new ColumnInfo { ColumnName = c, DataType = "String" }).ToList(),
+                ItemArray = new List<object[]>
+                {
+                    new object[] { "T01-0001", 4711, "2024-03-01T08:00:00", 1, "2024-03-01T09:00:00", 2, "5", 83 },
+                    new object[] { "T01-0001", 4712, "2024-03-02T08:00:00", 1, "2024-03-02T09:00:00", 2, "0", 83 },
+                }
+            };
+
+            var dout = new Garvedex.TPHIVextension.DataCombining().CombineTiaraTheme(null, survey, bio);
+            Assert.Equal(new[] { "T01-0001", "T02-0002" }, dout.Pstr.Select(r => r.PID));
+            Assert.Equal(2, dout.Pstr[0].GarvedexData.SampleRows.Count);
+            Assert.Null(dout.Pstr[1].GarvedexData);
+
+            string output = Path.Combine(m_dir, "combined.xml");
+            new TiaraPatientDataToXML().WritePatientToXML(dout, output);
+            string xml = File.ReadAllText(output);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(xml, "<PatientDataSet"));
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(xml, "<MasterSample>"));
+            Assert.Contains("4711", xml);
+            Assert.Matches("DRAROTEC_TX_BACTERIAL_INFECTION_TREATMENT</[^>]+>\\s*<[^>]+>Y<", xml);
+            Assert.Matches("DRAROTEC_TX_VIRAL_INFECTION_TREATMENT</[^>]+>\\s*<[^>]+>N<", xml);
+        }
+
+        [Fact]
+        public void TPHivExport_KeepsOnlyPatientsFoundOnBothSides()
+        {
+            string output = Path.Combine(m_dir, "tphiv.xml");
+            var export = new ExtendedTPHivExport
+            {
+                XML_exportfilepath_ = WriteSurvey("H01-0001"),
+                ServerName_ = "localhost,1", DatabaseName_ = "Garvedex", DbUser_ = "lab", DbUserPwd_ = "pw",
+                OutputFilePath_ = output
+            };
+            export.StartTPHivExportProcess();
+
+            Assert.Equal("XML done and saved", export.Message);
+            Assert.DoesNotContain("H01-0001", File.ReadAllText(output));
+        }
+
+        [Fact]
+        public void RegistryCodes_MapGarvedexIdsToTheExchangeFormat()
+        {
+            Assert.Equal("LIQUID_EDTA", Converts.SamleTypeToDRAROTEC("1"));
+            Assert.Equal("UNKNOWN", Converts.SamleTypeToDRAROTEC("0"));
+            Assert.Equal("LIQUID_OTH", Converts.SamleTypeToDRAROTEC("abc"));
+        }
+    }
+}
