@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
-using Garvedex.NortaDor;
 using Garvedex.TIARAextension;
 using Garvedex.TPHIVextension;
 using Xunit;
@@ -126,14 +125,6 @@ namespace Garvedex.Tests.Extensions
 
             Assert.Equal("XML done and saved", export.Message);
             Assert.DoesNotContain("H01-0001", File.ReadAllText(output));
-        }
-
-        [Fact]
-        public void RegistryCodes_MapGarvedexIdsToTheExchangeFormat()
-        {
-            Assert.Equal("LIQUID_EDTA", Converts.SamleTypeToDRAROTEC("1"));
-            Assert.Equal("UNKNOWN", Converts.SamleTypeToDRAROTEC("0"));
-            Assert.Equal("LIQUID_OTH", Converts.SamleTypeToDRAROTEC("abc"));
         }
     }
 }

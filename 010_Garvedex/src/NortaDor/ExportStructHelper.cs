@@ -337,7 +337,7 @@ namespace Garvedex.NortaDor
             try
             {
                 int pos = ProviderDB.IndexOf("garvedex", StringComparison.OrdinalIgnoreCase);
-                Provider = ProviderDB.Remove(pos, 5).TrimStart(new char[] { '-', '_' });
+                Provider = ProviderDB.Remove(pos, "garvedex".Length).TrimStart(new char[] { '-', '_' });
             }
             catch
             {
@@ -360,7 +360,7 @@ namespace Garvedex.NortaDor
             try
             {
                 int pos = ProviderDB.IndexOf("garvedex", StringComparison.OrdinalIgnoreCase);
-                Provider = ProviderDB.Remove(pos, 5).TrimStart(new char[] { '-', '_' });
+                Provider = ProviderDB.Remove(pos, "garvedex".Length).TrimStart(new char[] { '-', '_' });
             }
             catch
             {

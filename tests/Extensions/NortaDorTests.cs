@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Garvedex.NortaDor;
+using Xunit;
+
+namespace Garvedex.Tests.Extensions
+{
+    public class NortaDorTests
+    {
+        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "registry-" + Guid.NewGuid().ToString("N"));
+
+        [Fact]
+        public void RegistryCodes_MapGarvedexIdsToTheExchangeFormat()
+        {
+            Assert.Equal("LIQUID_EDTA", Converts.SamleTypeToDRAROTEC("1"));
+            Assert.Equal("UNKNOWN", Converts.SamleTypeToDRAROTEC("0"));
+            Assert.Equal("LIQUID_OTH", Converts.SamleTypeToDRAROTEC("abc"));
+
+            Commons.DatabaseName = "Garvedex_Koeln";
+            Commons.CityCode = "K";
+            var exp = new ExportStructHelper();
+            Assert.Equal("GarveDex_Koeln", exp.OrganisationUnitRef);
+            Assert.Equal("K_Koeln_A17", exp.IDformat(IDtarget.Aliquot, "17"));
+            Assert.Equal("1.5", exp.GetVolume("1,5", "Amount"));
+        }
+
+        [Fact]
+        public void RegistryXml_IsWrittenWithConsentAndDerivedSamples()
+        {
+            var exp = new ExportStructHelper();
+            var sample = new MasterSample
+            {
+                SampleIDContainer = exp.GetFlexibleID("SAMPLEID", "K_S4711"),
+                AliquotGroup = new AliquotGroup { DerivedSample = new List<DerivedSample> { new DerivedSample { SampleIDContainer = exp.GetFlexibleID("SAMPLEID", "K_A17"), SampleKind = "DERIVED" } } }
+            };
+            var pax = new PatientDataExchange
+            {
+                Source = "GARVEDEX",
+                EffectData = new EffectData { PatientDataSet = new List<PatientDataSet> { new PatientDataSet {
+                    Consent = new Consent { ConsentRef = "K_P42", ConsentType = "DRAROTEC_GARVEDEX_CONSENT" },
+                    SampleData = new SampleData { MasterSample = new List<MasterSample> { sample } } } } }
+            };
+            Directory.CreateDirectory(m_dir);
+            string path = Path.Combine(m_dir, "registry.xml");
+            XMLHelper.SerializeToFile(pax, path);
+
+            var doc = System.Xml.Linq.XDocument.Load(path);
+            System.Xml.Linq.XNamespace ns = "http://www.kairos-med.de";
+            Assert.Equal("K_P42", doc.Descendants(ns + "Consent").Single().Element(ns + "ConsentRef").Value);
+            Assert.Equal("K_A17", doc.Descendants(ns + "DerivedSample").Single().Descendants(ns + "value").Single().Value);
+        }
+    }
+}
