@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Garvedex.NortaDor;
+using UploadService;
 using Xunit;
 
 namespace Garvedex.Tests.Extensions
@@ -50,6 +51,38 @@ namespace Garvedex.Tests.Extensions
             System.Xml.Linq.XNamespace ns = "http://www.kairos-med.de";
             Assert.Equal("K_P42", doc.Descendants(ns + "Consent").Single().Element(ns + "ConsentRef").Value);
             Assert.Equal("K_A17", doc.Descendants(ns + "DerivedSample").Single().Descendants(ns + "value").Single().Value);
+        }
+
+        [Fact]
+        public void Upload_StoresTheExportOnlyAfterALoginWithTheRightPassword()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string stored = Path.Combine(m_dir, "service");
+            using (var service = new UploadServiceStandIn(port, "lab", "secret", stored))
+            {
+                Commons.CurrentXMLfileToExport = Path.Combine(m_dir, "export.xml");
+                File.WriteAllText(Commons.CurrentXMLfileToExport, "<CentraXXDataExchange />");
+                Commons.DRAROTECHost = service.Address;
+                Commons.DRAROTECUser = "lab";
+                Commons.ICDcodes = "C50.9";
+
+                Commons.DRAROTECPwd = "wrong";
+                var upload = new HttpZBRprocess();
+                upload.LoginDRAROTEC();
+                Assert.Equal("Upload NOT successful\n", upload.Message);
+                Assert.Empty(Directory.GetFiles(stored));
+
+                Commons.DRAROTECPwd = "secret";
+                upload = new HttpZBRprocess();
+                upload.LoginDRAROTEC();
+                Assert.StartsWith("Hochgeladen: export.xml, ICD_diagnosis ", upload.Message);
+                Assert.Equal("<CentraXXDataExchange />", File.ReadAllText(Path.Combine(stored, "export.xml")));
+                Assert.Equal(2, Directory.GetFiles(stored).Length);
+            }
+            Commons.DRAROTECHost = null;
         }
     }
 }

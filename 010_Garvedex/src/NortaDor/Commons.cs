@@ -45,6 +45,10 @@ namespace Garvedex.NortaDor
         /// </summary>
         public static string DRAROTECPwd { get; set; }
         /// <summary>
+        /// Address of the DRAROTEC upload service, ending in "/"; when unset, the service's own address is used
+        /// </summary>
+        public static string DRAROTECHost { get; set; }
+        /// <summary>
         /// Tubotec-Temperatur per DRAROTEC-Bank
         /// </summary>
         public static string DrarotecTTU { get; set; }

@@ -40,7 +40,7 @@ namespace Garvedex.NortaDor
 
         #region Private Methods and Properties
 
-        private string _TargetHost { get; set; } = "https://drarotec-www.helmholtz-muenchen.de/FileUploadService/";
+        private string _TargetHost { get; set; } = Commons.DRAROTECHost ?? "https://drarotec-www.helmholtz-muenchen.de/FileUploadService/";
 
         public void LoginDRAROTEC()
         {
