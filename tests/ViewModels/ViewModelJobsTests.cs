@@ -7,9 +7,6 @@ using Garvedex.Global;
 using Garvedex.ViewModels;
 using Xunit;
 
-// The jobs share static settings (Definintions.Instance, the registry, the log file): one test at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Garvedex.Tests.ViewModels
 {
     public class ViewModelJobsTests

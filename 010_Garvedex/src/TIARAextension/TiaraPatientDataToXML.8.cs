@@ -31,8 +31,7 @@ namespace Garvedex.TIARAextension
         private bool HasMedicationOfType(PatDataStruct SurveyStruct, int mediType)
         {
             List<string> given = GetMedications(SurveyStruct);
-            return (_antiinfectiva ?? GetMedicationAttributes())
-                .Any(m => m.MediType == mediType && (given.Contains(m.MediIndex.ToString()) || given.Contains(m.MediName)));
+            return _antiinfectiva.Any(m => m.MediType == mediType && (given.Contains(m.MediIndex.ToString()) || given.Contains(m.MediName)));
         }
 
         /// <summary>
