@@ -93,7 +93,7 @@ namespace BaseUpdateLib
         {
             string              propertyName                    = e.PropertyName;
 
-            if (!propertyName.ToLower().Contains("message"))
+            if (propertyName.ToLower().Contains("message"))
             {
                 MessageText     = _DataStructure.MessageText;
             }
@@ -185,6 +185,7 @@ namespace BaseUpdateLib
             _DataBaseData.PropertyChanged       += CheckPropertyChangedEventTrigger_1;
             MessageText                         += CommonData.UserName + " wird berprft.. " + _DataBaseData.SQLserverUserAuthenification(CommonData.UserName) + " !!" + Environment.NewLine;
             _DataStructure                      = _DataStructure ?? new DataFromStructure();
+            _DataStructure.PropertyChanged      += CheckPropertyChangedEventTrigger_2;
 
             if (CommonData.BaseStructure == null)
             {
@@ -302,7 +303,7 @@ namespace BaseUpdateLib
                                                                            + "[" + clm.ColumnName + "] " + clm.cType.TypeName + 
                                                                             (clm.cType.TypeName.ToLower().Contains("char") ? "(" + ((clm.cType.TypeLength != -1) ? clm.cType.TypeLength.ToString() : "Max") + ") " : string.Empty)
                                                                                 + ((clm.cType.IsNullable ? " Null" : " Not Null")
-                                                                                + ((clm.kAttributes.IsIdentity == true) ? " Identity(" + clm.kAttributes.IdentityRange + ") Not For Replication" : string.Empty))
+                                                                                + ((clm.kAttributes.IsIdentity == true) ? " IDENTITY(" + clm.kAttributes.IdentityRange + ",1) Not For Replication" : string.Empty))
                                                                                     + (((!string.IsNullOrEmpty(clm.cType.DefaultValue)) && (clm.cType.DefaultValue.Contains("getdate"))) ? " DEFAULT " + clm.cType.DefaultValue : string.Empty)
                                                                         + ((clm.kAttributes.IsPrimary) ? " PRIMARY KEY CLUSTERED" : string.Empty)
                                                     + ((RunningCount < table.Column.Count()) ? "," : @" ) ON [PRIMARY];" + Environment.NewLine);
@@ -379,7 +380,7 @@ namespace BaseUpdateLib
                                                         {
                                                             _DataRow    = dr;
                                                             if( !((clm.cType.TypeName.Equals(_DataRow["DATA_TYPE"].ToString(), StringComparison.OrdinalIgnoreCase))
-                                                                && (clm.cType.TypeLength.ToString() == (string.IsNullOrEmpty(_DataRow["character_maximum_length"].ToString()) ? @"-1" : (_DataRow["character_maximum_length"].ToString())))
+                                                                && (!clm.cType.TypeName.ToLower().Contains("char") || clm.cType.TypeLength.ToString() == (string.IsNullOrEmpty(_DataRow["character_maximum_length"].ToString()) ? @"-1" : (_DataRow["character_maximum_length"].ToString())))
                                                                     && (clm.cType.IsNullable == _DataRow["IS_NULLABLE"].ToString().Equals("YES", StringComparison.OrdinalIgnoreCase))))
                                                             { 
                                                                 DataFormatDifferent     = true;

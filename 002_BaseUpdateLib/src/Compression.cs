@@ -125,12 +125,12 @@ namespace BaseUpdateLib
                             case "trigger":
                                 if (entryFileName.StartsWith("triggerhcdfile"))
                                 {
-                                    zs.FileType = "HcdTrigger";
+                                    zs.FileType = CommonData.Triggers;
                                     if (!string.IsNullOrEmpty(zs.DataBaseName)) zs.DataBaseName = string.Empty;
                                 }
                                 else if (entryFileName.StartsWith("scriptohcdfile"))
                                 {
-                                    zs.FileType = "HcdFileScripto";
+                                    zs.FileType = CommonData.Scriptos;
                                     if (!string.IsNullOrEmpty(zs.DataBaseName)) zs.DataBaseName = string.Empty;
                                 }
                                 zs.AsList = true;
@@ -141,7 +141,7 @@ namespace BaseUpdateLib
                             case "procedure":
                                 if (entryFileName.StartsWith("storedprocedurehcdfile"))
                                 {
-                                    zs.FileType = "StoredProcedure";
+                                    zs.FileType = CommonData.Procedures;
                                     if (!string.IsNullOrEmpty(zs.DataBaseName)) zs.DataBaseName = string.Empty;
                                 }
                                 zs.AsList = true;
@@ -184,9 +184,9 @@ namespace BaseUpdateLib
         }
         private HcdFileListStruct SelectedFileStruct()
         {
-            // Returns null when DataFile.Start() finds no package and no file was chosen by hand
-            // (DataFile.FLSelection keeps a null path).
-            if (DataFile.Start() || DataFile.FLSelection.fPath != null)
+            // A file chosen by hand (DataFile.FLSelection) comes first; otherwise DataFile.Start()
+            // looks for the newest package. Returns null when neither gives a path.
+            if (!string.IsNullOrEmpty(DataFile.FLSelection.fPath) || DataFile.Start())
             {
                 return DataFile.FLSelection;
             }

@@ -141,7 +141,7 @@ namespace BaseUpdateLib
                 if (!script.ScriptName.Replace(".sql", string.Empty).Equals(TableScheme + TableName,
                         StringComparison.OrdinalIgnoreCase)) continue;
                 var zippedScripts = new List<ZipListStructure>(CommonData.ExtractedList.Where(x =>
-                                                                 x.FileNameZipped.Equals(CommonData.Scriptos,
+                                                                 CommonData.Scriptos.Equals(x.FileType,
                                                                   StringComparison.OrdinalIgnoreCase)));
                 if (zippedScripts == null) continue;
                 foreach (var eStructure in zippedScripts)
@@ -288,7 +288,7 @@ namespace BaseUpdateLib
                     {
                         // SingleOrDefault returns null if the trigger list is not extracted, and
                         // reading DataLines then throws; more than one such list throws as well.
-                        foreach (var bd in CommonData.ExtractedList.Where(f => f.FileNameZipped.Equals(CommonData.Triggers,
+                        foreach (var bd in CommonData.ExtractedList.Where(f => CommonData.Triggers.Equals(f.FileType,
                                   StringComparison.OrdinalIgnoreCase)).SingleOrDefault().DataLines)
                             if (db.DataBaseName.Equals(bd.Split(CommonData.CsvSeparator)[0],
                                 StringComparison.OrdinalIgnoreCase))
@@ -318,7 +318,7 @@ namespace BaseUpdateLib
                         {
                             if (!z.Valid) continue;
 
-                            foreach (var bd in CommonData.ExtractedList.Where(f => f.FileNameZipped.Equals(CommonData.Triggers,
+                            foreach (var bd in CommonData.ExtractedList.Where(f => CommonData.Triggers.Equals(f.FileType,
                                       StringComparison.OrdinalIgnoreCase)).SingleOrDefault().DataLines)
                                 if (z.TriggerName.Equals(bd.Split(CommonData.CsvSeparator)[3],
                                     StringComparison.OrdinalIgnoreCase))
@@ -346,7 +346,7 @@ namespace BaseUpdateLib
                             {
                                 if (!y.Valid) continue;
 
-                                foreach (var bd in CommonData.ExtractedList.Where(f => f.FileNameZipped.Equals(CommonData.Procedures,
+                                foreach (var bd in CommonData.ExtractedList.Where(f => CommonData.Procedures.Equals(f.FileType,
                                           StringComparison.OrdinalIgnoreCase)).SingleOrDefault().DataLines)
                                     if (database.DataBaseName.Equals(bd.Split(CommonData.CsvSeparator)[0],
                                         StringComparison.OrdinalIgnoreCase))

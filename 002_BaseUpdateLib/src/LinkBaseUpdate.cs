@@ -313,8 +313,8 @@ namespace BaseUpdateLib
 
         private void CompareBasesThread()
         {
-            // Comparison only runs against an open connection; otherwise the thread ends without a
-            // message and the progress bar is never set.
+            // A closed connection is opened again first; without a connection the thread ends
+            // without a message and the progress bar is never set.
             if (CommonData.Connexion != null && CommonData.Connexion.State != ConnectionState.Open)
                 CommonData.Connexion.Open();
             if (CommonData.Connexion != null && CommonData.Connexion.State == ConnectionState.Open)

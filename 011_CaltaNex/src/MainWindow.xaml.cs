@@ -311,15 +311,14 @@ namespace CaltaNex
             try
             {
                 var valeur = (CheckBox)sender;
-                // The flag is stored inverted: ticking "Source seule" sets SourceBaseNameOnly to
-                // false. It applies to the grid's CurrentItem, meaning the row that holds the
-                // focus.
+                // Ticking "Source seule" sets SourceBaseNameOnly on the grid's CurrentItem, meaning
+                // the row that holds the focus.
                 bool entree = valeur.IsChecked.Value;
 
                 this.Dispatcher.Invoke(delegate ()
                 {
 
-                    ((DataBaseNamesStruct)this.DataBaseList.CurrentItem).SourceBaseNameOnly = !entree;
+                    ((DataBaseNamesStruct)this.DataBaseList.CurrentItem).SourceBaseNameOnly = entree;
 
                 });
 
@@ -370,8 +369,8 @@ namespace CaltaNex
             //activer/désactiver le lancement de S.G.E. à la sortie de l'installateur
             try
             {
-                // The exit checkbox only enables or disables the launch choice. Unticking it does
-                // not clear SelectedLaunch.
+                // The exit checkbox turns the launch on exit (DoRegEntries) on or off and enables
+                // or disables the launch choice. Unticking it does not clear SelectedLaunch.
                 bool entree = ((CheckBox)sender).IsChecked.Value;
                 wwwModel.DoRegEntries = entree;
                 if (entree)
@@ -388,8 +387,8 @@ namespace CaltaNex
         private void btnFinish_OnClick(object sender, RoutedEventArgs e)
         {
             //arrêt de l'installateur
-            Environment.Exit(-1);
             this.Close();
+            Environment.Exit(-1);
 
         }
 

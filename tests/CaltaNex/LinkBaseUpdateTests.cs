@@ -23,15 +23,19 @@ namespace Garvedex.Tests.CaltaNex
             "</Table></DataBase>\n" +
             "<DataBase><DataBaseName>Archive</DataBaseName><DataBaseVersion>1.0</DataBaseVersion></DataBase>\n</basedata>\n";
 
-        private static void WritePackage(string path)
+        private static void WritePackage(string path, string structure = Structure, string triggerList = null)
         {
             using (var zip = new ZipOutputStream(File.Create(path)))
             {
                 zip.Password = CommonData.CompressionPWD;
-                zip.PutNextEntry(new ZipEntry(CommonData.DBstructFileName));
-                byte[] data = Encoding.UTF8.GetBytes(Structure);
-                zip.Write(data, 0, data.Length);
-                zip.CloseEntry();
+                foreach (var entry in new[] { Tuple.Create(CommonData.DBstructFileName, structure), Tuple.Create("triggerhcdfile1.trigger", triggerList) })
+                {
+                    if (entry.Item2 == null) continue;
+                    zip.PutNextEntry(new ZipEntry(entry.Item1));
+                    byte[] data = Encoding.UTF8.GetBytes(entry.Item2);
+                    zip.Write(data, 0, data.Length);
+                    zip.CloseEntry();
+                }
             }
         }
 
@@ -41,6 +45,7 @@ namespace Garvedex.Tests.CaltaNex
             string dir = Path.GetDirectoryName(typeof(LinkBaseUpdate).Assembly.Location);
             string package = Path.Combine(dir, "update.hcd");
             WritePackage(package);
+            DataFile.FLSelection = new HcdFileListStruct();
             try
             {
                 var link = new LinkBaseUpdate();
@@ -54,6 +59,40 @@ namespace Garvedex.Tests.CaltaNex
             finally
             {
                 File.Delete(package);
+            }
+        }
+
+        [Fact]
+        public void Init_PrefersThePickedPackage_AndItsTriggerListReachesTheWriter()
+        {
+            string dir = Path.GetDirectoryName(typeof(LinkBaseUpdate).Assembly.Location);
+            string found = Path.Combine(dir, "found.hcd");
+            string picked = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".hcd");
+            char sep = CommonData.CsvSeparator;
+            WritePackage(found);
+            WritePackage(picked,
+                Structure.Replace("</Table></DataBase>", "</Table><Trigger><TriggerData><TableScheme>dbo</TableScheme><TableName>Patients</TableName>" +
+                    "<TriggerName>trg_Patients</TriggerName><Valid>true</Valid></TriggerData></Trigger></DataBase>"),
+                "Biobank" + sep + "dbo" + sep + "Patients" + sep + "trg_Patients" + sep + "CREATE TRIGGER dbo.trg_Patients ON dbo.Patients AFTER INSERT AS SELECT 1\n");
+            try
+            {
+                DataFile.FLSelection = new HcdFileListStruct { fPath = picked, fLastDate = DateTime.Now };
+                Assert.True(new LinkBaseUpdate().Init());
+                Helpers.ExtractLists();
+                Assert.Equal(picked, CommonData.CompressedFileName);
+
+                CommonData.CurrentSourceBaseInWork = "Biobank";
+                using (var structure = new DataFromStructure())
+                {
+                    structure.GetTriggerData();
+                    Assert.Equal("trg_Patients обработано", structure.MessageText);
+                }
+            }
+            finally
+            {
+                DataFile.FLSelection = new HcdFileListStruct();
+                File.Delete(found);
+                File.Delete(picked);
             }
         }
 
