@@ -612,7 +612,7 @@ namespace Garvedex.Global
         }
         public string CurrentSpool
         {
-            get { return m_currentDatabase; }
+            get { return m_currentSpoolDatabase; }
             set
             {
                 if (m_currentSpoolDatabase != value)
@@ -988,7 +988,7 @@ namespace Garvedex.Global
                     // DWORD. It can throw if access to HKCU is denied, and then no change event is
                     // raised, although the field is already updated.
                     Registry.SetValue(
-                        @"HKEY_CURRENT_USER\Software\Sample Institute\GarveDex\Settings",
+                        @"HKEY_CURRENT_USER\Software\GalvaRix\GarveDex\Settings",
                         "DefaultBoxType", m_defaultBoxType);
                     // Raised after the registry write, so handlers that read the registry see the
                     // new value.

@@ -55,12 +55,9 @@ namespace Garvedex.LabelCreator
                     Directory.SetCurrentDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal));
                     // The folder must already exist. CheckDictionary creates it, and without it
                     // the write fails and its message is returned.
-                    FileStream fileStream = new FileStream(storagePath + "\\" + fileName + ".bmp", FileMode.OpenOrCreate);
-
-                    Byte[] bitmapData = new Byte[memoryStream.Length];
+                    FileStream fileStream = new FileStream(storagePath + "\\" + fileName + ".bmp", FileMode.Create);
 
                     memoryStream.WriteTo(fileStream);
-                    fileStream.Write(bitmapData, 0, bitmapData.Length);
 
                     fileStream.Close();
                     memoryStream.Close();

@@ -35,6 +35,11 @@ namespace Garvedex.Tests.Data
                 var procedure = workspace.GetItems<EdmFunction>(DataSpace.SSpace).Single(f => f.Name == "GetAliquotData");
                 Assert.Equal("dbo", procedure.Schema);
                 Assert.Equal(7, procedure.Parameters.Count);
+
+                var identification = workspace.GetItem<EntityType>("GarvedexModel.Store.DataAdditionPatientIdenfications", DataSpace.SSpace);
+                var key = (EdmProperty)identification.KeyMembers.Single();
+                Assert.Equal("PatientIdenficationID", key.Name);
+                Assert.Equal(StoreGeneratedPattern.Identity, key.StoreGeneratedPattern);
             }
         }
 

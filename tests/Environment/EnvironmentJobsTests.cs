@@ -29,12 +29,55 @@ namespace Garvedex.Tests.Environment
         public void CsvExport_WritesQuotedSemicolonSeparatedLines()
         {
             string path = Path.GetTempFileName();
-            new MyCsvWriter(Table(), path).Write();
-            Assert.Equal(new[] { "\"PatientID\";\"Study\"", "\"P-1\";\"Cohort A\"", "\"P-2\";\"Cohort B\"" }, File.ReadAllLines(path));
+            var table = Table();
+            table.Rows.Add("P-3", "q\"y");
+            new MyCsvWriter(table, path).Write();
+            Assert.Equal(new[] { "\"PatientID\";\"Study\"", "\"P-1\";\"Cohort A\"", "\"P-2\";\"Cohort B\"", "\"P-3\";\"q\"\"y\"" }, File.ReadAllLines(path));
 
-            new Garvedex.Models.ExportGarvedexPatients.CsvWriter(Table(), path).Write();
+            new Garvedex.Models.ExportGarvedexPatients.CsvWriter(table, path).Write();
             Assert.Equal("\"P-2\";\"Cohort B\"", File.ReadAllLines(path)[2]);
+            Assert.Equal("\"P-3\";\"q\"\"y\"", File.ReadAllLines(path)[3]);
             File.Delete(path);
+        }
+
+        [Fact]
+        public void PatientsByPractice_PutEachAdditionalInfoUnderItsHeader()
+        {
+            var table = DataTables.GetDataTablePatientByPractice(new List<FullPatientInfo>
+            {
+                new FullPatientInfo { PatientID = "P-1", AdditionalInfo1 = "Berg", AdditionalInfo2 = "Anna" },
+            });
+            Assert.EndsWith("1", table.Columns[3].ColumnName);
+            Assert.Equal("Berg", table.Rows[0][3]);
+            Assert.Equal("Anna", table.Rows[0][4]);
+        }
+
+        [Fact]
+        public void Settings_AreWrittenWhereTheyAreRead_AndLoadPastAMissingEntry()
+        {
+            using (var settings = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\GalvaRix\GarveDex\Settings"))
+            {
+                settings.DeleteValue("DefaultBoxType", false);
+                settings.DeleteValue("EmailHost", false);
+            }
+            Definintions.Instance.DefaultBoxType = 2;
+            Definintions.Instance.DefaultBoxType = 4;
+            Assert.Equal(4, RegistryHelper.ReadIntKey("set", "DefaultBoxType"));
+
+            RegistryHelper.WriteKey("sql", "Database", "Garvedex");
+            RegistryHelper.WriteKey("sql", "Spool", "SpoolDb");
+            RegistryHelper.WriteKey("set", "ShowSpecialTypes", "7");
+            RegistryHelper.ReadRegistry();
+            Assert.Equal("SpoolDb", Definintions.Instance.CurrentSpool);
+            Assert.Equal(7, Definintions.Instance.ShowSpecialTypes);
+        }
+
+        [Fact]
+        public void Anonymize_StopsWithCode4AtAPatientWithoutID()
+        {
+            int errorPatientID;
+            Assert.Equal(4, new PatientHelper().AnonymizePatients(new List<PatientsWithStudies> { new PatientsWithStudies() }, true, out errorPatientID));
+            Assert.Equal(-1, errorPatientID);
         }
 
         [Fact]
@@ -121,10 +164,21 @@ namespace Garvedex.Tests.Environment
         public void QrCodeImage_IsWrittenToTheQrFolder()
         {
             Directory.CreateDirectory(Definintions.Instance.QRCodeFolderPath);
-            Assert.Equal(string.Empty, BarcodeHelper.CreateQRCode("C1", "P-1", "S-1", "A-1", 7));
             string file = Path.Combine(Definintions.Instance.QRCodeFolderPath, "qr_7.bmp");
-            Assert.True(File.Exists(file));
-            Assert.Equal((byte)'B', File.ReadAllBytes(file)[0]);
+            File.WriteAllBytes(file, new byte[1 << 20]);
+            Assert.Equal(string.Empty, BarcodeHelper.CreateQRCode("C1", "P-1", "S-1", "A-1", 7));
+            AssertIsOneBitmap(file);
+
+            Garvedex.LabelCreator.LabelCreator.CheckDictionary();
+            Assert.Equal(string.Empty, Garvedex.LabelCreator.LabelCreator.CreateQRCode("12345", 1));
+            AssertIsOneBitmap(Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "LabelCreatorQRCodes", "12345_1.bmp"));
+        }
+
+        private static void AssertIsOneBitmap(string file)
+        {
+            byte[] bytes = File.ReadAllBytes(file);
+            Assert.Equal((byte)'B', bytes[0]);
+            Assert.Equal(BitConverter.ToInt32(bytes, 2), bytes.Length);
         }
 
         [Fact]

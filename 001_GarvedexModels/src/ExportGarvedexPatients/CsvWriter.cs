@@ -32,10 +32,9 @@ namespace Garvedex.Models.ExportGarvedexPatients
 
             header = columnNames.Aggregate((x,y)=> x+"\";\""+y);
             lines.Add("\"" + header + "\"");
-            // Values are joined without escaping, so embedded quotes or semicolons are written as
-            // they are.
+            // A quote inside a value is doubled; a semicolon stays inside the quoted field.
             var valueLines = DataTbl.AsEnumerable()
-                               .Select(row => "\"" + String.Join("\";\"", row.ItemArray) + "\"");
+                               .Select(row => "\"" + String.Join("\";\"", row.ItemArray.Select(v => v.ToString().Replace("\"", "\"\""))) + "\"");
             lines.AddRange(valueLines);
             File.WriteAllLines(FilePath, lines, Encoding.UTF8);
         }

@@ -146,9 +146,9 @@ namespace Garvedex.Models.ImportHiobsPatients
 
 
         /// <summary>
-        /// Each matching field overwrites clause instead of appending to it, so only the last
-        /// non-empty field in this order takes effect: hospital, first name, last name, external
-        /// id, birth date. Quotes are doubled before the values are embedded in the SQL.
+        /// Each non-empty field appends its condition to clause, in this order: hospital, first
+        /// name, last name, external id, birth date. Quotes are doubled before the values are
+        /// embedded in the SQL.
         /// </summary>
         private void SetClause()
         {
@@ -157,30 +157,30 @@ namespace Garvedex.Models.ImportHiobsPatients
                 if (_type == HiobsExchangeType.import)
                 {
                     if (!string.IsNullOrEmpty(Fields.HospitalName))
-                        clause = " and hospitalname like '%" + Fields.HospitalName.Replace("'", "''") + "%'";
+                        clause += " and hospitalname like '%" + Fields.HospitalName.Replace("'", "''") + "%'";
                     if (!string.IsNullOrEmpty(Fields.FirstName))
-                        clause = " and Firstname like'%" + Fields.FirstName.Replace("'", "''") + "%'";
+                        clause += " and Firstname like'%" + Fields.FirstName.Replace("'", "''") + "%'";
                     if (!string.IsNullOrEmpty(Fields.LastName))
-                        clause = " and Lastname like '%" + Fields.LastName.Replace("'", "''") + "%'";
+                        clause += " and Lastname like '%" + Fields.LastName.Replace("'", "''") + "%'";
                     if (!string.IsNullOrEmpty(Fields.ExternalId))
-                        clause = " and ExternalId='" + Fields.ExternalId.Replace("'", "''") + "'";
+                        clause += " and ExternalId='" + Fields.ExternalId.Replace("'", "''") + "'";
                     // Style 104 formats the date as dd.mm.yyyy, so the localized date string has
                     // to produce the same text for the comparison to match.
                     if (Fields.DateOfBirth.HasValue && Fields.DateOfBirth.HasValue)
-                        clause = " and convert(nvarchar(10),Birthday,104) ='" + LanguageHelper.ToLocalizedShortDateString(Fields.DateOfBirth) + "'";
+                        clause += " and convert(nvarchar(10),Birthday,104) ='" + LanguageHelper.ToLocalizedShortDateString(Fields.DateOfBirth) + "'";
                 }
                 else
                 {
                     if (!string.IsNullOrEmpty(Fields.HospitalName))
-                        clause = " and hospitalname like'%" + Fields.HospitalName.Replace("'", "''") + "%'";
+                        clause += " and hospitalname like'%" + Fields.HospitalName.Replace("'", "''") + "%'";
                     if (!string.IsNullOrEmpty(Fields.FirstName))
-                        clause = " and name like'%" + Fields.FirstName.Replace("'", "''") + "%'";
+                        clause += " and name like'%" + Fields.FirstName.Replace("'", "''") + "%'";
                     if (!string.IsNullOrEmpty(Fields.LastName))
-                        clause = " and surname like '%" + Fields.LastName.Replace("'", "''") + "%'";
+                        clause += " and surname like '%" + Fields.LastName.Replace("'", "''") + "%'";
                     if (!string.IsNullOrEmpty(Fields.ExternalId))
-                        clause = " and externalPatientId='" + Fields.ExternalId.Replace("'", "''") + "'";
+                        clause += " and externalPatientId='" + Fields.ExternalId.Replace("'", "''") + "'";
                     if (Fields.DateOfBirth.HasValue && Fields.DateOfBirth.HasValue)
-                        clause = " and convert(nvarchar(10),Birthday,104) ='" + LanguageHelper.ToLocalizedShortDateString(Fields.DateOfBirth) + "'";
+                        clause += " and convert(nvarchar(10),Birthday,104) ='" + LanguageHelper.ToLocalizedShortDateString(Fields.DateOfBirth) + "'";
                 }
             }
         }
@@ -250,7 +250,7 @@ namespace Garvedex.Models.ImportHiobsPatients
                                 left join [" + hiobsdb + @"].[Lookup].Validity v on v.Id=pv.LastNegHIVTestValidity
                                 left join [" + henrydb + @"].[dbo].LookupUniverstityHospitals h on h.physiciannumber COLLATE DATABASE_DEFAULT=ep.Center COLLATE DATABASE_DEFAULT
                                 left join [" + henrydb + @"].[dbo].datahiobsimportedpatients hip on hip.hiobsguidpatient=p.guidpatient
-                                " + clause.Replace(" and ", " where ") + (string.IsNullOrEmpty(clause) ? " where " : " and ") + " p.GuidPatient not in (select xq.hiobsguidpatient from [" + henrydb + @"].[dbo].datahiobsimportedpatients xq))
+                                " + (string.IsNullOrEmpty(clause) ? " where " : " where " + clause.Substring(" and ".Length) + " and ") + " p.GuidPatient not in (select xq.hiobsguidpatient from [" + henrydb + @"].[dbo].datahiobsimportedpatients xq))
                                 SELECT * FROM RESULTS a WHERE rn BETWEEN 1 + ((" + CurrentPage.ToString() + @" - 1) *" + this.Pagesize.ToString() +
                                     @") AND 
                             " + this.CurrentPage.ToString() + "*" + this.Pagesize.ToString() + " order by CreatedAt desc";

@@ -752,7 +752,7 @@ namespace Garvedex.Environment
                     + "^E16\n"
                     + "~R200\n"
                     + "^XSET,CODEPAGE," + CurrentStaticPrinterSettings.Codepage + "\n"
-                    + "^XSET,ROTATION," + CurrentStaticPrinterSettings.GetRotationIndex(CurrentStaticPrinterSettings.p_LabelRotation).ToString() + "\n"
+                    + "^XSET,ROTATION," + CurrentStaticPrinterSettings.GetRotationIndex(CurrentStaticPrinterSettings.Rotation).ToString() + "\n"
                     + "^L\n"
                     + "Dy2-me-dd\n"
                     + "Th:m:s\n"
@@ -780,7 +780,7 @@ namespace Garvedex.Environment
                     + "^D0\n"
                     + "^E16\n"
                     + "~R200\n"
-                    + "^XSET,ROTATION," + CurrentStaticPrinterSettings.GetRotationIndex(CurrentStaticPrinterSettings.p_LabelRotation).ToString() + "\n"
+                    + "^XSET,ROTATION," + CurrentStaticPrinterSettings.GetRotationIndex(CurrentStaticPrinterSettings.Rotation).ToString() + "\n"
                     + "^L\n"
                     + "Dy2-me-dd\n"
                     + "Th:m:s\n";
@@ -941,15 +941,10 @@ namespace Garvedex.Environment
 
                 //client folder for the image
                 Directory.SetCurrentDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal));
-                // OpenOrCreate does not truncate, so a shorter image over a longer old file would
-                // leave trailing bytes.
-                var stream = new FileStream(Definintions.Instance.QRCodeFolderPath + "\\qr_" + counter.ToString() + ".bmp", FileMode.OpenOrCreate);
+                // Create replaces an older file, so no bytes of it are left behind.
+                var stream = new FileStream(Definintions.Instance.QRCodeFolderPath + "\\qr_" + counter.ToString() + ".bmp", FileMode.Create);
                 string filename = stream.Name;
-                // chart_image is all zeros and is written after the bitmap, so the file ends with
-                // ms.Length extra zero bytes.
-                byte[] chart_image = new byte[ms.Length];
                 ms.WriteTo(stream);
-                stream.Write(chart_image, 0, chart_image.Length);
                 stream.Close();
                 ms.Close();
                 imgQRCode.Dispose();

@@ -110,7 +110,7 @@ namespace Garvedex.Environment
         }
 
         /// <summary>
-        /// feedback: 4 = dialog cancelled or saving failed, 3 = null or column-less table, 1 =
+        /// feedback: 4 = dialog cancelled, 3 = null or column-less table, 2 = saving failed, 1 =
         /// other failure (logged), 0 = saved.
         /// </summary>
         public void Write(String[] preRows, out int feedback)
@@ -184,7 +184,7 @@ namespace Garvedex.Environment
                         catch (Exception ex)
                         {
                             Logger.Log(ex);
-                            feedback = 4;
+                            feedback = 2;
                         }
                     }
                     else
@@ -202,9 +202,9 @@ namespace Garvedex.Environment
 
 
         /// <summary>
-        /// Same layout and feedback codes as Write(preRows, out feedback), but without the text
-        /// number format, so Excel may convert values. It saves through the worksheet's SaveAs
-        /// instead of a copy.
+        /// Same layout as Write(preRows, out feedback), but without the text number format, so
+        /// Excel may convert values, and a failed save gives 4. It saves through the worksheet's
+        /// SaveAs instead of a copy.
         /// </summary>
         public void fWrite(String[] preRows, out int feedback)
         {

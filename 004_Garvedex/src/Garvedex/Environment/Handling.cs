@@ -52,15 +52,15 @@ namespace Garvedex.Environment
         }
 
         /// <summary>
-        /// If an exception occurs inside the specified the function, the exception is handled and logged.
-        /// </summary>
-        /// <typeparam name="T">The result type of the function.</typeparam>
-        /// <param name="func">The function to call.</param>
-        /// <summary>
         /// Returns the function's result, or false after logging when it throws.
         /// </summary>
         public static bool HandleException(Func<bool> func) => HandleException(func, false);
 
+        /// <summary>
+        /// If an exception occurs inside the specified the function, the exception is handled and logged.
+        /// </summary>
+        /// <typeparam name="T">The result type of the function.</typeparam>
+        /// <param name="func">The function to call.</param>
         public static void HandleException<T>(Func<T> func) => HandleException(() => { var result = func.Invoke(); });
         /// <summary>
         /// If an exception occurs inside the specified the action, the exception is handled and logged.

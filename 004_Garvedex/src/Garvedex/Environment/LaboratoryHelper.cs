@@ -539,9 +539,9 @@ namespace Garvedex.Environment
             qrcodeItem.CreatorID = aliquot.CreatorID ?? 0;
             qrcodeItem.Monitor = aliquot.Monitor;
             qrcodeItem.MonitorID = aliquot.MonitorID ?? 0;
-            // A missing IsDeleted is reported as 1 (deleted) here, while FillAliquotsSP treats a
-            // missing value as not deleted. A missing IsAvailable is reported as 1 (available).
-            qrcodeItem.IsDeleted = ((aliquot.IsDeleted ?? true) ? 1 : 0);
+            // A missing IsDeleted is reported as 0 (not deleted), as in FillAliquotsSP. A missing
+            // IsAvailable is reported as 1 (available).
+            qrcodeItem.IsDeleted = ((aliquot.IsDeleted ?? false) ? 1 : 0);
             qrcodeItem.IsAvailable = ((aliquot.IsAvailable ?? true) ? 1 : 0);
             qrcodeItem.ShippingAddressID = aliquot.ShippingAddressID ?? 0;
             qrcodeItem.ShippingDate = aliquot.ShippingDate;
@@ -801,7 +801,7 @@ namespace Garvedex.Environment
                         MilkSampleID = IntDBNull(dr["MilkSampleID"]),
                         SampleStatusID = IntDBNull(dr["SampleStatusID"]),
                         SampleStatus = StringDBNull(dr["SampleStatus"]),
-                        IsFedRaw = IntDBNull(dr["TissueID"]),
+                        IsFedRaw = IntDBNull(dr["IsFedRaw"]),
                         FrozenOn = DateDBNull(dr["FrozenOn"]),
                         DefrostedOn = DateDBNull(dr["DefrostedOn"]),
                         IssuesOn = DateDBNull(dr["IssuesOn"]),
@@ -1031,8 +1031,8 @@ namespace Garvedex.Environment
                             WarningID = aliquot.WarningClassificationID ?? 0,
                             Warning = aliquot.WarningMessage,
                             HasWarning = aliquot.HasWarning == 1,
-                            ConcentrationFormat = aliquot.AliquotConcentrationFormat == 1 ? ConcentrationFormatType.us : ConcentrationFormatType.de,
-                            VolumeFormat = aliquot.AliquotVolumeFormat == 1 ? ConcentrationFormatType.us : ConcentrationFormatType.de,
+                            ConcentrationFormat = aliquot.AliquotConcentrationFormat == 1 ? ConcentrationFormatType.FullNumbers : ConcentrationFormatType.Decimal,
+                            VolumeFormat = aliquot.AliquotVolumeFormat == 1 ? ConcentrationFormatType.FullNumbers : ConcentrationFormatType.Decimal,
                             IsProcessingStepsEdited = aliquot.IsProcessingStepsEdited == 1,
                             TimesOfFreezing = 0,
                             IsVisibleForSearch = Convert.ToBoolean(aliquot.IsVisibleForSearch)
@@ -2121,8 +2121,7 @@ namespace Garvedex.Environment
                         // The material is found by BioSamplingID, and the sample's material id is
                         // then written back into it.
                         material.SampleMaterialID = sample.SampleMaterialID;
-                        // The storage id is taken from the location id.
-                        material.SampleStorageID = sample.LocationID;
+                        material.SampleStorageID = sample.SampleStorageID;
                         material.SampleTypeID = sample.SampleTypeID;
                         material.UnitID = sample.Unitid;
                         material.AmountFreezing = sample.TimesOfFreezing;

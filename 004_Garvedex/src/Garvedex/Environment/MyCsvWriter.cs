@@ -46,9 +46,8 @@ namespace Garvedex.Environment
             sb.Add('"' + s + '"');
 
             // the other lines are the rows
-            var dataRows = DataTbl.AsEnumerable().Select(row => "\"" + string.Join("\";\"", row.ItemArray) + "\"");
-            // Field values are joined as they are, so a value containing a quote or semicolon is
-            // written unchanged.
+            var dataRows = DataTbl.AsEnumerable().Select(row => "\"" + string.Join("\";\"", row.ItemArray.Select(v => v.ToString().Replace("\"", "\"\""))) + "\"");
+            // A quote inside a value is doubled; a semicolon stays inside the quoted field.
             sb.AddRange(dataRows);
 
             // write to file

@@ -464,7 +464,7 @@ namespace Garvedex.Environment
         /// <returns></returns>
         private static string CorrectPrinterNameForUse(string PrinterName)
         {
-            string keyname = @"HKEY_CURRENT_USER\Software\University of Belsanex\GarveDex\Settings\Print";
+            string keyname = @"HKEY_CURRENT_USER\Software\GalvaRix\GarveDex\Settings\Print";
             string corrected = string.Empty;
             try
             {

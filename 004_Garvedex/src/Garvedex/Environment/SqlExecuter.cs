@@ -46,7 +46,7 @@ namespace Garvedex.Environment
             get
             {
                 var hiobsConnStr =
-                    $"data source={Definintions.Instance.CurrentHiobsServer};initial catalog={Definintions.Instance.CurrentHiobsDatabase};integrated security={Definintions.Instance.IntegratedSecurity};user={Definintions.Instance.CurrentUserName};Password={Definintions.Instance.CurrentUserPassword}";
+                    $"data source={Definintions.Instance.CurrentHiobsServer};initial catalog={Definintions.Instance.CurrentHiobsDatabase};integrated security={Definintions.Instance.HiobsIntegratedSecurity};user={Definintions.Instance.CurrentUserName};Password={Definintions.Instance.CurrentUserPassword}";
 
                 if (_HiobsConn == null)
                 {

@@ -6,8 +6,6 @@ namespace Garvedex.Environment.GarvedexObjects
     public enum ConcentrationFormatType
     {
         Decimal,
-        FullNumbers,
-        us,
-        de
+        FullNumbers
     }
 }

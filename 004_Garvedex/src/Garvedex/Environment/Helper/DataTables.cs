@@ -431,10 +431,8 @@ namespace Garvedex.Environment.Helper
                 oRowItem[i++] = patient.PatientID;
                 oRowItem[i++] = patient.StudyPatientID;
                 oRowItem[i++] = patient.IDFromHiobs;
-                // The column headed AdditionalInfo1 receives AdditionalInfo2, and the next column
-                // receives AdditionalInfo1.
-                oRowItem[i++] = patient.AdditionalInfo2;
                 oRowItem[i++] = patient.AdditionalInfo1;
+                oRowItem[i++] = patient.AdditionalInfo2;
                 // A missing birth date gives an empty string, not DBNull.
                 oRowItem[i++] = patient.Birthdate.HasValue ? string.Format("{0:dd-MMM-yyyy}", patient.Birthdate) : string.Empty;
                 oRowItem[i++] = patient.SampleAmount;

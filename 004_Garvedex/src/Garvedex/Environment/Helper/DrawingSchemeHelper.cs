@@ -107,10 +107,9 @@ namespace Garvedex.Environment.Helper
                         drawingScheme.Image = BoxHelper.GetImageResourceString(result.BoxType);
                         drawingScheme.BoxType = result.BoxType.GetValueOrDefault();
                         drawingScheme.BoxID = result.BoxID.GetValueOrDefault();
-                        // Rows is filled from the column count and columns from the row count;
-                        // both stay null when the box has no value.
-                        drawingScheme.AmountBoxRows = result.BoxAmountColumns.HasValue ? result.BoxAmountColumns.GetValueOrDefault().ToString() : null;
-                        drawingScheme.AmountboxColumns = result.BoxAmountRows.HasValue ? result.BoxAmountRows.GetValueOrDefault().ToString() : null;
+                        // Both stay null when the box has no value.
+                        drawingScheme.AmountBoxRows = result.BoxAmountRows.HasValue ? result.BoxAmountRows.GetValueOrDefault().ToString() : null;
+                        drawingScheme.AmountboxColumns = result.BoxAmountColumns.HasValue ? result.BoxAmountColumns.GetValueOrDefault().ToString() : null;
 
                         // Visit
                         drawingScheme.StudyDeclarationID = result.StudyDeclarationID.Value;

@@ -347,8 +347,8 @@ namespace Garvedex.Environment.Helper
                         importedScheme.VisitUnit = Convert.ToInt32(scheme.VisitUnitID);
                     importedScheme.ImportDate = DateTime.Now;
                     importedScheme.Warning = scheme.Warning;
-                    importedScheme.WarningAddedDate = importedScheme.WarningAddedDate;
-                    importedScheme.WarningAddedUserID = importedScheme.WarningAddedUserID;
+                    importedScheme.WarningAddedDate = scheme.WarningAddedDate;
+                    importedScheme.WarningAddedUserID = scheme.WarningAddedUserID;
 
                     entities.DataBioDrawingSchemes.Add(importedScheme);
                     entities.SaveChanges();
@@ -378,8 +378,8 @@ namespace Garvedex.Environment.Helper
                         importedScheme.VisitUnit = Convert.ToInt32(scheme.VisitUnitID);
                     importedScheme.ImportDate = DateTime.Now;
                     importedScheme.Warning = scheme.Warning;
-                    importedScheme.WarningAddedDate = importedScheme.WarningAddedDate;
-                    importedScheme.WarningAddedUserID = importedScheme.WarningAddedUserID;
+                    importedScheme.WarningAddedDate = scheme.WarningAddedDate;
+                    importedScheme.WarningAddedUserID = scheme.WarningAddedUserID;
 
                     entities.DataBioDrawingSchemeSamples.Add(importedScheme);
                     entities.SaveChanges();
@@ -875,15 +875,16 @@ namespace Garvedex.Environment.Helper
                         aliquot.VisitUnitTag = aliquotDeserialized.VisitUnitTag;
                         aliquot.HasWarning = aliquotDeserialized.HasWarning ? 1 : 0;
                         aliquot.WarningClassificationID = aliquotDeserialized.WarningID;
-                        aliquot.WarningMessage = aliquot.WarningMessage;
-                        aliquot.IsProcessingStepsEdited = aliquot.IsProcessingStepsEdited;
-                        aliquot.ProcessingStepHash = aliquot.ProcessingStepHash;
+                        aliquot.WarningMessage = aliquotDeserialized.Warning;
+                        aliquot.IsProcessingStepsEdited = aliquotDeserialized.IsProcessingStepsEdited ? 1 : 0;
+                        aliquot.ProcessingStepHash = aliquotDeserialized.ProcessingHashCode;
 
                         entities.DataBioAliquots.Add(aliquot);
                         entities.SaveChanges();
 
                         // The new aliquot's ID is taken as the highest AliquotID after the save.
                         var validAliquotID = entities.DataBioAliquots.Max(x => x.AliquotID);
+                        aliquotid = validAliquotID;
 
                         var dataBioAliquotDataExport = entities.DataBioAliquotDataSender.Create();
                         if (dataBioAliquotDataExport != null)

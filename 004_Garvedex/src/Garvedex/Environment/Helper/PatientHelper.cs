@@ -1150,7 +1150,7 @@ namespace Garvedex.Environment.Helper
                     {
                         if (patient.PatientID == null)
                         {
-                            errorPatientID = (int)patient.PatientID;
+                            errorPatientID = -1;
                             return 4;
                         }
                         errorPatientID = (int)patient.PatientID;

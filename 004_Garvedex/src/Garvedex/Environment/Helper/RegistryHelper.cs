@@ -70,14 +70,12 @@ namespace Garvedex.Environment.Helper
                 // entry, means integrated security.
                 Global.Definintions.Instance.IntegratedSecurity = ReadStringKey("set", "LoginType") != "1";
                 Global.Definintions.Instance.EmailPort = ReadIntKey("set", "EmailPort");
-                // ToString() on a missing entry throws; the catch below then skips every later
-                // assignment, so order matters here.
-                Global.Definintions.Instance.EmailHost = ReadKey("set", "EmailHost").ToString();
+                Global.Definintions.Instance.EmailHost = ReadStringKey("set", "EmailHost");
                 Global.Definintions.Instance.DefaultLabel = ReadIntKey("print", "Default Label");
                 Global.Definintions.Instance.PatientIDPrint = Convert.ToBoolean(ReadKey("print", "PatientIDPrint"));
                 Global.Definintions.Instance.LargeLabel = Convert.ToBoolean(ReadKey("print", "LargeLabel"));
                 Global.Definintions.Instance.PatientStudyIDEncoded = Convert.ToBoolean(ReadKey("print", "PatientStudyIDEncoded"));
-                Global.Definintions.Instance.PrinterName = ReadKey("print", "PrinterName").ToString();
+                Global.Definintions.Instance.PrinterName = ReadStringKey("print", "PrinterName");
                 Global.Definintions.Instance.CloseAfterPrinting = Convert.ToBoolean(ReadKey("print", "CloseAfterPrinting"));
                 Global.Definintions.Instance.LabelTemplateName = ReadStringKey("print", "DefaultPrintingTemplate");
                 var boxType = ReadIntKey("set", "DefaultBoxType");
