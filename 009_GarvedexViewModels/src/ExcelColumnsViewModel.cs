@@ -108,47 +108,36 @@ namespace Garvedex.ViewModels
         }
 
         /// <summary>
-        /// Moves the row at rowIndex to index, both counted in the filtered view. Moving 4 to 1
-        /// gives it Sort 1 and shifts Sorts 1 to 3 up by one.
+        /// Moves the row at rowIndex to index, both counted in the shown (filtered) list, and
+        /// renumbers Sort from 0 in the new order. Hidden columns keep the places they stood at in
+        /// the whole order, so the other view (milk or not) keeps its own order; the shown columns
+        /// fill the other places. Columns 10 to 14 with 12 hidden show [10, 11, 13, 14]; moving row
+        /// 0 to row 2 shows [11, 13, 10, 14] and leaves 12 at Sort 2.
         /// </summary>
         public void InsertExcelColumn(int rowIndex, int index)
         {
-            if (rowIndex < 0 || index < 0 || rowIndex >= ExcelColumnsAliquot.Count || index >= ExcelColumnsAliquot.Count)
+            List<LookUpExcelColumnsAliquot> shown = ExcelColumnsAliquot;
+            if (rowIndex < 0 || index < 0 || rowIndex >= shown.Count || index >= shown.Count)
                 return;
 
             if (rowIndex == index)
                 return;
 
-            if (rowIndex > index)
-            {
-                LookUpExcelColumnsAliquot column = ExcelColumnsAliquot[rowIndex];
-                column.Sort = index;
-                List<LookUpExcelColumnsAliquot> moveList = ExcelColumnsAliquot.Where(s => s.Sort >= index && s.Sort < rowIndex && s.ExcelColumnID != column.ExcelColumnID).ToList();
+            LookUpExcelColumnsAliquot column = shown[rowIndex];
+            shown.RemoveAt(rowIndex);
+            shown.Insert(index, column);
 
-                foreach (var col in moveList)
-                {
-                    col.Sort = col.Sort + 1;
-                }
-            }
-            else
+            List<LookUpExcelColumnsAliquot> all = m_excelColumnsAliquot.OrderBy(s => s.Sort).ToList();
+            int next = 0;
+            for (int i = 0; i < all.Count; i++)
             {
-                LookUpExcelColumnsAliquot column = ExcelColumnsAliquot[rowIndex];
-                column.Sort = index;
-                List<LookUpExcelColumnsAliquot> moveList = ExcelColumnsAliquot.Where(s => s.Sort <= index && s.Sort > rowIndex && s.ExcelColumnID != column.ExcelColumnID).ToList();
-
-                foreach (var col in moveList)
-                {
-                    col.Sort = col.Sort - 1;
-                }
+                if (shown.Contains(all[i]))
+                    all[i] = shown[next++];
             }
 
-            var tmp = ExcelColumnsAliquot;
-
-            // Renumbers Sort as 0 to n-1 in display order, which closes any gaps or duplicates
-            // left by the shift.
-            for (int i = 0; i < tmp.Count; i++)
+            for (int i = 0; i < all.Count; i++)
             {
-                tmp[i].Sort = ExcelColumnsAliquot.IndexOf(tmp[i]);
+                all[i].Sort = i;
             }
 
             PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs("ExcelColumnsAliquot"));

@@ -748,8 +748,8 @@ namespace Garvedex.ViewModels
             // final set.
             TotalCount = 0;
 
-            // This dereferences the stored sheet, so a box ticked for a sheet that was never
-            // loaded fails here, before the Found check below.
+            // A box ticked for a sheet that was never loaded adds 0 here (MaxRowCell of a null
+            // sheet), and the Found check below skips that sheet.
             if(PatientsSelected) TotalCount += MaxRowCell(PatientSheet);
             if (StudySelected) TotalCount += MaxRowCell(StudiesSheet);
             if (LocationSelected) TotalCount += MaxRowCell(LocationSheet);

@@ -2,7 +2,6 @@ namespace Garvedex.ViewModels
 {
     using System.Collections.Generic;
     using System.ComponentModel;
-    using System.Runtime.CompilerServices;
     using System.Windows;
     using Garvedex.Data;
     using Garvedex.Environment;
@@ -26,26 +25,122 @@ namespace Garvedex.ViewModels
         private Aliquot m_selectedAliquot;
         private List<Sample> m_samples = new List<Sample>();
         private List<Aliquot> m_aliquots = new List<Aliquot>();
+        private List<Aliquot> m_aliquotsCopied;
+        private List<ProcessingStep> m_processingSteps;
+        private DataBioBoxes m_selectedBoxMassEdit;
         private string m_aliquotDetailMessage;
         private bool m_isEditMode;
 
-        public event PropertyChangedEventHandler PropertyChanged;
+        public event PropertyChangedEventHandler PropertyChanged = delegate { };
 
-        private void Set<T>(ref T field, T value, [CallerMemberName] string name = null)
+        public Sample SelectedSample
         {
-            field = value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+            get { return m_selectedSample; }
+            set
+            {
+                if (m_selectedSample != value)
+                {
+                    m_selectedSample = value;
+                    PropertyChanged(this, new PropertyChangedEventArgs("SelectedSample"));
+                }
+            }
         }
 
-        public Sample SelectedSample { get => m_selectedSample; set => Set(ref m_selectedSample, value); }
-        public Aliquot SelectedAliquot { get => m_selectedAliquot; set => Set(ref m_selectedAliquot, value); }
-        public List<Sample> Samples { get => m_samples; set => Set(ref m_samples, value); }
-        public List<Aliquot> Aliquots { get => m_aliquots; set => Set(ref m_aliquots, value); }
-        public List<Aliquot> AliquotsCopied { get; set; }
-        public List<DataBioBoxes> Boxes => GarvedexRepository.Instance.Boxes;
-        public List<ProcessingStep> ProcessingSteps { get; set; }
-        public string AliquotDetailMessage { get => m_aliquotDetailMessage; set => Set(ref m_aliquotDetailMessage, value); }
-        public bool IsEditMode { get => m_isEditMode; set => Set(ref m_isEditMode, value); }
+        public Aliquot SelectedAliquot
+        {
+            get { return m_selectedAliquot; }
+            set
+            {
+                if (m_selectedAliquot != value)
+                {
+                    m_selectedAliquot = value;
+                    PropertyChanged(this, new PropertyChangedEventArgs("SelectedAliquot"));
+                }
+            }
+        }
+
+        public List<Sample> Samples
+        {
+            get { return m_samples; }
+            set
+            {
+                if (m_samples != value)
+                {
+                    m_samples = value;
+                    PropertyChanged(this, new PropertyChangedEventArgs("Samples"));
+                }
+            }
+        }
+
+        public List<Aliquot> Aliquots
+        {
+            get { return m_aliquots; }
+            set
+            {
+                if (m_aliquots != value)
+                {
+                    m_aliquots = value;
+                    PropertyChanged(this, new PropertyChangedEventArgs("Aliquots"));
+                }
+            }
+        }
+
+        public List<Aliquot> AliquotsCopied
+        {
+            get { return m_aliquotsCopied; }
+            set
+            {
+                if (m_aliquotsCopied != value)
+                {
+                    m_aliquotsCopied = value;
+                    PropertyChanged(this, new PropertyChangedEventArgs("AliquotsCopied"));
+                }
+            }
+        }
+
+        public List<DataBioBoxes> Boxes
+        {
+            get { return GarvedexRepository.Instance.Boxes; }
+        }
+
+        public List<ProcessingStep> ProcessingSteps
+        {
+            get { return m_processingSteps; }
+            set
+            {
+                if (m_processingSteps != value)
+                {
+                    m_processingSteps = value;
+                    PropertyChanged(this, new PropertyChangedEventArgs("ProcessingSteps"));
+                }
+            }
+        }
+
+        public string AliquotDetailMessage
+        {
+            get { return m_aliquotDetailMessage; }
+            set
+            {
+                if (m_aliquotDetailMessage != value)
+                {
+                    m_aliquotDetailMessage = value;
+                    PropertyChanged(this, new PropertyChangedEventArgs("AliquotDetailMessage"));
+                }
+            }
+        }
+
+        public bool IsEditMode
+        {
+            get { return m_isEditMode; }
+            set
+            {
+                if (m_isEditMode != value)
+                {
+                    m_isEditMode = value;
+                    PropertyChanged(this, new PropertyChangedEventArgs("IsEditMode"));
+                }
+            }
+        }
 
         public LookupBioSampleContainer SelectedSampleContainer { get; set; }
         public LookupBioSampleContainer SelectedAliquotContainer { get; set; }
@@ -58,10 +153,48 @@ namespace Garvedex.ViewModels
         public List<DataBioDrawingSchemes> DrawingSchemesSameNameAndVisit { get; set; }
         public List<DataBioDrawingSchemes> SelectedDrawingSchemes { get; set; }
 
-        public DataBioBoxes SelectedBoxMassEdit { get; set; }
-        public LookupBioLocations SelectedLocationMassEdit { get => m_selectedLocationMassEdit; set { m_selectedLocationMassEditPre = m_selectedLocationMassEdit; m_selectedLocationMassEdit = value; } }
-        public DataBioLocationTowers SelectedTowerMassEdit { get => m_selectedTowerMassEdit; set { m_selectedTowerMassEditPre = m_selectedTowerMassEdit; m_selectedTowerMassEdit = value; } }
-        public DataBioRacks SelectedRackMassEdit { get => m_selectedRackMassEdit; set { m_selectedRackMassEditPre = m_selectedRackMassEdit; m_selectedRackMassEdit = value; } }
+        public DataBioBoxes SelectedBoxMassEdit
+        {
+            get { return m_selectedBoxMassEdit; }
+            set
+            {
+                if (m_selectedBoxMassEdit != value)
+                {
+                    m_selectedBoxMassEdit = value;
+                    PropertyChanged(this, new PropertyChangedEventArgs("SelectedBoxMassEdit"));
+                }
+            }
+        }
+
+        public LookupBioLocations SelectedLocationMassEdit
+        {
+            get { return m_selectedLocationMassEdit; }
+            set
+            {
+                m_selectedLocationMassEditPre = m_selectedLocationMassEdit;
+                m_selectedLocationMassEdit = value;
+            }
+        }
+
+        public DataBioLocationTowers SelectedTowerMassEdit
+        {
+            get { return m_selectedTowerMassEdit; }
+            set
+            {
+                m_selectedTowerMassEditPre = m_selectedTowerMassEdit;
+                m_selectedTowerMassEdit = value;
+            }
+        }
+
+        public DataBioRacks SelectedRackMassEdit
+        {
+            get { return m_selectedRackMassEdit; }
+            set
+            {
+                m_selectedRackMassEditPre = m_selectedRackMassEdit;
+                m_selectedRackMassEdit = value;
+            }
+        }
 
         public Visibility TypeValidator { get; set; } = Visibility.Collapsed;
         public Visibility SampleContainerValidator { get; set; } = Visibility.Collapsed;
@@ -74,10 +207,16 @@ namespace Garvedex.ViewModels
         public Visibility AmtValidatorAliquot { get; set; } = Visibility.Collapsed;
         public Visibility UnitValidatorAliquot { get; set; } = Visibility.Collapsed;
 
-        public void SwitchEditMode(bool isEditMode) => IsEditMode = isEditMode;
+        public void SwitchEditMode(bool isEditMode)
+        {
+            IsEditMode = isEditMode;
+        }
 
         /// <summary>Loads the samples of the current patient.</summary>
-        public void LoadSamples() => Samples = m_helper.GetSamples(Definintions.Instance.CurrentPatientID);
+        public void LoadSamples()
+        {
+            Samples = m_helper.GetSamples(Definintions.Instance.CurrentPatientID);
+        }
 
         public void ExpandAllAliquots()
         {

@@ -391,7 +391,7 @@ namespace Garvedex.ViewModels
                             VisibilityEvaluation = Visibility.Collapsed,
                             QualityEnabled = false,
                             Description = procStep.ProcessingTypeDescription,
-                            Description_DE = procStep.QualityDescription_DE,
+                            Description_DE = procStep.ProcessingTypeDescription_DE,
                             ProcessingTypeID = procStep.ProcessingTypeID,
                             StepNo = procStep.StepNo.Value,
                             StudyDeclarationID = procStep.StudyDeclarationID.Value,

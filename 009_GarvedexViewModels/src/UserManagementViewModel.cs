@@ -77,9 +77,7 @@ namespace Garvedex.ViewModels
                 if (CurrentUser.Username != value)
                 {
                     CurrentUser.Username = value;
-                    // The raised name "UserName" differs in case from the property "Username", so
-                    // bindings to Username are not notified by this event.
-                    PropertyChanged(this, new PropertyChangedEventArgs("UserName"));
+                    PropertyChanged(this, new PropertyChangedEventArgs("Username"));
                 }
             }
         }

@@ -75,6 +75,9 @@ namespace Garvedex.Tests.Environment
         [Fact]
         public void Anonymize_StopsWithCode4AtAPatientWithoutID()
         {
+            Definintions.Instance.CurrentServer = "sql.invalid";
+            Definintions.Instance.CurrentDatabase = "Garvedex";
+            Definintions.Instance.CurrentUserName = "lab";
             int errorPatientID;
             Assert.Equal(4, new PatientHelper().AnonymizePatients(new List<PatientsWithStudies> { new PatientsWithStudies() }, true, out errorPatientID));
             Assert.Equal(-1, errorPatientID);

@@ -34,9 +34,15 @@ namespace Garvedex.Tests.ViewModels
         }
 
         [Fact]
-        public void UserManagement_TranslatesTheResultCodes()
+        public void UserManagement_NotifiesTheUsernameAndTranslatesTheResultCodes()
         {
-            var vm = new UserManagementViewModel { CurrentUser = null };
+            var vm = new UserManagementViewModel();
+            var raised = new List<string>();
+            vm.PropertyChanged += (sender, e) => raised.Add(e.PropertyName);
+            vm.Username = "lab";
+            Assert.Contains(nameof(vm.Username), raised);
+
+            vm.CurrentUser = null;
             Assert.Equal(11, vm.SaveNewUser());
             Assert.Equal("No user selected", vm.ErrorText);
             Assert.False(vm.IsEdit);
@@ -53,13 +59,13 @@ namespace Garvedex.Tests.ViewModels
             vm.ExcelColumnsAliquot = Enumerable.Range(0, 5)
                 .Select(i => new LookUpExcelColumnsAliquot { ExcelColumnID = 10 + i, Sort = i, MilkView_Int = i == 2 ? 1 : 0 }).ToList();
 
-            vm.InsertExcelColumn(3, 0);
-            Assert.Equal(new[] { 14, 10, 11, 13 }, vm.ExcelColumnsAliquot.Select(c => c.ExcelColumnID));
             vm.InsertExcelColumn(0, 2);
-            Assert.Equal(new[] { 10, 11, 14, 13 }, vm.ExcelColumnsAliquot.Select(c => c.ExcelColumnID));
+            Assert.Equal(new[] { 11, 13, 10, 14 }, vm.ExcelColumnsAliquot.Select(c => c.ExcelColumnID));
+            vm.InsertExcelColumn(3, 0);
+            Assert.Equal(new[] { 14, 11, 13, 10 }, vm.ExcelColumnsAliquot.Select(c => c.ExcelColumnID));
 
             Definintions.Instance.IsMilk = true;
-            Assert.Equal(12, vm.ExcelColumnsAliquot.Single().ExcelColumnID);
+            Assert.Equal((12, 2), vm.ExcelColumnsAliquot.Select(c => (c.ExcelColumnID, c.Sort)).Single());
             Definintions.Instance.IsMilk = false;
         }
     }
