@@ -199,7 +199,7 @@ namespace Garvedex.PathoLibrary
 
             foreach (DataColumn dhd in dt.Columns)
             {
-                Header += (String.IsNullOrEmpty(Header.TrimEnd(',')) ? "" : ",") + ColumnToSQLMapping(dhd.Caption);
+                Header += (String.IsNullOrEmpty(Header.TrimEnd(',')) ? "" : ",") + "[" + ColumnToSQLMapping(dhd.Caption) + "]";
                 if (!String.IsNullOrEmpty(dhd.Caption))
                     lstHeaders.Add(dhd.Caption);
             }
@@ -233,7 +233,7 @@ namespace Garvedex.PathoLibrary
                 string tmpPostFix = DateTime.Now.ToString(@"yyyyHHmmss");
                 _db.SQLWrite(@"create table ##tmp" + tmpPostFix + " (" + TemptableColumns() + @")
                             insert into ##tmp" + tmpPostFix + @" 
-	                        (PatientenID,SampleID,AliquotID,[Date],[Type],Instance,[Status],Study,Studysupervisor,Center,NumberOfSlides,SizeOfBlocks)
+	                        (" + Header + @")
                             values " + sInserts.TrimEnd(','));
                 foreach (var insert in SQLInserts)
                     _db.SQLWrite(InsertToODSTemp(@"##tmp" + tmpPostFix));
@@ -301,7 +301,9 @@ namespace Garvedex.PathoLibrary
             lst.Add(new ColumnMapStruct { DataTableColumn = "Instance", SQLableColumn = "Instance" });
             lst.Add(new ColumnMapStruct { DataTableColumn = "Status", SQLableColumn = "Status" });
             lst.Add(new ColumnMapStruct { DataTableColumn = "Studie", SQLableColumn = "Study" });
+            lst.Add(new ColumnMapStruct { DataTableColumn = "Study", SQLableColumn = "Study" });
             lst.Add(new ColumnMapStruct { DataTableColumn = "StudGsupervisor", SQLableColumn = "Studysupervisor" });
+            lst.Add(new ColumnMapStruct { DataTableColumn = "Studysupervisor", SQLableColumn = "Studysupervisor" });
             lst.Add(new ColumnMapStruct { DataTableColumn = "Center", SQLableColumn = "Center" });
             lst.Add(new ColumnMapStruct { DataTableColumn = "NumberOfSlides", SQLableColumn = "NumberOfSlides" });
             lst.Add(new ColumnMapStruct { DataTableColumn = "SizeOfBlocks", SQLableColumn = "SizeOfBlocks" });

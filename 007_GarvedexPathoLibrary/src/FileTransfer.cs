@@ -43,6 +43,7 @@ namespace Garvedex.PathoLibrary
                         if (rstruct == null)
                         {
                             Logging.Log(@"TransferRun", @"Unbekannten Header entdeckt");
+                            iRet++;
                         }
                         else if (rstruct != null && rstruct.Errors > 0)
                             iRet++;

@@ -6,13 +6,14 @@ namespace Garvedex.PathoLibrary
     public static class Logging
     {
         /// <summary>
-        /// Appends one dated entry for an exception to the file at Commons.LogFilePath; that path
-        /// must be set before the first call or the StreamWriter constructor throws.
+        /// Appends one dated entry for an exception to the file at logFilePath, or else at
+        /// Commons.LogFilePath; that path must be set before the first call or the StreamWriter
+        /// constructor throws.
         /// </summary>
-        public static void Log(string SendingMethode, Exception ex)
+        public static void Log(string SendingMethode, Exception ex, string logFilePath = null)
         {
 
-            using (StreamWriter sw = new StreamWriter(GetLogFilePath(), true))
+            using (StreamWriter sw = new StreamWriter(logFilePath ?? GetLogFilePath(), true))
             {
 
                 sw.WriteLine(System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
@@ -33,10 +34,10 @@ namespace Garvedex.PathoLibrary
         /// Same entry layout as the exception overload, but with a caller-supplied message and no
         /// source or stack trace.
         /// </summary>
-        public static void Log(string SendingMethode, string Message)
+        public static void Log(string SendingMethode, string Message, string logFilePath = null)
         {
 
-            using (StreamWriter sw = new StreamWriter(GetLogFilePath(), true))
+            using (StreamWriter sw = new StreamWriter(logFilePath ?? GetLogFilePath(), true))
             {
 
                 sw.WriteLine(System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));

@@ -12,10 +12,13 @@ namespace Garvedex.Tests.Extensions
     public class ExportExtensionsTests
     {
         private readonly string m_dir = Path.Combine(Path.GetTempPath(), "exports-" + Guid.NewGuid().ToString("N"));
+        private readonly HashSet<string> m_withoutConsent = new HashSet<string>();
 
         /// <summary>
         /// A survey export: 33 variables per row; v_1 (index 5) and v_34e9f (index 32) hold the PID,
-        /// v_39420 a medication code (5 Amoxicillin), u_gender a coded value.
+        /// v_39420 a medication code (5 Amoxicillin), u_gender a coded value, v_2 the consent date
+        /// (empty for the PIDs in m_withoutConsent), v_24192 and v_30016 a surgery code and date,
+        /// v_62810 and v_62807 the years since the main diagnosis and its month.
         /// </summary>
         private string WriteSurvey(params string[] pids)
         {
@@ -23,6 +26,10 @@ namespace Garvedex.Tests.Extensions
             var names = Enumerable.Range(0, 33).Select(i => "v_9" + i).ToArray();
             names[0] = "lfdn"; names[1] = "u_gender"; names[2] = "v_2"; names[3] = "v_13"; names[5] = "v_1";
             names[6] = "v_39420"; names[32] = "v_34e9f";
+            var answers = new Dictionary<string, string> { { "v_24192", "5-123" }, { "v_30016", "2023-05-01" }, { "v_62810", "3" }, { "v_62807", "3" } };
+            int slot = 7;
+            foreach (var n in answers.Keys)
+                names[slot++] = n;
             var xml = new StringBuilder("<export date=\"2026-12-01\"><missings numeric=\"-99\" text=\"-99\" text_empty=\"\" /><variables>");
             foreach (var n in names)
                 xml.Append("<variable name=\"" + n + "\" type=\"" + (n == "u_gender" ? "int" : "string") + "\"><label>Label " + n + "</label>"
@@ -35,7 +42,8 @@ namespace Garvedex.Tests.Extensions
                 foreach (var n in names)
                 {
                     string value = n == "v_1" || n == "v_34e9f" ? pid : n == "lfdn" ? (lfdn++).ToString() : n == "u_gender" ? "2"
-                        : n == "v_2" ? "2020-06-15" : n == "v_13" ? "45" : n == "v_39420" ? "5" : "";
+                        : n == "v_2" ? (m_withoutConsent.Contains(pid) ? "" : "2020-06-15") : n == "v_13" ? "45" : n == "v_39420" ? "5"
+                        : answers.ContainsKey(n) ? answers[n] : "";
                     xml.Append("<" + n + ">" + value + "</" + n + ">");
                 }
                 xml.Append("</row>");
@@ -84,7 +92,8 @@ namespace Garvedex.Tests.Extensions
         public void TiaraCombination_JoinsSurveyAndBiobankRowsIntoPatientSets()
         {
             var fp = new Garvedex.TIARAextension.Fileprocessing();
-            var survey = fp.Load_XMLfile(WriteSurvey("T01-0001", "T02-0002"));
+            m_withoutConsent.Add("T02-0002");
+            var survey = fp.Load_XMLfile(WriteSurvey("T01-0001", "T02-0002", "T03-0003"));
             var columns = new[] { "PID", "SampleID", "ExaminationStartDate", "SampleTypeID", "DecreaseDate", "SampleContainerID", "InitialAmount", "InitialAmountUnitID" };
             var bio = new BioDataRows
             {
@@ -93,20 +102,24 @@ namespace Garvedex.Tests.Extensions
                 {
                     new object[] { "T01-0001", 4711, "2024-03-01T08:00:00", 1, "2024-03-01T09:00:00", 2, "5", 83 },
                     new object[] { "T01-0001", 4712, "2024-03-02T08:00:00", 1, "2024-03-02T09:00:00", 2, "0", 83 },
+                    new object[] { "T02-0002", 4713, "2024-03-03T08:00:00", 1, "2024-03-03T09:00:00", 2, "2.5", 83 },
                 }
             };
 
             var dout = new Garvedex.TPHIVextension.DataCombining().CombineTiaraTheme(null, survey, bio);
-            Assert.Equal(new[] { "T01-0001", "T02-0002" }, dout.Pstr.Select(r => r.PID));
+            Assert.Equal(new[] { "T01-0001", "T02-0002", "T03-0003" }, dout.Pstr.Select(r => r.PID));
             Assert.Equal(2, dout.Pstr[0].GarvedexData.SampleRows.Count);
-            Assert.Null(dout.Pstr[1].GarvedexData);
+            Assert.Null(dout.Pstr[2].GarvedexData);
 
             string output = Path.Combine(m_dir, "combined.xml");
             new TiaraPatientDataToXML().WritePatientToXML(dout, output);
             string xml = File.ReadAllText(output);
-            Assert.Single(System.Text.RegularExpressions.Regex.Matches(xml, "<PatientDataSet"));
-            Assert.Single(System.Text.RegularExpressions.Regex.Matches(xml, "<MasterSample>"));
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(xml, "<PatientDataSet").Count);
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(xml, "<MasterSample>").Count);
             Assert.Contains("4711", xml);
+            Assert.Contains("4713", xml);
+            Assert.Contains(">5-123<", xml);
+            Assert.Contains(">2023-03-01<", xml);
             Assert.Matches("DRAROTEC_TX_BACTERIAL_INFECTION_TREATMENT</[^>]+>\\s*<[^>]+>Y<", xml);
             Assert.Matches("DRAROTEC_TX_VIRAL_INFECTION_TREATMENT</[^>]+>\\s*<[^>]+>N<", xml);
         }

@@ -28,6 +28,21 @@ namespace Garvedex.Tests.Extensions
         }
 
         [Fact]
+        public void ConnectionCheck_LogsToTheRegistryExportLog()
+        {
+            Garvedex.PathoLibrary.Commons.LogFilePath = null;
+            Directory.CreateDirectory(m_dir);
+            Commons.LogFilePath = Path.Combine(m_dir, "registry.log");
+            Commons.ServerName = "localhost,1";
+            Commons.GarvedexUser = "lab";
+            Commons.GarvedexPwd = "pw";
+            Commons.ConnectionTimeOut = "1";
+
+            Assert.False(new Database().ConnectionPossible());
+            Assert.Contains("SourceMethode - ConnectionPossible", File.ReadAllText(Commons.LogFilePath));
+        }
+
+        [Fact]
         public void RegistryXml_IsWrittenWithConsentAndDerivedSamples()
         {
             var exp = new ExportStructHelper();

@@ -32,7 +32,7 @@ namespace Garvedex.Tests.Patho
         }
 
         [Fact]
-        public void ReadCSV_CountsShortRowsAndRejectsUnknownHeaders()
+        public void ReadCSV_CountsShortRowsAndRejectsUnknownHeaders_AsAnErrorOfTheTransfer()
         {
             Commons.LogFilePath = Path.GetTempFileName();
             var files = new ExternFiles();
@@ -41,7 +41,9 @@ namespace Garvedex.Tests.Patho
             Assert.Equal(1, result.Errors);
             Assert.Equal(1, result.dt.Rows.Count);
 
-            Assert.Null(files.ReadCSV(Write("PatientID;Freezer\nP-1;F1\n")));
+            string unknown = Write("PatientID;Freezer\nP-1;F1\n");
+            Assert.Null(files.ReadCSV(unknown));
+            Assert.Equal(1, new FileTransfer().TransferRun(unknown));
         }
     }
 }

@@ -1,4 +1,3 @@
-using Garvedex.PathoLibrary;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -466,8 +465,8 @@ namespace Garvedex.NortaDor
             ObservableCollection<PatDataStruct> col = _loo.GetPatientsCollection(Commons.SelectedStudyID);
 
 			List<string> PatIDs = new List<string>();
-			// Counted over distinct PIDs for the progress text, while the loop runs over every
-			// entry of col; duplicate PIDs give more steps than the total shown.
+			// Counted over distinct PIDs; the loop takes the first entry of each PID, so the steps
+			// match the total shown.
 			PatIDs = col.Select(x => x.ClinicPID).Distinct().ToList();
 
 
@@ -477,13 +476,12 @@ namespace Garvedex.NortaDor
             PatientDataSet pat = null;
             SampleData samp = null;
 
-            foreach (PatDataStruct cls in col)
+            foreach (PatDataStruct cls in col.GroupBy(x => x.ClinicPID).Select(x => x.First()))
             {
                 _CurrentPID = cls.ClinicPID;
 
                 Thread.Sleep(10);
-                // A new set per entry, so a PID that appears twice is exported as two patient data
-                // sets.
+                // One set per patient, with all of that patient's samples.
                 pat = new PatientDataSet();
                 samp = new SampleData();
 

@@ -1,4 +1,3 @@
-using Garvedex.PathoLibrary;
 using System;
 using System.Collections.Generic;
 using System.Data;

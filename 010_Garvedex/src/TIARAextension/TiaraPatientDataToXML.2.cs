@@ -33,7 +33,7 @@ namespace Garvedex.TIARAextension
 					// Only a positive year count produces a date. Zero or a negative count leaves
 					// the result empty. The day is always fixed to 01.
 					if(YearOfDiag<2026)
-						MainDiagnoseDate = string.Format("{0:0000}-{1:00}-01",YearOfDiag, GetTiaraSurvElement(SurveyStruct, "v_62807"));
+						MainDiagnoseDate = string.Format("{0:0000}-{1:00}-01",YearOfDiag, int.Parse(GetTiaraSurvElement(SurveyStruct, "v_62807")));
 				} 
 			}
 			catch (Exception ex) { Message = ex.Message; }

@@ -236,7 +236,7 @@ namespace Garvedex.TIARAextension
                                         InstanceName = "DRAROTEC - Allgemeine Daten - "+ conv.GetPSN(PID, _OrgaAG),
                                         Date = new Date()
                                         {
-                                            date = conv.ConvertDRAROTECDate(DateTime.Parse(ICF)),                                                                
+                                            date = (string.IsNullOrEmpty(ICF) ? string.Empty : conv.ConvertDRAROTECDate(DateTime.Parse(ICF))),                                                                
                                             Precision = string.IsNullOrEmpty(ICF) ? "UNKNOWN" : "DAY"
                                         },
                                         EnumerationValue = new List<EnumerationValue>()
@@ -334,7 +334,7 @@ namespace Garvedex.TIARAextension
                                     {
                                         pas.Episode.Surgery = new Surgery()
                                         {
-                                            SURGERY_CODE = SurgeryDate,
+                                            SURGERY_CODE = SurgeryCode,
                                             SURGERY_CODESYS = "OPS Version 2022",
                                             SURGERY_DATE = new Date()
                                             {
@@ -483,12 +483,12 @@ namespace Garvedex.TIARAextension
                                         ConsentType = "DRAROTEC_TIARA_CONSENT",
                                         SignedOn = new SignedOn()
                                         {
-                                            Date = conv.ConvertDRAROTECDate(DateTime.Parse(ICF)),
+                                            Date = (string.IsNullOrEmpty(ICF) ? string.Empty : conv.ConvertDRAROTECDate(DateTime.Parse(ICF))),
                                             Precision = "DAY"
                                         },
                                         ValidFrom = new ValidFrom()
                                         {
-                                            Date = conv.ConvertDRAROTECDate(DateTime.Parse(ICF)),
+                                            Date = (string.IsNullOrEmpty(ICF) ? string.Empty : conv.ConvertDRAROTECDate(DateTime.Parse(ICF))),
                                             Precision = "DAY"
                                         },
                                         ValidUntil = new ValidUntil()
@@ -567,12 +567,12 @@ namespace Garvedex.TIARAextension
                                             ConsentType = "DRAROTEC_TIARA_CONSENT",
                                             SignedOn = new SignedOn()
                                             {
-                                                Date = conv.ConvertDRAROTECDate(DateTime.Parse(ICF)),
+                                                Date = (string.IsNullOrEmpty(ICF) ? string.Empty : conv.ConvertDRAROTECDate(DateTime.Parse(ICF))),
                                                 Precision = "DAY"
                                             },
                                             ValidFrom = new ValidFrom()
                                             {
-                                                Date = conv.ConvertDRAROTECDate(DateTime.Parse(ICF)),
+                                                Date = (string.IsNullOrEmpty(ICF) ? string.Empty : conv.ConvertDRAROTECDate(DateTime.Parse(ICF))),
                                                 Precision = "DAY"
                                             },
                                             ValidUntil = new ValidUntil()

@@ -78,7 +78,7 @@ namespace Garvedex.TPHIVextension
                 isnull(mat.SampleTypeID,0) as SampleTypeID,
                 Format(sam.SamplingDateTimeEnd, 'yyyy-MM-ddTHH:mm:ss') as DecreaseDate,
                 isnull(mat.ContainerID,0) as SampleContainerID,
-                isnull(mat.Amount,0.0) as InitialAmount,
+                isnull(cast(cast(mat.Amount as float) as varchar(30)),'0') as InitialAmount,
                 isnull(mat.UnitID,0) as InitialAmountUnitID,
                 ali.AliquotID,
                 isnull(ali.AliquotTypeID,0) as AliquotTypeID,

@@ -207,7 +207,7 @@ namespace Garvedex.TPHIVextension
                                         InstanceName = "DRAROTEC - Allgemeine Daten - " + con.GetPSN(PID, _OrgaAG),
                                         Date = new Date
                                         {
-                                            date = con.ConvertDRAROTECDate(DateTime.Parse(AnknDat)),
+                                            date = (string.IsNullOrEmpty(AnknDat) ? string.Empty : con.ConvertDRAROTECDate(DateTime.Parse(AnknDat))),
                                             Precision = string.IsNullOrEmpty(AnknDat) ? "UNKNOWN" : "DAY"
                                         },
                                         EnumerationValue = EnumValue
@@ -253,7 +253,7 @@ namespace Garvedex.TPHIVextension
                                         InstanceName = "DRAROTEC - HIV - Allgemeine Daten - " + con.GetPSN(PID, _OrgaAG),
                                         Date = new Date
                                         {
-                                            date = con.ConvertDRAROTECDate(DateTime.Parse(AnknDat)),
+                                            date = (string.IsNullOrEmpty(AnknDat) ? string.Empty : con.ConvertDRAROTECDate(DateTime.Parse(AnknDat))),
                                             Precision = string.IsNullOrEmpty(AnknDat) ? "UNKNOWN" : "DAY"
                                         },
                                         EnumerationValue = EnumValue2,
@@ -542,12 +542,12 @@ namespace Garvedex.TPHIVextension
                                         ConsentType = "DRAROTEC_HIV_CONSENT",
                                         SignedOn = new SignedOn
                                         {
-                                            Date = con.ConvertDRAROTECDate(DateTime.Parse(AnknDat)),
+                                            Date = (string.IsNullOrEmpty(AnknDat) ? string.Empty : con.ConvertDRAROTECDate(DateTime.Parse(AnknDat))),
                                             Precision = "DAY"
                                         },
                                         ValidFrom = new ValidFrom
                                         {
-                                            Date = con.ConvertDRAROTECDate(DateTime.Parse(AnknDat)),
+                                            Date = (string.IsNullOrEmpty(AnknDat) ? string.Empty : con.ConvertDRAROTECDate(DateTime.Parse(AnknDat))),
                                             Precision = "DAY"
                                         },
                                         ValidUntil = new ValidUntil
@@ -609,12 +609,12 @@ namespace Garvedex.TPHIVextension
                                         ConsentType = "DRAROTEC_HIV_CONSENT",
                                         SignedOn = new SignedOn
                                         {
-                                            Date = con.ConvertDRAROTECDate(DateTime.Parse(AnknDat)),
+                                            Date = (string.IsNullOrEmpty(AnknDat) ? string.Empty : con.ConvertDRAROTECDate(DateTime.Parse(AnknDat))),
                                             Precision = "DAY"
                                         },
                                         ValidFrom = new ValidFrom
                                         {
-                                            Date = con.ConvertDRAROTECDate(DateTime.Parse(AnknDat)),
+                                            Date = (string.IsNullOrEmpty(AnknDat) ? string.Empty : con.ConvertDRAROTECDate(DateTime.Parse(AnknDat))),
                                             Precision = "DAY"
                                         },
                                         ValidUntil = new ValidUntil
