@@ -51,13 +51,8 @@ namespace BaseUpdateLib
             SqlCommand lSqlCommand              = new SqlCommand(checkspecific, CommonData.Connexion);
             lSqlCommand.Parameters.AddWithValue("@name", (object)pBase ?? DBNull.Value);
 
-            try
-            {
-                object result                   = lSqlCommand.ExecuteScalar();
-                return (result != null && result != DBNull.Value);
-            }
-            catch (Exception)
-            { return false; }
+            object result                       = lSqlCommand.ExecuteScalar();
+            return (result != null && result != DBNull.Value);
         }
 
         private bool            CheckIfBaseIsValid(DataBase _dBase)
@@ -220,7 +215,7 @@ namespace BaseUpdateLib
                                                                         .Select(x => x.DatabaseNameNew)
                                                                             .SingleOrDefault();
 
-                        CommonData.Connexion.Close();
+                        CommonData.Connexion?.Close();
                         _SQLWRiter.ReConnectServer();
                         _SQLWRiter.SQLWrite("Use " + CommonData.CurrentTargetBaseInWork);
 
@@ -350,7 +345,8 @@ namespace BaseUpdateLib
                                                     { 
                                                         _InsertColumnAsText = @"ALTER TABLE " + table.TableDomain + @"." + table.TableName + @" ADD [" + clm.ColumnName + "] " + clm.cType.TypeName +
                                                                 (clm.cType.TypeName.ToLower().Contains("char") ? @"(" + ((clm.cType.TypeLength == -1) ? "max" : clm.cType.TypeLength.ToString()) + @")" : string.Empty) +
-                                                            (clm.cType.IsNullable ? @" Null" : @" CONSTRAINT [DF_" + table.TableName + "_" + clm.ColumnName + @"] DEFAULT (Sysdatetime())") +
+                                                            (clm.cType.IsNullable ? @" Null" : (clm.cType.TypeName.ToLower().Contains("date") ? @" CONSTRAINT [DF_" + table.TableName + "_" + clm.ColumnName + @"] DEFAULT (Sysdatetime())"
+                                                                : (!string.IsNullOrEmpty(clm.cType.DefaultValue) ? @" Not Null CONSTRAINT [DF_" + table.TableName + "_" + clm.ColumnName + @"] DEFAULT " + clm.cType.DefaultValue : @" Not Null"))) +
                                                         @";" + Environment.NewLine;
                                                         MessageText                 = "Constraint " + clm.ColumnName + " wird zur Tabelle: " + table.TableName + " hinzugefgt." + Environment.NewLine;
                                                         _SQLWRiter.SQLWrite(_InsertColumnAsText);
