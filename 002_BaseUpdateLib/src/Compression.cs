@@ -107,19 +107,18 @@ namespace BaseUpdateLib
                                     zs.FileType = "Table";
                                     // DataBaseName is null on a freshly created ZipListStructure
                                     // unless its constructor sets it, so this assignment runs only
-                                    // when the structure already supplies a value.
-                                    if (!string.IsNullOrEmpty(zs.DataBaseName)) zs.DataBaseName = entryFileName.Replace(".hcf", string.Empty).Replace("hcf" + extension, string.Empty);
+                                    // when the structure does not already supply a value.
+                                    if (string.IsNullOrEmpty(zs.DataBaseName)) zs.DataBaseName = entryFileName.Replace(".hcf", string.Empty).Replace("hcf" + extension, string.Empty);
                                 }
                                 else if (entryFileName.StartsWith("tab"))
                                 {
                                     zs.FileType = "Loinc";
-                                    if (!string.IsNullOrEmpty(zs.DataBaseName)) zs.DataBaseName = entryFileName.Replace(".tab", string.Empty).Replace("tab" + extension, string.Empty);
+                                    if (string.IsNullOrEmpty(zs.DataBaseName)) zs.DataBaseName = entryFileName.Replace(".tab", string.Empty).Replace("tab" + extension, string.Empty);
                                 }
                                 zs.DataLines = new List<string>();
-                                // A read failure here is swallowed, leaving the lines read so far.
-                                // Other entry types let such an error reach the outer catch
-                                // instead.
-                                try { while (!sr.EndOfStream) zs.DataLines.Add(sr.ReadLine()); } catch { }
+                                // A read failure here reaches the outer catch, as with the other
+                                // entry types.
+                                while (!sr.EndOfStream) zs.DataLines.Add(sr.ReadLine());
                                 break;
                             // Триггера и скриптописание
                             case "trigger":
