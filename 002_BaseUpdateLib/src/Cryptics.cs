@@ -9,6 +9,15 @@ namespace BaseUpdateLib
     /// </summary>
     public sealed class Cryptics
     {
+        private static readonly RSAParameters Keys = CreateKeys();
+
+        private static RSAParameters CreateKeys()
+        {
+            using (RSACryptoServiceProvider RSA = new RSACryptoServiceProvider())
+            {
+                return RSA.ExportParameters(true);
+            }
+        }
         /// <summary>
         /// Do the job
         /// </summary>
@@ -26,9 +35,10 @@ namespace BaseUpdateLib
                 byte[] DataToEncrypt = UnEnc.GetBytes(InputString);
                 byte[] encryptedData;
                 byte[] decryptedData;
-                // Create a new instance of RSACryptoServiceProvider to generate asym keys
+                // Create a new instance of RSACryptoServiceProvider holding the shared asym keys
                 using (RSACryptoServiceProvider RSA = new RSACryptoServiceProvider())
                 {
+                    RSA.ImportParameters(Keys);
                     if (IsEncryption)
                     {
                         // Uses PKCS#1 v1.5 padding because the OAEP flag is false. The input is
