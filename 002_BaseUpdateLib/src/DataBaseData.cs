@@ -94,7 +94,7 @@ namespace BaseUpdateLib
 
         #region NT Part
 
-        private async void BackupDatabase(string DatabaseName)
+        private void BackupDatabase(string DatabaseName)
         {
             try
             {
@@ -103,7 +103,7 @@ namespace BaseUpdateLib
                 string strBackup = "use [" + SqlIdentifier(DatabaseName) + "] BACKUP DATABASE [" + SqlIdentifier(DatabaseName) + "] TO DISK = N'" +
                                    SqlText(Path.GetFileName(strBackupFile)) + "' WITH INIT, STATS = 10";
                 if (_SQLW == null) _SQLW = new SQLWriting();
-                await Task.Run(() => _SQLW.SQLWrite(strBackup));
+                _SQLW.SQLWrite(strBackup);
             }
             catch (Exception Ex)
             {
@@ -355,6 +355,9 @@ public void DropAllForiegnKeysOfBase()
     // as you create the create table script get all of them in place with identity logic.
     CreateSchemaUnlessExist(dTab.TableDomain);
     isIdentityFull = dTab.Column.Exists(x => x.kAttributes.IsIdentity);
+    bool hasPrimary = dTab.Column.Exists(x => x.kAttributes.IsPrimary);
+    List<string> pkCols = dTab.Column.Where(x => hasPrimary ? x.kAttributes.IsPrimary : x.kAttributes.IsIdentity)
+        .Select(x => "[" + x.ColumnName + "]").ToList();
     foreach (ColumnAttributes cs in dTab.Column)
     {
         Ctr++;
@@ -364,9 +367,9 @@ public void DropAllForiegnKeysOfBase()
         (cs.cType.IsNullable ? " NULL" : " NOT NULL") +
         (cs.kAttributes.IsIdentity ? " IDENTITY(" + cs.kAttributes.IdentityRange + ",1)" : string.Empty) +
         (!string.IsNullOrEmpty(cs.cType.DefaultValue) && cs.cType.DefaultValue.Contains("NULL") ? " DEFAULT " +
-            cs.cType.DefaultValue : string.Empty) + (cs.kAttributes.IsPrimary || cs.kAttributes.IsIdentity
-        ? " PRIMARY KEY WITH FILLFACTOR = 80" : string.Empty) +
-        (Ctr < dTab.Column.Count() ? "," : ");");
+            cs.cType.DefaultValue : string.Empty) +
+        (Ctr < dTab.Column.Count() ? "," : (pkCols.Count > 0 ? ", PRIMARY KEY (" + string.Join(", ", pkCols) +
+            ") WITH FILLFACTOR = 80" : string.Empty) + ");");
     }
 
     strCTS = "if not exists (select * from sys.objects where object_id = object_id(N'[" + dTab.TableDomain + "].[" + dTab.TableName +
@@ -396,7 +399,7 @@ public void DropAllForiegnKeysOfBase()
             dfs = null;
         }
     }
-    MessageText = "Creating table ... " + dTab.TableName + " with contents > " + (dTab.Contents.Contains("SCRIPT::VALUE") || dTab.Contents.Contains("SCRIPT::VASCV")
+    MessageText = "Creating table ... " + dTab.TableName + " with contents > " + (dTab.Contents != null && (dTab.Contents.Contains("SCRIPT::VALUE") || dTab.Contents.Contains("SCRIPT::VASCV"))
         ? "YES" : string.Empty) + " DONE";
 }
 
@@ -421,7 +424,7 @@ private void OnStatementCompleted(object sender, StatementCompletedEventArgs e)
 public void BackupThread()
 {
     Task.Factory.StartNew(() => BackupDatabase(CommonData.CurrentTargetBaseInWork))
-        .ContinueWith(x => MessageText = "Shrinked database" + CommonData.CurrentTargetBaseInWork + " DONE");
+        .ContinueWith(x => MessageText = "Backup of database " + CommonData.CurrentTargetBaseInWork + " DONE");
 }
 
 public DataTable GetTableColumnInfo(string databaseName)
@@ -532,7 +535,7 @@ public DataTable GetTableColumnInfo(string databaseName)
                         strSCRforcstring = strSCRforcstring + " alter table [" + TableScheme + "].[" + TableName + "]" +
                                            " drop constraint " + dr["cdefault"].ToString() + Environment.NewLine;
                         strSCRforcstring = strSCRforcstring + " alter table [" + TableScheme + "].[" + TableName + "]" +
-                                           " add constraint [" + dr["DEFAULT"].ToString() + "] default " + dr["DEFAULT"].ToString() + " for " + ColumnName +
+                                           " add constraint [" + dr["cdefault"].ToString() + "] default " + dr["DEFAULT"].ToString() + " for " + ColumnName +
                                            Environment.NewLine;
                     }
                 }
@@ -629,7 +632,7 @@ public DataTable GetTableColumnInfo(string databaseName)
                                     string tobeExec = Helpers.ConvertScriptsForExecution(spr[2]).Replace("SBASE", "TBASE");
                                     if (!string.IsNullOrEmpty(spr[0]))
                                     {
-                                        CommonData.Connexion.Close();
+                                        CommonData.Connexion?.Close();
                                         _SQLW.SQLWrite("USE [" + CommonData.CurrentTargetBaseInWork + "] " + tobeExec);
                                     }
                                 }
