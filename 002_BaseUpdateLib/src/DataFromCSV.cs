@@ -279,9 +279,8 @@ GO
                     {
                         sHeaderString = sLine;
                         iSkip = 0;
-                        // Assumes RowContents is not null when a header is reached. A table with
-                        // no RowContents would throw here.
-                        ix = GetSearchIndex(sHeaderString, dTab.RowContents.PrimeName);
+                        // A table with no RowContents has no prime-key column, so the index stays -1.
+                        ix = dTab.RowContents != null ? GetSearchIndex(sHeaderString, dTab.RowContents.PrimeName) : -1;
                         sHeaderInsert = SqlReplaceTemplate(dTab.TableDomain, dTab.TableName, sLine);
                     }
                     else
@@ -324,7 +323,7 @@ GO
                 }
             }
             // Flushes the final partial batch after the loop. Without the Identity or Add path,
-            // only Replace or Import contents with identity disabled are written.
+            // the batch is written without IDENTITY_INSERT wrapping.
             if ((iNumberOfLines > 0) && (dTab.Contents.Contains("Identity") || dTab.Contents.Contains("Add"))
                         && bIdentity)
             {
@@ -332,7 +331,7 @@ GO
                 if (PatchNewTable(sHeaderInsert))                    mSqlWriting.SQLWrite(sHeaderInsert);
                 mSqlWriting.SQLWrite(sIndetityEnd);
             }
-            else if (iNumberOfLines > 0 && (dTab.Contents.Contains("Replace") || dTab.Contents.Contains("Import")) && !bIdentity)
+            else if (iNumberOfLines > 0)
             {
                 if (PatchNewTable(sHeaderInsert))                    mSqlWriting.SQLWrite(sHeaderInsert);
             }
