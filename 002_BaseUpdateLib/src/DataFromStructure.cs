@@ -62,7 +62,7 @@ namespace BaseUpdateLib
                     StringComparison.OrdinalIgnoreCase))
                 return;
 
-            var script = "USE " + CommonData.CurrentTargetBaseInWork + " GO" + Environment.NewLine + parts[1] +
+            var script = "USE " + CommonData.CurrentTargetBaseInWork + Environment.NewLine + "GO" + Environment.NewLine + parts[1] +
                            Environment.NewLine + parts[2] + Environment.NewLine +
                            Helpers.ConvertScriptsForExecution(parts[3]) + Environment.NewLine +
                            Helpers.ConvertScriptsForExecution(Helpers.ConvertCreateToAlter(parts[3])) +
@@ -82,7 +82,7 @@ namespace BaseUpdateLib
                     StringComparison.OrdinalIgnoreCase))
                 return;
 
-            var script = "USE " + CommonData.CurrentTargetBaseInWork + " GO" + Environment.NewLine + parts[1] +
+            var script = "USE " + CommonData.CurrentTargetBaseInWork + Environment.NewLine + "GO" + Environment.NewLine + parts[1] +
                            Environment.NewLine + parts[3] + Environment.NewLine +
                            Helpers.ConvertScriptsForExecution(parts[4]) + Environment.NewLine +
                            Helpers.ConvertScriptsForExecution(Helpers.ConvertCreateToAlter(parts[4])) +
@@ -102,13 +102,14 @@ namespace BaseUpdateLib
 
             try
             {
-                script = "USE " + CommonData.CurrentTargetBaseInWork + " GO" + Environment.NewLine + "IF NOT EXISTS (SELECT * FROM sys.foreign_keys WHERE object_id = OBJECT_ID(N'[" +
-                       foreignKey.ForeignKeyTable + "].[" + foreignKey.RefTable + "]') AND parent_object_id = OBJECT_ID(N'[" + foreignKey.SourceTableScheme +
-                       "].[" + foreignKey.ForeignKeyTable + "]'))" + Environment.NewLine + GetCheckOption(foreignKey) + " ADD  CONSTRAINT [" + foreignKey.ForeignKeyTable +
-                       "].[" + foreignKey.RefTable + "_" + CommonData.ForeignKeyHex.ToString("X") + "] FOREIGN KEY([" + foreignKey.SourceColumn +
+                var constraintName = foreignKey.ForeignKeyTable + "_" + foreignKey.RefTable + "_" + CommonData.ForeignKeyHex.ToString("X");
+                script = "USE " + CommonData.CurrentTargetBaseInWork + Environment.NewLine + "GO" + Environment.NewLine + "IF NOT EXISTS (SELECT * FROM sys.foreign_keys WHERE object_id = OBJECT_ID(N'[" +
+                       foreignKey.SourceTableScheme + "].[" + constraintName + "]') AND parent_object_id = OBJECT_ID(N'[" + foreignKey.SourceTableScheme +
+                       "].[" + foreignKey.ForeignKeyTable + "]'))" + Environment.NewLine + "ALTER TABLE [" + foreignKey.SourceTableScheme + "].[" + foreignKey.ForeignKeyTable + "] WITH NOCHECK ADD  CONSTRAINT [" +
+                       constraintName + "] FOREIGN KEY([" + foreignKey.SourceColumn +
                        "]) REFERENCES " + foreignKey.RefTableScheme + ".[" + foreignKey.RefTable + "] ([" +
-                       foreignKey.RefColumn + "])" + Environment.NewLine + "ALTER TABLE [" + foreignKey.SourceTableScheme + "].[" + foreignKey.ForeignKeyTable + "] " + GetCheckOption(foreignKey) + " ALTER CONSTRAINT [" + foreignKey.ForeignKeyTable +
-                       "].[" + foreignKey.RefTable + "_" + CommonData.ForeignKeyHex.ToString("X") + "]"
+                       foreignKey.RefColumn + "])" + Environment.NewLine + "ALTER TABLE [" + foreignKey.SourceTableScheme + "].[" + foreignKey.ForeignKeyTable + "] " + GetCheckOption(foreignKey) + "CONSTRAINT [" +
+                       constraintName + "]"
                        + Environment.NewLine + "GO" + Environment.NewLine;
 
                 sqlWriting.SQLWrite(script);
@@ -165,13 +166,13 @@ namespace BaseUpdateLib
         }
 
         /// <summary>
-        /// With NOCHECK forced globally, the clause is just "ADD "; otherwise the key's own Check
+        /// With NOCHECK forced globally, the clause is always WITH NOCHECK; otherwise the key's own Check
         /// flag chooses between WITH CHECK and WITH NOCHECK.
         /// </summary>
         private string GetCheckOption(FK foreignKey)
         {
             var option = string.Empty;
-            if (CommonData.IsFKeyforcedNOCHECK) option = "ADD ";
+            if (CommonData.IsFKeyforcedNOCHECK) option = "WITH NOCHECK CHECK ";
             else
             {
                 if (foreignKey.Check) option = "WITH CHECK CHECK ";
@@ -306,8 +307,8 @@ namespace BaseUpdateLib
         }
 
         /// <summary>
-        /// Writes every valid trigger of the current source database. The database column is not
-        /// checked here; WriteTriggerScript filters it instead.
+        /// Writes every valid trigger of the current source database. The database column is
+        /// checked here before a line is passed to WriteTriggerScript.
         /// </summary>
         public void GetTriggerData()
         {
@@ -320,7 +321,9 @@ namespace BaseUpdateLib
 
                             foreach (var bd in CommonData.ExtractedList.Where(f => CommonData.Triggers.Equals(f.FileType,
                                       StringComparison.OrdinalIgnoreCase)).SingleOrDefault().DataLines)
-                                if (z.TriggerName.Equals(bd.Split(CommonData.CsvSeparator)[3],
+                                if (database.DataBaseName.Equals(bd.Split(CommonData.CsvSeparator)[0],
+                                    StringComparison.OrdinalIgnoreCase) &&
+                                    z.TriggerName.Equals(bd.Split(CommonData.CsvSeparator)[3],
                                     StringComparison.OrdinalIgnoreCase))
                                 {
                                     WriteTriggerScript(bd);
