@@ -327,12 +327,11 @@ namespace BaseUpdateLib
                                                                 orderby x.DatabaseNameFromXML.Length descending
                                                                 select x)
             {
-                // With the default arguments each of these three calls replaces every match,
+                // With the default arguments each of these two calls replaces every match,
                 // ignoring case.
                 text = Helpers.StringReplaceFirst(text, "["
                     + dataBaseNamesStruct.DatabaseNameFromXML + "]", "[" +
                     dataBaseNamesStruct.DatabaseNameNew + "]", false, false);
-                text = Helpers.StringReplaceFirst(text, dataBaseNamesStruct.DatabaseNameFromXML + "]", dataBaseNamesStruct.DatabaseNameNew + "]", false, false);
                 text = Helpers.StringReplaceFirst(text, "[" + dataBaseNamesStruct.DatabaseNameFromXML + "].", "[" + dataBaseNamesStruct.DatabaseNameNew + "].", false, false);
             }
             return text;
