@@ -18,8 +18,8 @@ namespace BaseUpdateLib
         {
             List<RegEntries> nReg = new List<RegEntries>();
 
-            // Opens the HKCU root once; it is closed at the end of the call and not reset to null,
-            // so a second call on the same instance uses a closed key.
+            // Opens the HKCU root when not already open; it is closed and reset to null at the end
+            // of the call, so a second call on the same instance opens it again.
             if (RegKey is null)
                 RegKey = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Default);
             foreach (RegEntries regEntry in lRegen)
@@ -85,6 +85,7 @@ namespace BaseUpdateLib
             }
 
             RegKey.Close();
+            RegKey = null;
         }
 
         /// <summary>
