@@ -58,12 +58,12 @@ namespace BaseUpdateLib
     #region " Routines "
 
     /// <summary>
-    /// CommonData.Connexion must not be null here. A fresh ServerData is used only to reopen the
+    /// CommonData.Connexion may be null here. A fresh ServerData is used only to reopen the
     /// shared connection.
     /// </summary>
     public void ReConnectServer()
     {
-      if (CommonData.Connexion.State != ConnectionState.Open)
+      if ((CommonData.Connexion == null) || (CommonData.Connexion.State != ConnectionState.Open))
       {
         ServerData _SD = new ServerData();
         _SD.TryToConnect();
@@ -94,7 +94,7 @@ namespace BaseUpdateLib
       {
         this.ReConnectServer();
 
-        if ((CommonData.Connexion.State == ConnectionState.Open) && (!String.IsNullOrEmpty(sSQL)))
+        if ((CommonData.Connexion != null) && (CommonData.Connexion.State == ConnectionState.Open) && (!String.IsNullOrEmpty(sSQL)))
         {
           this.sqlCommand.Connection = CommonData.Connexion;
           this.sqlCommand.CommandText = sSQL;
