@@ -169,6 +169,7 @@ namespace Garvedex.Environment
                 // loadcontents is reused for each sample, so every field the label reads must be
                 // set on each pass.
                 loadcontents.MotherID = Definintions.Instance.CurrentPatientID;
+                loadcontents.MotherIdentificID = Definintions.Instance.CurrentPublicID;
                 loadcontents.SampleID = sample.SampleID.ToString();
                 loadcontents.IsSpenderin = IsDonor;
                 sb.Append(PrintLabelMilkSample(loadcontents, 1));
