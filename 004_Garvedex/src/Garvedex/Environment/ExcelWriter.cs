@@ -94,7 +94,8 @@ namespace Garvedex.Environment
             fdlg.DefaultExt = "xlsx";
             // The table name, after special characters are removed, is offered as the default file
             // name; the dialog then fills FilePath.
-            fdlg.FileName = StringHelper.RemoveSpecialCharacters(DataTbl.TableName);
+            if (DataTbl != null)
+                fdlg.FileName = StringHelper.RemoveSpecialCharacters(DataTbl.TableName);
             fdlg.FilterIndex = 0;
             fdlg.CheckFileExists = false;
             fdlg.RestoreDirectory = true;
