@@ -38,7 +38,6 @@ namespace Garvedex.Environment.GarvedexObjects
         private string m_type = string.Empty;
 
         private string m_aliquotUnit = string.Empty;
-        private string m_volumeUnit = string.Empty;
 
         private string m_placeName = string.Empty;
         private string m_placeNameNew = string.Empty; // changed Input by user during preparation, needed to update changed boxes on right place
@@ -738,7 +737,7 @@ namespace Garvedex.Environment.GarvedexObjects
             }
         }
 
-        public string VolumeUnit => m_volumeUnit;
+        public string VolumeUnit => CultureInfo.CurrentCulture.ToString().ToLower() == "de-de" ? m_volumeUnit_DE : m_volumeUnit_EN;
 
         public string VolumeUnit_DE
         {
