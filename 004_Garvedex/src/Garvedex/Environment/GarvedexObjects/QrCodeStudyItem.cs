@@ -126,8 +126,8 @@ namespace Garvedex.Environment.GarvedexObjects
         }
 
         /// <summary>
-        /// HasWarning is a plain auto-property, so WarningVisibility and WarningColour are not
-        /// refreshed when it changes; they only take effect when the binding reads them again.
+        /// Derived from HasWarning; its setter raises WarningVisibility and WarningColour so the
+        /// binding reads them again when it changes.
         /// </summary>
         public Visibility WarningVisibility { get => HasWarning == true ? Visibility.Visible : Visibility.Collapsed; }
 
@@ -141,7 +141,21 @@ namespace Garvedex.Environment.GarvedexObjects
         public Visibility ContentVisibility { get => !string.IsNullOrEmpty(LabelContent) ? Visibility.Visible : Visibility.Collapsed ; }
 
         public int WarningId { get; set; }
-        public bool HasWarning { get; set; }
+        private bool m_hasWarning;
+        public bool HasWarning
+        {
+            get => m_hasWarning;
+            set
+            {
+                if (m_hasWarning != value)
+                {
+                    m_hasWarning = value;
+                    PropertyChanged(this, new PropertyChangedEventArgs("HasWarning"));
+                    PropertyChanged(this, new PropertyChangedEventArgs("WarningVisibility"));
+                    PropertyChanged(this, new PropertyChangedEventArgs("WarningColour"));
+                }
+            }
+        }
 
         private string m_container = string.Empty;
         public string Container
