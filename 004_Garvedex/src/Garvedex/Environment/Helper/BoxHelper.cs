@@ -547,11 +547,11 @@ namespace Garvedex.Environment.Helper
 
                     garvedexEntities.SaveChanges();
 
+                    if (IsActive != 1)
                     garvedexEntities.DataBioDrawingSchemes.Where(d => d.BoxID == boxID).ToList()
                         .ForEach(d =>
                     {
-                        // Changing the active flag, whatever its value, detaches every layout
-                        // record from this box.
+                        // Setting the box inactive detaches every layout record from this box.
                         d.Box = null;
                         d.BoxID = null;
                         d.AmountBoxRows = null;
