@@ -118,6 +118,14 @@ namespace Garvedex.Environment.Helper
 
 		private void Initialize()
 		{
+			// A name or ID that matches no box leaves no aliquots and no slots.
+			if (this.Box == null)
+			{
+				this.BoxAliquots = null;
+				m_availablePlace.Clear();
+				m_doublePlaced.Clear();
+				return;
+			}
 			// Aliquots must load first, since the slot scan reads BoxAliquots.
 			this.SetAliquots();
 			this.SetAvailableSpace();
