@@ -812,6 +812,7 @@ namespace Garvedex.Environment.Helper
                     newAdress.ReligionID = adress.ReligionID;
                     entities.DataAdresses.Add(newAdress);
                     entities.SaveChanges();
+                    newAdressID = newAdress.AdressID;
 
 
                     var hospital = GarvedexRepository.Instance.Centers.Where(h => h.HospitalName.ToLower().Equals("local")).FirstOrDefault();
@@ -835,6 +836,7 @@ namespace Garvedex.Environment.Helper
                     newPatient.Comment = patient.Comment;
                     entities.DataPatients.Add(newPatient);
                     entities.SaveChanges();
+                    newPatientID = newPatient.PatientID;
 
                     var newIdent = entities.DataAdditionPatientIdenfications.Create();
                     newIdent.ClinicPID = patientClinicID;
@@ -927,6 +929,7 @@ namespace Garvedex.Environment.Helper
                     newAdress.ReligionID = adress.ReligionID;
                     entities.DataAdresses.Add(newAdress);
                     entities.SaveChanges();
+                    newAdressID = newAdress.AdressID;
                     var hospital = GarvedexRepository.Instance.Centers.Where(h => h.HospitalName.ToLower().Equals("local")).FirstOrDefault();
                     var newPatient = entities.DataPatients.Create();
                     newPatient.AdressID = newAdressID;
@@ -948,6 +951,7 @@ namespace Garvedex.Environment.Helper
                     newPatient.ImportedID = importedID;
                     entities.DataPatients.Add(newPatient);
                     entities.SaveChanges();
+                    newPatientID = newPatient.PatientID;
 
                     var newIdent = entities.DataAdditionPatientIdenfications.Create();
                     newIdent.ImportedID = importedID;
