@@ -88,16 +88,21 @@ namespace Garvedex.Environment.Helper
         }
 
         /// <summary>
-        /// Climbs through Parent, not the visual tree. If a parent is not a Control, the recursive
-        /// call gets null and throws. A subclass of Window that has a Parent keeps climbing instead
-        /// of returning.
+        /// Climbs through Parent, not the visual tree. A parent that is not a Control is passed over
+        /// up the logical tree to the next Control. A subclass of Window that has a Parent keeps
+        /// climbing instead of returning.
         /// </summary>
         public static Window GetParentWindowFromControl(Control c)
         {
             if (c.GetType() == typeof(Window))
                 return c as Window;
             else if (c.Parent != null)
-                return GetParentWindowFromControl(c.Parent as Control);
+            {
+                DependencyObject parent = c.Parent;
+                while (parent != null && !(parent is Control))
+                    parent = LogicalTreeHelper.GetParent(parent);
+                return parent != null ? GetParentWindowFromControl((Control)parent) : null;
+            }
             else if (c.GetType().IsSubclassOf(typeof(Window)))
                 return c as Window;
             else
