@@ -293,6 +293,7 @@ namespace Garvedex.Environment.Helper
                             if (existingUser.Count != 0)
                                 return 12;
                         }
+                        updateUser.Username = user.Username;
                         updateUser.Password = user.Password;
                         updateUser.AddRight = user.AddRight;
                         updateUser.IsResponsible = user.IsResponsible;
@@ -308,10 +309,13 @@ namespace Garvedex.Environment.Helper
                         updateUser.IsMilk = user.IsMilk;
                         updateUser.MilkIssue = user.MilkIssue;
                         updateUser.IsTopHiv = user.IsTopHiv;
-                        Definintions.Instance.IsTopHiv = Convert.ToBoolean(user.IsTopHiv);
-                        Definintions.Instance.IsMilkIssue = Convert.ToBoolean(user.MilkIssue);
-                        Definintions.Instance.IsPractitioner = Convert.ToBoolean(user.IsPractitioner);
-                        Definintions.Instance.IsPractitioner = (user.IsPractitioner != null && user.IsPractitioner != 0);
+                        if (user.UserID == Definintions.Instance.CurrentUserId)
+                        {
+                            Definintions.Instance.IsTopHiv = Convert.ToBoolean(user.IsTopHiv);
+                            Definintions.Instance.IsMilkIssue = Convert.ToBoolean(user.MilkIssue);
+                            Definintions.Instance.IsPractitioner = Convert.ToBoolean(user.IsPractitioner);
+                            Definintions.Instance.IsPractitioner = (user.IsPractitioner != null && user.IsPractitioner != 0);
+                        }
                         garvedexEntities.SaveChanges();
 
 
