@@ -86,7 +86,7 @@ namespace Garvedex.Utility
                 // found, each row reloads the sample amount and unit.
                 if (aliqoutCount == 0)
                 {
-                    SampleAmount = Convert.ToDouble(dr["Amount"].ToString());
+                    double.TryParse(dr["Amount"].ToString(), out SampleAmount);
                     sampleUnit = dr["SampleUnit"].ToString();
                 }
                 double ResidueRate = 0.0;
@@ -292,7 +292,7 @@ namespace Garvedex.Utility
                             left join " + dBaseName + @".dbo.LookupBioUnits LoUn on LoUn.UnitID = DaMat.UnitID                            
                             left join (" + dBaseName + @".dbo.DataBioAliquots DaAli left join " + dBaseName + @".dbo.LookupBioUnits AliUn on AliUn.UnitID = DaAli.UnitID)                            
                             on DaAli.SampleMaterialID = DaMat.SampleMaterialID WHERE DaMat.[SampleMaterialID]=@SampleMaterialID
-                            AND ISNULL(ISDELETED,0) != 1 and DaAli.AliquotID!=@AliquotID
+                            AND ISNULL(ISDELETED,0) != 1 and (@AliquotID IS NULL OR DaAli.AliquotID!=@AliquotID)
                             UNION
                                 SELECT @SampleMaterialID,@SampleAmount,@SampleUnit,@AliquotID,@AliquotAmount,@AliquotUnit";
 
