@@ -44,6 +44,9 @@ namespace Garvedex.PathoLibrary
         {
             GetGlobalConnectionString();
 
+            if (Commons.sCon != null)
+                Commons.sCon.Dispose();
+
             
             Commons.sCon = new SqlConnection(SQLConnString);
 
