@@ -579,18 +579,18 @@ namespace Garvedex.ViewModels
 
         /// <summary>
         /// Closes the workbook without saving, quits Excel and releases both COM objects. Nothing
-        /// is torn down while Loading is true, so an unload during a load only clears the sheet
-        /// list.
+        /// is torn down while Loading is true, so an unload during a load leaves the sheet list
+        /// and Excel untouched.
         /// </summary>
         public void UnloadAll()
         {
             string excelPath = string.Empty;
-            // The sheet list is cleared even when Loading is true, which leaves the import checks
-            // that search ExcelSheetsList facing a null list.
-            ExcelSheetsList = null;
 
             if (!Loading)
             {
+                // The sheet list is cleared only when no load is running; Initialize creates it
+                // again.
+                ExcelSheetsList = null;
                 SetStartStatus();
                 ReadyForImport = false;
 
@@ -646,7 +646,15 @@ namespace Garvedex.ViewModels
 
             // Requires Initialize to have run first, because m_excel and ExcelSheetsList are
             // created there.
-            m_wb = m_excel.Workbooks.Open(Path);
+            try
+            {
+                m_wb = m_excel.Workbooks.Open(Path);
+            }
+            catch
+            {
+                Loading = false;
+                throw;
+            }
             Sheets mySheets = m_wb.Worksheets;
             // Each sheet adds an equal share of the bar. With 4 sheets fProg is 25, so after the
             // loop the bar reaches 100.
