@@ -32,9 +32,7 @@ namespace Garvedex.NortaDor
                 if (_Message != value)
                 {
                     _Message = value;
-                    // The event is raised with the name TextMessage, not Message, so a binding to
-                    // Message only updates if it listens for that name.
-                    PropertyChanged.Invoke(this, new PropertyChangedEventArgs("TextMessage"));
+                    PropertyChanged.Invoke(this, new PropertyChangedEventArgs("Message"));
                 }
             }
         }
@@ -61,6 +59,7 @@ namespace Garvedex.NortaDor
             // Each call builds a new connection and replaces Commons.sCon, which is shared by
             // every Database instance.
             SQLConnString = GetConnectionString();
+            if (Commons.sCon != null) Commons.sCon.Dispose();
             Commons.sCon = new SqlConnection(SQLConnString);
             if (Commons.sCon.State != ConnectionState.Open)
             {
