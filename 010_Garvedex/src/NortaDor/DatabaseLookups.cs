@@ -534,7 +534,7 @@ namespace Garvedex.NortaDor
                                              else mat.UnitID
                                         end
                                      else
-                                        mat.UnitID
+                                        mat.ResidueUnitID
                                 end as ResidueUnitID
                             from
 	                            dbo.DataBioRecords rcx
