@@ -107,9 +107,9 @@ namespace Garvedex.NortaDor
             {
                 String ibirthd = NZ(GetDataTableAttribute(dt, RowNo, "DateBirth"), "1800-01-01T00:00:00");
 
-                // A missing column or DBNull yields an empty string, which does not start with
-                // "1800". It is therefore exported with Precision YEAR and an empty Date.
-                if (ibirthd.StartsWith("1800"))
+                // A missing column or DBNull yields an empty string, which is treated like the
+                // "1800" sentinel and exported with Precision UNKNOWN.
+                if (ibirthd.Length == 0 || ibirthd.StartsWith("1800"))
                 {
                     dob.Precision = "UNKNOWN";
                 }
