@@ -289,7 +289,7 @@ namespace Garvedex.TIARAextension
                         ilength = ss.Length;
                         y = ss.Substring((ilength - 4), 4);
                         if (Int32.Parse(y) <= DateTime.Now.Year)
-                            m = ss.Substring(0, ilength - 4);
+                            m = ilength > 4 ? ss.Substring(0, ilength - 4) : m;
                         else y = "0000";
                     }
                     catch (Exception ex)
@@ -303,8 +303,15 @@ namespace Garvedex.TIARAextension
                         y = "1800";
                     // An unusable year leaves "0000", which TryParse turns into 0, so the output
                     // starts "0000-". Because "1800" is only set when TryParse fails, it is rarely
-                    // used. An empty or non-numeric month throws.
-                    rString = String.Format("{0,4:0000}-{1,2:00}-15", Int32.Parse(y), Int32.Parse(m));
+                    // used. A year alone keeps month 01; a non-numeric month gives null.
+                    int im = 0;
+                    if (Int32.TryParse(m, out im))
+                        rString = String.Format("{0,4:0000}-{1,2:00}-15", Int32.Parse(y), im);
+                    else
+                    {
+                        Message = "[" + ds + "] ist kein Datum, auch nicht daraus generierbar";
+                        rString = null;
+                    }
                 }
             }
             else
@@ -1156,10 +1163,10 @@ namespace Garvedex.TIARAextension
             else
             {
                 DateTime d = new DateTime();
-                // The parse check uses the current culture, but the text passed into the SQL comes
-                // from ConvertDOBAlias, which is built from the digits only.
+                // The parse check uses the current culture, and the parsed date is written as
+                // dd.MM.yyyy before ConvertDOBAlias builds the text passed into the SQL.
                 if (DateTime.TryParse(Input, out d))
-                    rString = "CONVERT(datetime, '" + ConvertDOBAlias(Input) + "', 104)";
+                    rString = "CONVERT(datetime, '" + ConvertDOBAlias(d.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture)) + "', 104)";
                 else
                     rString = "null";
             }
