@@ -143,6 +143,11 @@ namespace Garvedex.TIARAextension
                 Commons.GarvedexTiaraName = inp.DatabaseName;
                 CommonScripts.SetConnection(inp.ServerName, inp.DatabaseName, inp.DbUser, inp.DbUserPwd);
             }
+            if (xmldata == null)
+            {
+                Message = "Keine XML Daten geladen.";
+                return;
+            }
             List<VariableStruct> xmlVariables = prc.GetXMLVariables(xmlvars);
             Message = "GarveDex-Daten werden ergänzt ...";
             // Keeps only IDs from the "v_1" element that do not start with a minus sign and do not
