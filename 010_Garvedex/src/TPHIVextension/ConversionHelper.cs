@@ -296,7 +296,7 @@ namespace Garvedex.TPHIVextension
                         iLen = sAns.Length;
                         year = sAns.Substring(iLen - 4, 4);
                         if (int.Parse(year) <= DateTime.Now.Year)
-                            month = sAns.Substring(0, iLen - 4);
+                            month = iLen > 4 ? sAns.Substring(0, iLen - 4) : month;
                         else
                             year = "0000";
                     }
@@ -309,8 +309,15 @@ namespace Garvedex.TPHIVextension
                         year = i.ToString();
                     else
                         year = "1800";
-                    res = string.Format("{0,4:0000}-{1,2:00}-15"
-                              , int.Parse(year), int.Parse(month));
+                    int m = 0;
+                    if (int.TryParse(month, out m))
+                        res = string.Format("{0,4:0000}-{1,2:00}-15"
+                                  , int.Parse(year), m);
+                    else
+                    {
+                        Message = "[" + ds + "] ist kein Datum, auch nicht daraus generierbar";
+                        res = null;
+                    }
                 }
             }
             else
@@ -1163,7 +1170,7 @@ namespace Garvedex.TPHIVextension
             else
             {
                 if (DateTime.TryParse(Input, out d))
-                    res = "CONVERT(datetime, '" + ConvertDOBAlias(Input) + "', 104)"; // 104" ==> dd.mm.yyyy als Datum
+                    res = "CONVERT(datetime, '" + ConvertDOBAlias(d.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture)) + "', 104)"; // 104" ==> dd.mm.yyyy als Datum
                 else
                     res = "null";
             }
