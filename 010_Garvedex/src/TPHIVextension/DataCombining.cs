@@ -178,7 +178,7 @@ namespace Garvedex.TPHIVextension
             PatDataStruct SurveyD;
 
             //Into RowStructs
-            foreach (string ID in PIDSurveyList)
+            foreach (string ID in PIDSurveyList.Union(PIDSensorList))
             {
                 SensorD = null;
                 SurveyD = null;
