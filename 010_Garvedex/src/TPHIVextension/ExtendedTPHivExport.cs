@@ -94,7 +94,12 @@ namespace Garvedex.TPHIVextension
                 CommonScripts.SetConnection(inp.ServerName, inp.DatabaseName, inp.DbUser, inp.DbUserPwd);
             }
 
-            // Called even when variables is null, which happens when the input or path is missing.
+            // Without an input or path nothing is loaded, and the export stops here.
+            if (xmlData == null)
+            {
+                Message = "Keine XML Daten geladen";
+                return;
+            }
             List<VariableStruct> vars = fp.GetXMLVariables(variables);
 
             Message = "GarveDex-Daten werden ergänzt ...";
