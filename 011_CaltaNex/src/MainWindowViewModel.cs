@@ -184,10 +184,9 @@ namespace CaltaNex
 
         public string ProcessMessage
         {
-            // Each read appends the current MessageText to the stored log, so reading twice with
-            // "done" set turns "start" into "startdone" and then "startdonedone". Bindings re-read
-            // this after every change notification.
-            get => processMessage += MessageText;
+            // Reads return the stored log. Each new MessageText is appended to it once, in the
+            // MessageText setter. Bindings re-read this after every change notification.
+            get => processMessage;
             set
             {
                 if (processMessage != value)
@@ -208,9 +207,10 @@ namespace CaltaNex
                 if (messageText != value)
                 {
                     messageText = value;
+                    processMessage += value;
                     OnPropertyChanged(nameof(MessageText));
-                    // ProcessMessage is raised as well, so the bound view re-reads it and pulls
-                    // the new MessageText into the accumulated log through the getter.
+                    // ProcessMessage is raised as well, so the bound view re-reads the accumulated
+                    // log after the new MessageText has been appended to it.
                     OnPropertyChanged(nameof(ProcessMessage));
                 }
             }
