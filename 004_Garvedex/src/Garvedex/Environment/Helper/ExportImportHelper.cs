@@ -611,7 +611,7 @@ namespace Garvedex.Environment.Helper
                     }
 
                     // The address ID is predicted as the current maximum plus one (1 for an empty
-                    // table). The value is not read back from the saved row.
+                    // table), then read back from the saved row.
                     int adressID = 1;
                     if (entities.DataAdresses != null && entities.DataAdresses.Count() != 0)
                     {
@@ -628,9 +628,10 @@ namespace Garvedex.Environment.Helper
                     validAdress.ReligionID = patient.ReligionID;
                     entities.DataAdresses.Add(validAdress);
                     entities.SaveChanges();
+                    adressID = validAdress.AdressID;
 
-                    // The patient ID is predicted the same way, before the insert, and is used
-                    // below to link the identification row. Example: existing maximum 41 gives 42.
+                    // The patient ID is predicted the same way, before the insert, and read back
+                    // from the saved row to link the identification row below.
                     int validPatientID = 1;
                     if (entities.DataPatients != null && entities.DataPatients.Count() != 0)
                     {
@@ -654,6 +655,7 @@ namespace Garvedex.Environment.Helper
                     validPatient.Comment = patient.Comment;
                     entities.DataPatients.Add(validPatient);
                     entities.SaveChanges();
+                    validPatientID = validPatient.PatientID;
 
                     var validID = entities.DataAdditionPatientIdenfications.Create();
                     validID.ClinicPID = patient.PatientID;
