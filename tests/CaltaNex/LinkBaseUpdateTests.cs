@@ -110,6 +110,7 @@ namespace Garvedex.Tests.CaltaNex
             // Source database names in scripts become the target names; CREATE turns into ALTER.
             Assert.Equal("select * from [Biobank01].dbo.Patients\r\nGO",
                 Helpers.ConvertScriptsForExecution("select * from [Biobank].dbo.Patients\nGO"));
+            Assert.Equal("select * from dbo.[OldBiobank]", Helpers.ConvertScriptsForExecution("select * from dbo.[OldBiobank]"));
             Assert.Equal("alter proc dbo.p as select 1", Helpers.ConvertCreateToAlter("CREATE PROC dbo.p as select 1"));
 
             // Logins are written with their quotes doubled, so a name cannot end the literal.

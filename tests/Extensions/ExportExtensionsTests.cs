@@ -86,6 +86,19 @@ namespace Garvedex.Tests.Extensions
             string xml = File.ReadAllText(output);
             Assert.Contains("XMLIMPORT", xml);
             Assert.DoesNotContain("PatientDataSet>", xml);
+
+            export.XML_exportfilepath_ = "";
+            export.StartTiaraExportProcess();
+            Assert.Equal("Keine XML Daten geladen.", export.Message);
+        }
+
+        [Fact]
+        public void ExportDates_KeepAYearAloneAndTheDateOfATimedValue()
+        {
+            Assert.Equal("2020-01-15", new Garvedex.TIARAextension.ConversionHelper().ConvertDRAROTECInstanceDate("2020"));
+            Assert.Equal("2020-01-15", new Garvedex.TPHIVextension.ConversionHelper().ConvertDRAROTECInstanceDate("2020"));
+            Assert.Equal("CONVERT(datetime, '01.03.2024 00:00:00', 104)", new Garvedex.TIARAextension.ConversionHelper().dNZ("2024-03-01 08:30", ""));
+            Assert.Equal("CONVERT(datetime, '01.03.2024 00:00:00', 104)", new Garvedex.TPHIVextension.ConversionHelper().dNZ("2024-03-01 08:30", ""));
         }
 
         [Fact]
@@ -138,6 +151,10 @@ namespace Garvedex.Tests.Extensions
 
             Assert.Equal("XML done and saved", export.Message);
             Assert.DoesNotContain("H01-0001", File.ReadAllText(output));
+
+            export.XML_exportfilepath_ = "";
+            export.StartTPHivExportProcess();
+            Assert.Equal("Keine XML Daten geladen", export.Message);
         }
     }
 }
