@@ -17,6 +17,10 @@ namespace Garvedex.ViewModels
     {
         #region INotifyPropertyChanged Members
 
+        /// <summary>
+        /// WPF bindings subscribe to this event; without raising it, bound controls never refresh
+        /// when the import state changes.
+        /// </summary>
         public event PropertyChangedEventHandler PropertyChanged;
 
         protected void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string name = null)
