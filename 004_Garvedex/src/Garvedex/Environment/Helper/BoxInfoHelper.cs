@@ -7,10 +7,6 @@ using Garvedex.Global;
 
 namespace Garvedex.Environment.Helper
 {
-	public class DataImportHelper
-	{
-		
-	}
 	public class BoxInfoHelper
 	{
 		public DataBioBoxes Box { get; set; }
