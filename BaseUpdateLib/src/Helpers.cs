@@ -263,12 +263,12 @@ namespace BaseUpdateLib
             oUpdate = null;
         }
 
-        public static void GetExtractedList(Compression óComp)
+        public static void GetExtractedList(Compression compression)
         {
             // The archive is read only once. Later calls keep the first extracted list even if a
             // different Compression is passed.
-            if (CommonData.ExtractedList == null) CommonData.ExtractedList = new List<ZipListStructure>(óComp.ExtractZipFile());
-            óComp = null;
+            if (CommonData.ExtractedList == null) CommonData.ExtractedList = new List<ZipListStructure>(compression.ExtractZipFile());
+            compression = null;
         }
 
         public static void ConnectToServer(ServerData oServer, Thread ConnectionThread)

@@ -19,7 +19,7 @@ namespace CaltaNex
     /// 
     public partial class MainWindow : Window
     {
-        private MainWindowViewModel wwwModel;
+        private MainWindowViewModel viewModel;
         private LinkBaseUpdate link;
         private Thread threadWorking;
         private string currentServer;
@@ -27,11 +27,11 @@ namespace CaltaNex
         public MainWindow()
         {
             InitializeComponent();
-            if (wwwModel == null) wwwModel = new MainWindowViewModel();
+            if (viewModel == null) viewModel = new MainWindowViewModel();
 
             //Définit le "DataContext" pour permettre les lien entre les propertiesChanged et les textBlock
-            this.DataContext = wwwModel;
-            wwwModel.IsServerAuthen = false;
+            this.DataContext = viewModel;
+            viewModel.IsServerAuthen = false;
         }
 
         /// <summary>
@@ -88,13 +88,13 @@ namespace CaltaNex
             switch (e.PropertyName.ToLower())
             {
                 case "serverlist":
-                    wwwModel.ServerList = link.ServerList;
+                    viewModel.ServerList = link.ServerList;
                     break;
                 case "messagetext":
-                    wwwModel.MessageText = link.MessageText;
+                    viewModel.MessageText = link.MessageText;
                     break;
                 case "lineastext":
-                    wwwModel.LineAsText = link.LineAsText;
+                    viewModel.LineAsText = link.LineAsText;
                     break;
                 case "progbarrunning":
                     this.Dispatcher.Invoke(ProgressBarIndeterminate);
@@ -118,10 +118,10 @@ namespace CaltaNex
 
         private void window_Loaded(object sender, RoutedEventArgs e)
         {
-            wwwModel.UserName = WindowsIdentity.GetCurrent().Name;
+            viewModel.UserName = WindowsIdentity.GetCurrent().Name;
             UserBox.IsReadOnly = true;
 
-            if (link == null) link = wwwModel.LinkBase;
+            if (link == null) link = viewModel.LinkBase;
 
             //Attache les événements aux méthodes
             link.PropertyChanged += Link_PropertyChanged1;
@@ -131,17 +131,17 @@ namespace CaltaNex
             // Finish is compared as the string "1", not as a number or a bool.
             link.PropertyChanged += Link_PropertyChanged3;
 
-            wwwModel.MessageText = "Copyright © 2020 GARVEDEX DIGITAL";
+            viewModel.MessageText = "Copyright © 2020 GARVEDEX DIGITAL";
 
             //Démarrer le Thread pour comparer les bases de données
             Task.Factory.StartNew(ThreadMingw);
 
             // These resets are not ordered against the task just started, which may already be
             // raising events.
-            wwwModel.TxtCurrentFilePath = string.Empty;
-            wwwModel.UserPwd = string.Empty;
-            wwwModel.ServerName = string.Empty;
-            wwwModel.IsFKeyforcedNOCHECK = true;
+            viewModel.TxtCurrentFilePath = string.Empty;
+            viewModel.UserPwd = string.Empty;
+            viewModel.ServerName = string.Empty;
+            viewModel.IsFKeyforcedNOCHECK = true;
             // Terminer stays disabled until link reports Finish "1". The launch choice stays
             // disabled until the exit checkbox is ticked.
             btnFinish.IsEnabled = false;
@@ -160,15 +160,15 @@ namespace CaltaNex
 
         private void window_Closing(object sender, CancelEventArgs e)
         {
-            if (wwwModel.ExtractedList!=null)
+            if (viewModel.ExtractedList!=null)
             {
-                wwwModel.ExtractedList.Clear();
-                wwwModel.ExtractedList = null;
+                viewModel.ExtractedList.Clear();
+                viewModel.ExtractedList = null;
             }
 
             // When DoRegEntries is set, DataFile.ExecuteProgram runs as the window closes. A
             // failure is only written to MessageText and does not cancel the close.
-            if (wwwModel.DoRegEntries)
+            if (viewModel.DoRegEntries)
             {
                 try
                 {
@@ -178,7 +178,7 @@ namespace CaltaNex
                 }
                 catch (Exception ex)
                 {
-                    wwwModel.MessageText = ex.Message;
+                    viewModel.MessageText = ex.Message;
                 }
             }
         }
@@ -187,15 +187,15 @@ namespace CaltaNex
         {
             // The password reaches the model only on LostFocus. Clicking Connexion takes focus
             // away first, so the typed value is stored before the click handler runs.
-            if ((PasswordBox)sender != null) wwwModel.UserPwd = ((PasswordBox)sender).Password;
+            if ((PasswordBox)sender != null) viewModel.UserPwd = ((PasswordBox)sender).Password;
         }
 
         private void ConnectToServer_Click(object sender, RoutedEventArgs e)
         {
             //vérifie que les infos sont complètes
-            if (wwwModel.IsServerAuthen && string.IsNullOrEmpty(wwwModel.UserPwd))
+            if (viewModel.IsServerAuthen && string.IsNullOrEmpty(viewModel.UserPwd))
             {
-                wwwModel.MessageText = "Veuillez renseigner les identifiants SQL Server!";
+                viewModel.MessageText = "Veuillez renseigner les identifiants SQL Server!";
                 return;
             }
 
@@ -203,7 +203,7 @@ namespace CaltaNex
             // combo has lost focus.
             if (string.IsNullOrEmpty(currentServer))
             {
-                wwwModel.MessageText = "Veuillez renseigner le nom du serveur!";
+                viewModel.MessageText = "Veuillez renseigner le nom du serveur!";
                 return;
             }
 
@@ -222,7 +222,7 @@ namespace CaltaNex
             try
             {
                 currentServer = ((ComboBox)sender).Text;
-                if (!string.IsNullOrEmpty(currentServer)) wwwModel.ServerName = currentServer;
+                if (!string.IsNullOrEmpty(currentServer)) viewModel.ServerName = currentServer;
                 if (CommonData.SourceDataBases != null)
                 {
                     // The list is copied into a new collection and assigned through BeginInvoke,
@@ -230,15 +230,15 @@ namespace CaltaNex
                     ObservableCollection<DataBaseNamesStruct> list = new ObservableCollection<DataBaseNamesStruct>(link.SourceDataBases);
                     this.Dispatcher.BeginInvoke((Action)(() =>
                     {
-                        wwwModel.SourceDataBases = list;
-                        wwwModel.TxtCurrentFilePath = Path.GetFileName(CommonData.CompressedFileName);
+                        viewModel.SourceDataBases = list;
+                        viewModel.TxtCurrentFilePath = Path.GetFileName(CommonData.CompressedFileName);
                     }));
                 }
 
             }
             catch (Exception ex)
             {
-                wwwModel.MessageText = ex.Message;
+                viewModel.MessageText = ex.Message;
             }
         }
 
@@ -265,11 +265,11 @@ namespace CaltaNex
             string filePath = string.Empty;
             // The file dialog is shown only when no backup path is known. If the dialog is
             // cancelled, FileName is empty, and Start is still called.
-            if (string.IsNullOrEmpty(wwwModel.TxtCurrentFilePath))
+            if (string.IsNullOrEmpty(viewModel.TxtCurrentFilePath))
             {
                 ofd = new OpenFileDialog();
                 ofd.ShowDialog();
-                wwwModel.TxtCurrentFilePath = ofd.FileName;
+                viewModel.TxtCurrentFilePath = ofd.FileName;
                 DataFile.FLSelection = new HcdFileListStruct { fPath = ofd.FileName, fLastDate = DateTime.Now };
                 if (link.Init()) Helpers.ExtractLists();
             }
@@ -302,7 +302,7 @@ namespace CaltaNex
             }
             catch (Exception ex)
             {
-                wwwModel.MessageText = ex.Message;
+                viewModel.MessageText = ex.Message;
             }
         }
 
@@ -326,7 +326,7 @@ namespace CaltaNex
             }
             catch (Exception ex)
             {
-                wwwModel.MessageText = ex.Message;
+                viewModel.MessageText = ex.Message;
             }
         }
 
@@ -353,7 +353,7 @@ namespace CaltaNex
             }
             catch (Exception ex)
             {
-                wwwModel.MessageText = ex.Message;
+                viewModel.MessageText = ex.Message;
             }
         }
 
@@ -361,7 +361,7 @@ namespace CaltaNex
         {
             //enregistre l'action de l'utilisateur, lancer SGE ou lançer l'extraction du fichier zip
             if (((ComboBoxItem)Launch.SelectedItem).Tag != null)
-                wwwModel.SelectedLaunch = ((ComboBoxItem)Launch.SelectedItem).Tag.ToString();
+                viewModel.SelectedLaunch = ((ComboBoxItem)Launch.SelectedItem).Tag.ToString();
         }
 
         private void btnLaunchSge_Click(object sender, RoutedEventArgs e)
@@ -372,7 +372,7 @@ namespace CaltaNex
                 // The exit checkbox turns the launch on exit (DoRegEntries) on or off and enables
                 // or disables the launch choice. Unticking it does not clear SelectedLaunch.
                 bool entree = ((CheckBox)sender).IsChecked.Value;
-                wwwModel.DoRegEntries = entree;
+                viewModel.DoRegEntries = entree;
                 if (entree)
                     Launch.IsEnabled = true;
                 else Launch.IsEnabled = false;
@@ -380,7 +380,7 @@ namespace CaltaNex
             }
             catch (Exception ex)
             {
-                wwwModel.MessageText = ex.Message;
+                viewModel.MessageText = ex.Message;
             }
         }
 
@@ -400,12 +400,12 @@ namespace CaltaNex
             // Windows identity and cannot be edited. Ticked clears the name for SQL entry.
             if (!entree)
             {
-                wwwModel.UserName = WindowsIdentity.GetCurrent().Name;
+                viewModel.UserName = WindowsIdentity.GetCurrent().Name;
                 UserBox.IsReadOnly = true;
             }
             else
             {
-                wwwModel.UserName = string.Empty;
+                viewModel.UserName = string.Empty;
                 UserBox.IsReadOnly = false;
             }
         }
