@@ -16,7 +16,8 @@ namespace Garvedex.Tests
     /// Under Mono, the first code that touches System.Web's HttpRuntime (Entity Framework does when
     /// it loads a model, and so can other tests) replaces the configuration system, after which the
     /// "GarvedexEntities" entry of the test config is no longer found. Entity Framework keeps the
-    /// connection strings it read first, so the entry is read once, before any test runs.
+    /// connection strings it read first, so the entry is read once, before any test runs. The log
+    /// folder, which the program's callers create, is made here too.
     /// </summary>
     internal static class EntityConfigurationSetup
     {
@@ -27,6 +28,7 @@ namespace Garvedex.Tests
             {
                 _ = entities.Database.Connection;
             }
+            System.IO.Directory.CreateDirectory(Garvedex.Global.Definintions.Instance.LogFileFolderPathLogger);
         }
     }
 }
