@@ -449,7 +449,7 @@ namespace BaseUpdateLib
                                 MessageText             = "*** The Foreign Keys were modified !" + Environment.NewLine;
                             }
 
-                            _DataBaseData.CreateUserScript(CommonData.CurrentTargetBaseInWork, "PUVelvito", "<password>");
+                            _DataBaseData.CreateUserScript(CommonData.CurrentTargetBaseInWork, "PUVelvito", CommonData.cUnclasifiedNoPwdUpdate);
                             _DataBaseData.CreateUserScript(CommonData.CurrentTargetBaseInWork, CommonData.UserName, CommonData.UserPwd);
                             MessageText                 = "DB-Users/-Login: Update-User " + CommonData.UserName + " wurde neu angelegt !!" + Environment.NewLine;
                             

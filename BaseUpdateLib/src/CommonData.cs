@@ -172,6 +172,10 @@ namespace BaseUpdateLib
         /// </summary>
         public static string cUnclasifiedNoPwdCommon = "<common-password>";
         /// <summary>
+        /// Password of the update login PUVelvito
+        /// </summary>
+        public static string cUnclasifiedNoPwdUpdate = "<password>";
+        /// <summary>
         /// Lookup Tabs
         /// </summary>
         public static string LookupTabs = "LookupTabs";

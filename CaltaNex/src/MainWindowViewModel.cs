@@ -231,13 +231,14 @@ namespace CaltaNex
 
         public List<ZipListStructure> ExtractedList
         {
-            // Every read re-runs ExtractZipFile and overwrites CommonData.ExtractedList, so a list
-            // assigned through the setter is replaced on the next read.
+            // A read runs ExtractZipFile only while nothing was unpacked yet; a list assigned
+            // through the setter is kept.
             get
             {
                 if (compressionManager == null)
                     compressionManager = new Compression();
-                CommonData.ExtractedList = compressionManager.ExtractZipFile();
+                if (CommonData.ExtractedList == null)
+                    CommonData.ExtractedList = compressionManager.ExtractZipFile();
                 return CommonData.ExtractedList;
             }
             set

@@ -214,6 +214,7 @@ namespace Garvedex.PathoLibrary
             }
             dbl = null;
 
+            _db = _db ?? new Database();
             //Check the existence of destination table
             if (!_db.TargetTableExists())
             {
@@ -223,7 +224,6 @@ namespace Garvedex.PathoLibrary
 
             ExternFileMessage = "Die Daten werden in die Zieltabelle geschrieben";
 
-            _db = _db ?? new Database();
             if (!bSQLWriteFile)
             {
                 string sInserts = string.Empty;

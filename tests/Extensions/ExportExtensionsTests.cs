@@ -18,7 +18,9 @@ namespace Garvedex.Tests.Extensions
         /// A survey export: 33 variables per row; v_1 (index 5) and v_34e9f (index 32) hold the PID,
         /// v_39420 a medication code (5 Amoxicillin), u_gender a coded value, v_2 the consent date
         /// (empty for the PIDs in m_withoutConsent), v_24192 and v_30016 a surgery code and date,
-        /// v_62810 and v_62807 the years since the main diagnosis and its month.
+        /// v_62810 and v_62807 the years since the main diagnosis and its month, v_62802 and v_28486
+        /// a pathogen and its cultivation date, whose resistance code (v_29857) is left empty, and
+        /// v_3135, the TPHIV infection risk, asked but unanswered.
         /// </summary>
         private string WriteSurvey(params string[] pids)
         {
@@ -26,7 +28,8 @@ namespace Garvedex.Tests.Extensions
             var names = Enumerable.Range(0, 33).Select(i => "v_9" + i).ToArray();
             names[0] = "lfdn"; names[1] = "u_gender"; names[2] = "v_2"; names[3] = "v_13"; names[5] = "v_1";
             names[6] = "v_39420"; names[32] = "v_34e9f";
-            var answers = new Dictionary<string, string> { { "v_24192", "5-123" }, { "v_30016", "2023-05-01" }, { "v_62810", "3" }, { "v_62807", "3" } };
+            var answers = new Dictionary<string, string> { { "v_24192", "5-123" }, { "v_30016", "2023-05-01" }, { "v_62810", "3" }, { "v_62807", "3" },
+                { "v_62802", "Staphylococcus aureus" }, { "v_28486", "2024-03-05" }, { "v_3135", "" } };
             int slot = 7;
             foreach (var n in answers.Keys)
                 names[slot++] = n;
@@ -132,7 +135,9 @@ namespace Garvedex.Tests.Extensions
             Assert.Contains("4711", xml);
             Assert.Contains("4713", xml);
             Assert.Contains(">5-123<", xml);
-            Assert.Contains(">2023-03-01<", xml);
+            Assert.Matches("<SURGERY_DATE>\\s*<Date>2023-05-01<", xml);
+            Assert.Contains("<PTG_GENUS>STAPHYLOCOCCUS<", xml);
+            Assert.Contains(">" + (DateTime.Now.Year - 3) + "-03-01<", xml);
             Assert.Matches("DRAROTEC_TX_BACTERIAL_INFECTION_TREATMENT</[^>]+>\\s*<[^>]+>Y<", xml);
             Assert.Matches("DRAROTEC_TX_VIRAL_INFECTION_TREATMENT</[^>]+>\\s*<[^>]+>N<", xml);
         }
@@ -155,6 +160,24 @@ namespace Garvedex.Tests.Extensions
             export.XML_exportfilepath_ = "";
             export.StartTPHivExportProcess();
             Assert.Equal("Keine XML Daten geladen", export.Message);
+        }
+
+        [Fact]
+        public void TPHivCombination_WritesAPatientWhoseInfectionRiskIsUnanswered()
+        {
+            var survey = new Garvedex.TPHIVextension.Fileprocessing().Load_XMLfile(WriteSurvey("H01-0001"));
+            var columns = new[] { "PID", "SampleID", "ExaminationStartDate", "SampleTypeID", "DecreaseDate", "SampleContainerID", "AliquotID", "AliquotTypeID", "AliAmount", "AliAmountUnitID" };
+            var bio = new BioDataRows
+            {
+                ColumnData = columns.Select(c => new ColumnInfo { ColumnName = c, DataType = "String" }).ToList(),
+                ItemArray = new List<object[]> { new object[] { "H01-0001", 4811, "2024-03-01T08:00:00", 1, "2024-03-01T09:00:00", 2, 17, 1, "0.5", 83 } }
+            };
+
+            var dout = new Garvedex.TPHIVextension.DataCombining().CombineTPHivTheme(null, survey, bio);
+            string output = Path.Combine(m_dir, "tphiv-combined.xml");
+            new TPhivPatientDataToXML().WritePatientToXML(dout, output);
+
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(output), "<PatientDataSet"));
         }
     }
 }

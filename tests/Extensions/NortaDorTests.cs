@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Garvedex.NortaDor;
 using UploadService;
 using Xunit;
@@ -11,6 +13,20 @@ namespace Garvedex.Tests.Extensions
     public class NortaDorTests
     {
         private readonly string m_dir = Path.Combine(Path.GetTempPath(), "registry-" + Guid.NewGuid().ToString("N"));
+
+        /// <summary>
+        /// The registry export's settings, pointed at a closed port of this machine, with its log in
+        /// the test's folder.
+        /// </summary>
+        private void UseAClosedServer()
+        {
+            Directory.CreateDirectory(m_dir);
+            Commons.LogFilePath = Path.Combine(m_dir, "registry.log");
+            Commons.ServerName = "localhost,1";
+            Commons.GarvedexUser = "lab";
+            Commons.GarvedexPwd = "pw";
+            Commons.ConnectionTimeOut = "1";
+        }
 
         [Fact]
         public void RegistryCodes_MapGarvedexIdsToTheExchangeFormat()
@@ -31,15 +47,25 @@ namespace Garvedex.Tests.Extensions
         public void ConnectionCheck_LogsToTheRegistryExportLog()
         {
             Garvedex.PathoLibrary.Commons.LogFilePath = null;
-            Directory.CreateDirectory(m_dir);
-            Commons.LogFilePath = Path.Combine(m_dir, "registry.log");
-            Commons.ServerName = "localhost,1";
-            Commons.GarvedexUser = "lab";
-            Commons.GarvedexPwd = "pw";
-            Commons.ConnectionTimeOut = "1";
+            UseAClosedServer();
 
             Assert.False(new Database().ConnectionPossible());
             Assert.Contains("SourceMethode - ConnectionPossible", File.ReadAllText(Commons.LogFilePath));
+        }
+
+        [Fact]
+        public void SampleExport_GivesTheRestAmountTheUnitOfTheResidue()
+        {
+            UseAClosedServer();
+            var deploying = new DataDeploying();
+            // GetDataNew sets these two before it asks for each patient's samples.
+            typeof(DataDeploying).GetProperty("_exp", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(deploying, new ExportStructHelper());
+            typeof(DataDeploying).GetProperty("_loo", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(deploying, new DatabaseLookups());
+            var sample = new SampleDataStruct { BioSamplingID = 4711, SampleTypeID = 1, Amount = "2", UnitID = 3, Residue = "1.5", ResidueUnitID = 2 };
+
+            var master = deploying.GetPatientsSampleDataNew(new ObservableCollection<SampleDataStruct> { sample }).MasterSample.Single();
+
+            Assert.Equal(("2", "ML", "1.5", "MG"), (master.InitialAmount.Volume, master.InitialAmount.Unit, master.AmountRest.Volume, master.AmountRest.Unit));
         }
 
         [Fact]

@@ -45,5 +45,20 @@ namespace Garvedex.Tests.Patho
             Assert.Null(files.ReadCSV(unknown));
             Assert.Equal(1, new FileTransfer().TransferRun(unknown));
         }
+
+        [Fact]
+        public void DataTableToSQLServer_RunsAgainOnTheSameInstance()
+        {
+            Commons.LogFilePath = Path.GetTempFileName();
+            Commons.ServerName = "localhost,1";
+            Commons.UserID = "lab";
+            Commons.ConnectionTimeOut = "1";
+            var files = new ExternFiles();
+            var rows = files.ReadCSV(Write("PatientID;SampleID;Study\nP-1;S-1;Cohort A\n")).dt;
+
+            files.DataTableToSQLServer(rows);
+
+            Assert.Null(Record.Exception(() => files.DataTableToSQLServer(rows)));
+        }
     }
 }

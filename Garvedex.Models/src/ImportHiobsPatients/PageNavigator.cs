@@ -148,7 +148,7 @@ namespace Garvedex.Models.ImportHiobsPatients
         /// <summary>
         /// Each non-empty field appends its condition to clause, in this order: hospital, first
         /// name, last name, external id, birth date. Quotes are doubled before the values are
-        /// embedded in the SQL.
+        /// embedded in the SQL. Both types name the columns of the import query, which both use.
         /// </summary>
         private void SetClause()
         {
@@ -174,11 +174,11 @@ namespace Garvedex.Models.ImportHiobsPatients
                     if (!string.IsNullOrEmpty(Fields.HospitalName))
                         clause += " and hospitalname like'%" + Fields.HospitalName.Replace("'", "''") + "%'";
                     if (!string.IsNullOrEmpty(Fields.FirstName))
-                        clause += " and name like'%" + Fields.FirstName.Replace("'", "''") + "%'";
+                        clause += " and Firstname like'%" + Fields.FirstName.Replace("'", "''") + "%'";
                     if (!string.IsNullOrEmpty(Fields.LastName))
-                        clause += " and surname like '%" + Fields.LastName.Replace("'", "''") + "%'";
+                        clause += " and Lastname like '%" + Fields.LastName.Replace("'", "''") + "%'";
                     if (!string.IsNullOrEmpty(Fields.ExternalId))
-                        clause += " and externalPatientId='" + Fields.ExternalId.Replace("'", "''") + "'";
+                        clause += " and ExternalId='" + Fields.ExternalId.Replace("'", "''") + "'";
                     if (Fields.DateOfBirth.HasValue && Fields.DateOfBirth.HasValue)
                         clause += " and convert(nvarchar(10),Birthday,104) ='" + LanguageHelper.ToLocalizedShortDateString(Fields.DateOfBirth) + "'";
                 }

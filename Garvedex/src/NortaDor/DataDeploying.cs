@@ -689,7 +689,7 @@ namespace Garvedex.NortaDor
                     ms.AmountRest = new AmountRest()
                     {
                         Volume = this.NZ<string>(_exp.GetVolume(strz.Residue, "Residue"), "0"),
-                        Unit = Converts.UnitToDRAROTEC(strz.UnitID.ToString())
+                        Unit = Converts.UnitToDRAROTEC(strz.ResidueUnitID.ToString())
                     };
 
                     ms.ConsentRef = _exp.OrganisationUnitRef + "_" + _CurrentPID;

@@ -352,7 +352,8 @@ namespace Garvedex.NortaDor
             ObservableCollection<SampleDataStruct> colSamples = new ObservableCollection<SampleDataStruct>();
             // The PID is compared against ClinicPID with null treated as empty, so a null PID
             // (which becomes '') selects records that have no ClinicPID. A unit of 83 is used
-            // whenever UnitID is missing or 0. Residue falls back to Amount and then to 0.
+            // whenever UnitID is missing or 0. Residue falls back to Amount and then to 0, and
+            // ResidueUnitID to the unit of the amount.
             string sSQL = "use [" + Commons.DatabaseName + "];" +
                             @"declare @PID nvarchar(30) = '" + SqlStr(PID) + @"';
             select distinct
@@ -383,7 +384,7 @@ namespace Garvedex.NortaDor
                              else mat.UnitID
                         end
                      else
-                        mat.UnitID
+                        mat.ResidueUnitID
                 end as ResidueUnitID
             from
 	            dbo.DataBioRecords rcx
@@ -421,7 +422,8 @@ namespace Garvedex.NortaDor
                         LocationID = Int32.Parse(NZ(drRow["LocationID"].ToString(), "0")),
                         Amount = NZ(drRow["Amount"].ToString(), ""),
                         UnitID = Int32.Parse(NZ(drRow["UnitID"].ToString(), "0")),
-                        Residue = drRow["Residue"].ToString()
+                        Residue = drRow["Residue"].ToString(),
+                        ResidueUnitID = Int32.Parse(NZ(drRow["ResidueUnitID"].ToString(), "0"))
                     });
                 }
             }

@@ -25,6 +25,10 @@ namespace Garvedex.NortaDor
         /// </summary>
         public int UnitID { get; set; }
         public string Residue { get; set; }
+        /// <summary>
+        /// Unit of the residue; the unit of the amount when the residue has none.
+        /// </summary>
+        public int ResidueUnitID { get; set; }
     }
 
     public class ColumnStruct

@@ -27,12 +27,12 @@ namespace Garvedex.TIARAextension
 				if (!string.IsNullOrEmpty(YearsSinceMainDiagnose))
 				{
 					int TimeSinceDiag = int.Parse(YearsSinceMainDiagnose);
-					// The diagnosis year is counted back from 2026, so an answer of 3 years gives
-					// 2023.
-					int YearOfDiag = 2026 - TimeSinceDiag;
+					// The diagnosis year is counted back from the current year, so an answer of 3
+					// years in 2026 gives 2023.
+					int YearOfDiag = DateTime.Now.Year - TimeSinceDiag;
 					// Only a positive year count produces a date. Zero or a negative count leaves
 					// the result empty. The day is always fixed to 01.
-					if(YearOfDiag<2026)
+					if(YearOfDiag<DateTime.Now.Year)
 						MainDiagnoseDate = string.Format("{0:0000}-{1:00}-01",YearOfDiag, int.Parse(GetTiaraSurvElement(SurveyStruct, "v_62807")));
 				} 
 			}
@@ -93,13 +93,13 @@ namespace Garvedex.TIARAextension
 		{
 			int code_resclass = 0;
 			// Accepts either a string or a boxed int. Any other type throws, and this method does
-			// not catch it.
+			// not catch it. An empty or non-numeric string counts as an unknown code.
 			string typ3 = classID.GetType().Name;
 			if (typ3.ToLower() == "string")
-				code_resclass = int.Parse((string)classID);
+				code_resclass = int.TryParse((string)classID, out int parsed) ? parsed : -1;
 			else code_resclass = (int)classID;
 			string resistance_class = string.Empty;
-			// Codes outside 0 to 7 return an empty string.
+			// Unknown codes and codes outside 0 to 7 return an empty string.
 			switch (code_resclass)
 			{
 				case 1:
@@ -173,10 +173,10 @@ namespace Garvedex.TIARAextension
 					// The offset 486 gives v_28486 through v_28515, the same variables as
 					// CultivationDates in GetPathogens.
 					CultivationDate = GetTiaraSurvElement(SurveyStruct, string.Format("v_28{0}", i+486));
-					// Input is read as year-day-month, so "2024-15-03" becomes "15.03.2024 00:00".
+					// Input is read as year-month-day, so "2024-03-15" becomes "15.03.2024 00:00".
 					// Values that do not match are dropped, so the list can be shorter than 30 and
 					// lose its slot positions.
-					if (DateTime.TryParseExact(CultivationDate, "yyyy-dd-MM", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dt))
+					if (DateTime.TryParseExact(CultivationDate, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dt))
 					{
 						CultivationDateList.Add(dt.ToString("dd.MM.yyyy HH:mm"));
 					}

@@ -338,7 +338,7 @@ namespace Garvedex.TIARAextension
                                             SURGERY_CODESYS = "OPS Version 2022",
                                             SURGERY_DATE = new Date()
                                             {
-                                                date = conv.ConvertDRAROTECSimpleDate(TransplantDate),
+                                                date = conv.ConvertDRAROTECSimpleDate(SurgeryDate),
                                                 Precision = "DAY"
                                             }
                                         };

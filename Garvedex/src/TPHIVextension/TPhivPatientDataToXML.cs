@@ -128,9 +128,9 @@ namespace Garvedex.TPHIVextension
                         string DiagTestPosDat = GetSurvElement(pss, "v_4481");
                         string HIVVirusLast = GetSurvElement(pss, "v_4255");
                         string Cd4Last = GetSurvElement(pss, "v_4268");
-                        // Convert.ToInt16 turns a null value into 0, so a missing survey gives an
+                        // An empty or non-numeric answer, as for a missing survey, gives an
                         // infection risk of 0.
-                        int infectrisk = Convert.ToInt16(GetSurvElement(pss, "v_3135"));
+                        int infectrisk = Commons.IntParse(GetSurvElement(pss, "v_3135"), "0");
                         int nnrti = dbs.GetARTGroups(hivis, "nnrti");
                         int nrtis = dbs.GetARTGroups(hivis, "nrtis");
                         int pis = dbs.GetARTGroups(hivis, "pis");

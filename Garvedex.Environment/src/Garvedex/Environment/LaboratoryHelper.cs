@@ -3249,8 +3249,8 @@ namespace Garvedex.Environment
         }
 
         /// <summary>
-        /// Creates a shipment row or updates the existing one, dated today. Add is called in both
-        /// cases.
+        /// Creates a shipment row or updates the existing one, dated today. Only a new row is
+        /// added to the context.
         /// </summary>
         public bool DiscontinueAliquot(int aliqoutId, ShippingAddresse shippingAddess, LookupBioShippmentKind shippmentKind, LookupBioReasonForShippment reasonsForShippment, string shippmentComment)
         {
@@ -3271,7 +3271,7 @@ namespace Garvedex.Environment
                             context.DataBioAliquotShippment.Where(a => a.AliquotID == aliqoutId).FirstOrDefault();
 
                         if (shipment == null)
-                            shipment = context.DataBioAliquotShippment.Create();
+                            shipment = context.DataBioAliquotShippment.Add(context.DataBioAliquotShippment.Create());
 
                         shipment.AliquotID = aliqoutId;
                         shipment.Comment = shippmentComment;
@@ -3280,7 +3280,6 @@ namespace Garvedex.Environment
                         shipment.ShippingDate = DateTime.Today;
                         shipment.UserID = Definintions.Instance.CurrentUserId;
 
-                        context.DataBioAliquotShippment.Add(shipment);
                         context.SaveChanges();
 
                         return true;
@@ -3324,7 +3323,7 @@ namespace Garvedex.Environment
                         var shipment = context.DataBioAliquotShippment.Where(a => a.AliquotID == aID).FirstOrDefault();
 
                         if (shipment == null)
-                            shipment = context.DataBioAliquotShippment.Create();
+                            shipment = context.DataBioAliquotShippment.Add(context.DataBioAliquotShippment.Create());
 
                         shipment.AliquotID = aID;
                         shipment.Comment = shippingComment;
@@ -3332,7 +3331,6 @@ namespace Garvedex.Environment
                         shipment.ShippmentKindID = shippingKind?.ShippmentKindID;
                         shipment.ShippingDate = DateTime.Today;
                         shipment.UserID = Definintions.Instance.CurrentUserId;
-                        context.DataBioAliquotShippment.Add(shipment);
                         context.SaveChanges();
                     }
 

@@ -374,7 +374,7 @@ namespace Garvedex.Environment
             di.pDocName = "Raw printer";
             di.pDataType = "RAW";
             bool bSuccess = false;
-            // The handle from OpenPrinter is never passed to ClosePrinter in this method.
+            // The handle from OpenPrinter is closed once the job is ended.
             if (OpenPrinter(PrinterName.Normalize(), out hPrinter, IntPtr.Zero))
             {
                 // The first call, with a zero-size buffer, only reports the size needed in dwBuf.
@@ -406,10 +406,12 @@ namespace Garvedex.Environment
                     }
                     EndDocPrinter(hPrinter);
                 }
+                ClosePrinter(hPrinter);
             }
             if (bSuccess == false)
             {
-                // The error code is read here, before any other Win32 call can overwrite it.
+                // The error code is read here, after the job and the printer are closed, so it
+                // is that of the last Win32 call.
                 dwError = Marshal.GetLastWin32Error();
             }
             return bSuccess;
@@ -542,9 +544,8 @@ namespace Garvedex.Environment
                 {
                     foreach (var j in printJobInfoCollection)
                         status = GetCurrentJobStatus(j);
-                    // An empty spin loop. The cached IsBusy is never refreshed inside the loop, so
-                    // it can spin forever on one thread.
-                    while(p.IsBusy) { }
+                    // Waits while the queue is busy, reading its state again every 100 ms.
+                    while(p.IsBusy) { System.Threading.Thread.Sleep(100); p.Refresh(); }
                 }
             }
             var pBytes = Marshal.StringToCoTaskMemAnsi(InputString);

@@ -455,7 +455,8 @@ namespace Garvedex.Environment.Helper
             laboratory.LoadLinkedStuyIds();
 
             // This uses the same column configuration as GetDataTableAliquots, so both exports
-            // share headers, but this switch has no LabID or PartOfSetRange case.
+            // share headers. Study items hold no LabID or TimesOfFreezing, so those cells stay
+            // empty.
             var columns = GetExcelcolumnsAliquot();
             var headers = GetHeaders(columns);
 
@@ -608,6 +609,10 @@ namespace Garvedex.Environment.Helper
                         case (int)AliquotExcelColumnType.AmountOfAliquotsType:
                             oRowItem[i++] = aliquot.AmountAliquotsType;
                             break;
+                        case (int)AliquotExcelColumnType.PartOfSetRange:
+                        case (int)AliquotExcelColumnType.LabID:
+                            i++;
+                            break;
 
                     }
 
@@ -647,7 +652,8 @@ namespace Garvedex.Environment.Helper
         }
 
         /// <summary>
-        /// Returns one header per selected column, named by culture and lab type.
+        /// Returns one header per selected column, named by culture and lab type: German names
+        /// for de-DE, English names for every other culture.
         /// </summary>
         private static string[] GetHeaders(List<LookUpExcelColumnsAliquot> columns)
         {
@@ -676,7 +682,7 @@ namespace Garvedex.Environment.Helper
                         else
                             headers.Add(item.Name_DE);
                     }
-                    else if ((System.Globalization.CultureInfo.CurrentCulture.ToString()).ToUpper() == "EN-GB")
+                    else
                     {
                         if (Definintions.Instance.IsAnimal)
                         {
