@@ -21,7 +21,6 @@ namespace Garvedex.Tests.Environment
             };
             foreach (var v in values)
                 RegistryHelper.WriteKey("print", v[0], v[1]);
-            Directory.CreateDirectory(Path.GetDirectoryName(Garvedex.Global.Definintions.Instance.LogFileFolderPathOwnLogger));
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
 using Garvedex.Data;
@@ -11,11 +10,6 @@ namespace Garvedex.Tests.ViewModels
 {
     public class ViewModelJobsTests
     {
-        public ViewModelJobsTests()
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(Definintions.Instance.LogFileFolderPathOwnLogger));
-        }
-
         [Fact]
         public void SqlConnection_BuildsTheStringAndReportsWhyItWasNotSaved()
         {
