@@ -26,8 +26,8 @@ namespace BaseUpdateLib
         /// <returns>string object or string.empty if error.</returns>
         public static string Crypt(bool IsEncryption, string InputString)
         {
-            // Only ArgumentNullException is caught here. Any other exception, for example a bad
-            // hex string during decryption, propagates to the caller.
+            // Only ArgumentNullException is caught here, and it gives string.Empty. Any other
+            // exception, for example a bad hex string during decryption, propagates to the caller.
             string RS = string.Empty;
             try
             {
@@ -47,7 +47,7 @@ namespace BaseUpdateLib
                         encryptedData = RSAEncrypt(DataToEncrypt, RSA.ExportParameters(false), false);
                         // If RSAEncrypt returns null after a CryptographicException,
                         // BitConverter.ToString throws ArgumentNullException, and the caller then
-                        // receives the literal text "ArgumentNullException".
+                        // receives string.Empty.
                         RS = ByteArrayToString(encryptedData);
                     }
                     else
@@ -58,7 +58,7 @@ namespace BaseUpdateLib
                     }
                 }
             }
-            catch (ArgumentNullException) { RS = "ArgumentNullException"; }
+            catch (ArgumentNullException) { RS = string.Empty; }
             return RS;
         }
         /// <summary>

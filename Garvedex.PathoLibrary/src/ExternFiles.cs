@@ -48,7 +48,7 @@ namespace Garvedex.PathoLibrary
 
             Logging.Log("ReadExcel", @"Read file <" + Path.GetFileName(FilePathName) + ">" + " (Excel)");
             String[] Provider = {String.Format(@"Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};Extended Properties='Excel 8.0;HDR=YES'", FilePathName),
-                                 String.Format(@"Provider=Microsoft.ACE.OLEDB.12.0;Data Source={0};Extended Properties='Excel 8.0;HDR=YES'", FilePathName)
+                                 String.Format(@"Provider=Microsoft.ACE.OLEDB.12.0;Data Source={0};Extended Properties='Excel 12.0 Xml;HDR=YES'", FilePathName)
                                 };
             
            if (!String.IsNullOrEmpty(FilePathName))

@@ -40,6 +40,13 @@ namespace Garvedex.Tests.CaltaNex
         }
 
         [Fact]
+        public void Crypt_RoundTripsAndGivesEmptyTextForAnInputTooLongForTheKey()
+        {
+            Assert.Equal("lab 4711", Cryptics.Crypt(false, Cryptics.Crypt(true, "lab 4711")));
+            Assert.Equal(string.Empty, Cryptics.Crypt(true, new string('x', 60)));
+        }
+
+        [Fact]
         public void Init_UnpacksPackageBesideTheProgramAndListsItsDatabases()
         {
             string dir = Path.GetDirectoryName(typeof(LinkBaseUpdate).Assembly.Location);

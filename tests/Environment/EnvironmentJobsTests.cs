@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Security.Cryptography;
 using Garvedex.Data;
 using Garvedex.Environment;
@@ -192,6 +193,30 @@ namespace Garvedex.Tests.Environment
             Assert.Contains("<string>Cohort A</string>", File.ReadAllText(path));
             Assert.Throws<ArgumentNullException>(() => ExportImportHelper.ExportObjectToXml(null, path));
             File.Delete(path);
+        }
+
+        [Fact]
+        public void MilkBank_AnUpdatedPatientLosesRemovedRecipients()
+        {
+            var context = new ViewModels.ImportSheetTests.MemoryContext();
+            context.Set<DataPatients>().Add(new DataPatients { PatientID = 7 });
+            context.Set<DataAdditionPatientIdenfications>().Add(new DataAdditionPatientIdenfications { PatientID = 7, ClinicPID = "C-1" });
+            context.Set<DataMilkRecipient>().Add(new DataMilkRecipient { MilkPatientID = 7, RecipientID = "R-1", IsOwnChild = 1 });
+            context.Set<DataMilkRecipient>().Add(new DataMilkRecipient { MilkPatientID = 7, RecipientID = "R-2", IsOwnChild = 1 });
+            var patients = new PatientHelper();
+            typeof(PatientHelper).GetField("m_entityFactory", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(patients, new ViewModels.ImportSheetTests.MemoryFactory(context));
+            Definintions.Instance.IsPractitioner = false;
+            Definintions.Instance.IsMilk = true;
+            try
+            {
+                Assert.True(patients.UpdatePatient(new DataPatients { PatientID = 7 }, null, "S-7", "P-7", null, null, new DataMilkBankPatient(),
+                    new List<DataMilkRecipient> { new DataMilkRecipient { RecipientID = "R-3", IsOwnChild = 1 } }));
+            }
+            finally
+            {
+                Definintions.Instance.IsMilk = false;
+            }
+            Assert.Equal(new[] { "R-3" }, context.Set<DataMilkRecipient>().Select(r => r.RecipientID));
         }
 
         [Fact]

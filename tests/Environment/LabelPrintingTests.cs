@@ -47,5 +47,20 @@ namespace Garvedex.Tests.Environment
             }
             Assert.False(BarcodeHelper.PrintBarcodeforBox(12, "Box 12"));
         }
+
+        [Fact]
+        public void NetworkPrinter_ConnectsAgainAfterADisconnect()
+        {
+            using (var printer = new LabelPrinterStandIn(9101, Path.Combine(Path.GetTempPath(), "labels-" + System.Guid.NewGuid().ToString("N"))))
+            {
+                PointPrintSettingsAt(printer.Port);
+                RegistryHelper.GetPrinterParameterFromReg();
+                var netprinter = new Netprinter();
+                netprinter.Connect();
+                netprinter.Disconnect();
+                Assert.Null(Record.Exception(() => netprinter.Connect()));
+                netprinter.Disconnect();
+            }
+        }
     }
 }

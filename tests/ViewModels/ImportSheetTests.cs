@@ -93,7 +93,7 @@ namespace Garvedex.Tests.ViewModels
             public IEnumerator GetEnumerator() => m_values.GetEnumerator();
         }
 
-        private sealed class MemoryFactory : IEntityFactory
+        internal sealed class MemoryFactory : IEntityFactory
         {
             private readonly MemoryContext m_context;
             public MemoryFactory(MemoryContext context) { m_context = context; }
@@ -104,7 +104,7 @@ namespace Garvedex.Tests.ViewModels
         /// Answers the sets with lists, SaveChanges with 0 and CreateLocationWithTowersRacks by
         /// noting its arguments; any other call fails the test.
         /// </summary>
-        private sealed class MemoryContext : RealProxy
+        internal sealed class MemoryContext : RealProxy
         {
             private readonly Dictionary<Type, object> m_sets = new Dictionary<Type, object>();
 
@@ -141,7 +141,7 @@ namespace Garvedex.Tests.ViewModels
             }
         }
 
-        private sealed class MemorySet<T> : IDbSet<T> where T : class, new()
+        internal sealed class MemorySet<T> : IDbSet<T> where T : class, new()
         {
             private readonly ObservableCollection<T> m_items = new ObservableCollection<T>();
 

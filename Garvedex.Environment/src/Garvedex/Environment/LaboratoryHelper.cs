@@ -450,7 +450,7 @@ namespace Garvedex.Environment
             var aliquots = GetAliquotsFromDataBase(null,null, null, sampleMaterialID.Value);
             var aliquot =
                 aliquots.Where(a => a.AliquotID == aliquotID).FirstOrDefault();
-            var result = TransformAliquotToQrcodeStudyItem(aliquot);
+            var result = aliquot == null ? null : TransformAliquotToQrcodeStudyItem(aliquot);
 
             return result;
         }
@@ -2029,7 +2029,7 @@ namespace Garvedex.Environment
 
                     var milksample = context.DataMilkSample.Create();
                     milksample.BestBeforeDate = sample.MilkSample.BestBeforeDate;
-                    milksample.BioSamplingID = sample.MilkSample.BioSamplingID;
+                    milksample.BioSamplingID = recordCount;
                     milksample.DefrostedAfterPasteurizationOn = sample.MilkSample.DefrostedAfterPasteurizationOn;
                     milksample.DefrostedOn = sample.MilkSample.DefrostedOn;
                     milksample.Discard = sample.MilkSample.Discard;
@@ -2050,6 +2050,7 @@ namespace Garvedex.Environment
                     milksample.UsageID = sample.MilkSample.UsageID;
                     milksample.PasteurisatorID = sample.MilkSample.PasteurisatorID;
                     milksample.DurationPasteurization = sample.MilkSample.DurationPasteurization;
+                    context.DataMilkSample.Add(milksample);
 
                     context.SaveChanges();
                     return true;

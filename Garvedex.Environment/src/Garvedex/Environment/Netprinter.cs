@@ -134,8 +134,8 @@ namespace Garvedex.Environment
             {
                 try
                 {
-                    // The socket is created once and reused. After Disconnect disposes it, the
-                    // field still holds the disposed object.
+                    // The socket is created once and reused until Disconnect disposes it and
+                    // clears the field.
                     if (_SockClient == null)
                         _SockClient = new Socket(AddressFamily.InterNetwork, SocketType.Stream,
                                                         ProtocolType.Tcp);
@@ -168,6 +168,7 @@ namespace Garvedex.Environment
                 {
                     _SockClient.Close();
                     _SockClient.Dispose();
+                    _SockClient = null;
                 }
             }
             catch (Exception se)
@@ -521,9 +522,10 @@ namespace Garvedex.Environment
                                                                     EnumeratedPrintQueueTypes.Shared,
                                                                     EnumeratedPrintQueueTypes.Queued,
                                                                     EnumeratedPrintQueueTypes.DirectPrinting};
-            // If this returns an empty string, GetPrintQueue below receives an empty name and
-            // throws.
+            // An empty name means no installed printer matches, so nothing is printed.
             printername = CorrectPrinterNameForUse(PrinterName);
+            if (string.IsNullOrEmpty(printername))
+                return false;
 
             LocalPrintServer localPrintServer = new LocalPrintServer();
             string status = string.Empty;

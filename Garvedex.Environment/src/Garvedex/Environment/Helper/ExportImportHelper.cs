@@ -392,10 +392,10 @@ namespace Garvedex.Environment.Helper
             {
                 using (var entities = new EntityFactory().CreateEntities())
                 {
-                    // Only the current copy of a declaration has NewerStudyImportDate null.
+                    // Only the current imported copy of a declaration has NewerStudyImportDate null.
                     // Stamping it here means that after this import, the copy created below is the
                     // single current one for that declaration.
-                    var studyToImport = entities.LookupBioStudyDeclaration.Where(s => s.Declaration == deserialized.Studydeclaration.Declaration && s.NewerStudyImportDate == null).FirstOrDefault();
+                    var studyToImport = entities.LookupBioStudyDeclaration.Where(s => s.Declaration == deserialized.Studydeclaration.Declaration + "_imported" && s.NewerStudyImportDate == null).FirstOrDefault();
                     if (studyToImport != null)
                     {
                         studyToImport.NewerStudyImportDate = DateTime.Now;
@@ -406,8 +406,8 @@ namespace Garvedex.Environment.Helper
                     study.Comment = deserialized.Studydeclaration.Comment;
                     study.CriterionForExclusion = deserialized.Studydeclaration.CriterionForExclusion;
                     // The "_imported" suffix keeps the new row apart from a local study with the
-                    // same declaration. Because of the suffix, the lookup above never matches a
-                    // row created by an earlier import of the same file.
+                    // same declaration; the lookup above matches the copies that earlier imports
+                    // of the same file created.
                     study.Declaration = deserialized.Studydeclaration.Declaration + "_imported";
                     study.ImportDate = DateTime.Now;
                     study.LastChangedAt = DateTime.Now;

@@ -1072,6 +1072,8 @@ namespace Garvedex.Environment.Helper
                                 counter++;
                             }
                         }
+                        for (var surplus = counter; surplus < selRecipients.Count; surplus++)
+                            entities.DataMilkRecipient.Remove(selRecipients[surplus]);
                         entities.SaveChanges();
                     }
                     return true;
